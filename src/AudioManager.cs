@@ -1,0 +1,220 @@
+using UnityEngine;
+using DarkTonic.MasterAudio;
+using PelraNex.Utils;
+
+/// <summary>
+/// Keeps the music and effects settings in step with Master Audio groups, saves each change to
+/// preferences and shows a disabled indicator while a group is muted.
+/// </summary>
+public class AudioManager : MonoBehaviour
+{
+	/// <summary>
+	/// Static so other scripts can read the current settings; written only through setMusic and
+	/// setSFX.
+	/// </summary>
+	public static bool isSfxActive = true;
+	public static bool isBgmActive = true;
+
+	private PlaySoundResult currentBGM;
+
+	public GameObject SFXDisabledObj;
+	public GameObject BGMDisabledObj;
+	public GameObject SFXDisabledUnityUI;
+	public GameObject BGMDisabledUnityUI;
+
+	private TouchTankPreferences touchtankPreferences;
+
+	/// <summary>
+	/// Start this instance. Start() is called after Awake()
+	/// </summary>
+	void Start ()
+	{
+		// Must be assigned before setMusic and setSFX run, because both save to it.
+		touchtankPreferences = Singleton<TouchTankPreferences>.instance;
+
+		// Saved settings default to on when no value is stored yet.
+		setMusic(touchtankPreferences.GetData<bool>("bgmStatus", true));
+		setSFX(touchtankPreferences.GetData<bool>("sfxStatus", true));
+
+		//show the disabled indicators
+		NGUITools.SetActive(SFXDisabledObj, !isSfxActive);
+		NGUITools.SetActive(BGMDisabledObj, !isBgmActive);
+	}
+
+	#region GameplayEventsManager
+	void OnEnable()
+	{
+		// Handlers are removed in OnDisable so a disabled or destroyed manager is not called by
+		// the static events.
+		GameplayEventsManager.OnEnvironmentChangeEvent += GameplayEventsManager_OnEnvironmentChangeEvent;
+		GameplayEventsManager.OnPlayerGetPowerUpEvent += GameplayEventsManager_OnPlayerGetPowerUpEvent;
+		GameplayEventsManager.OnPowerUpSpawnedEvent += GameplayEventsManager_OnPowerUpSpawnedEvent;
+	}
+
+	void OnDisable()
+	{
+		GameplayEventsManager.OnEnvironmentChangeEvent -= GameplayEventsManager_OnEnvironmentChangeEvent;
+		GameplayEventsManager.OnPlayerGetPowerUpEvent -= GameplayEventsManager_OnPlayerGetPowerUpEvent;
+		GameplayEventsManager.OnPowerUpSpawnedEvent -= GameplayEventsManager_OnPowerUpSpawnedEvent;
+	}
+
+	void GameplayEventsManager_OnPowerUpSpawnedEvent()
+	{
+		if (MasterAudio.Instance)
+		{
+			PlaySFX(AudioName.Spawn_PowerUp);
+		}
+	}
+
+	/// <summary>
+	/// Only coin, shotgun and spread pickups make a sound here; any other power-up type stays
+	/// silent.
+	/// </summary>
+	void GameplayEventsManager_OnPlayerGetPowerUpEvent(PowerUpType type)
+	{
+		if (type == PowerUpType.Coin)
+		{
+			PlaySFX(AudioName.SFX_Coin);
+		}
+		else if (type == PowerUpType.Shotgun || type == PowerUpType.Spread)
+		{
+			PlaySFX(AudioName.PickUp_PowerUp);
+		}
+	}
+
+	/// <summary>
+	/// The old track is stopped first so two environment tracks never overlap; the new name is the
+	/// environment name followed by the music group name.
+	/// </summary>
+	void GameplayEventsManager_OnEnvironmentChangeEvent(EnvironmentName name)
+	{
+		//stop the bgm
+		MasterAudio.StopAllOfSound(GameData.stringAudioTypeFromEnum[0]);
+
+		//play the bgm
+		string audioname = name + GameData.stringAudioTypeFromEnum[0];
+		PlayBGM(audioname);
+	}
+	#endregion
+
+	/// <summary>
+	/// Returns null while effects are muted, so callers that stop the result must allow for null.
+	/// </summary>
+	public static PlaySoundResult PlaySFX(AudioName audioName)
+	{
+		if (MasterAudio.GrabGroup(GameData.stringAudioTypeFromEnum[1]).isMuted)
+		{
+			return null;
+		}
+
+		return MasterAudio.PlaySound(GameData.stringAudioTypeFromEnum[1], 1, 1, 0f, GameData.audioNameAsString[audioName]);
+	}
+
+	public void PlayButtonSFX(AudioName audioName)
+	{
+		if (MasterAudio.GrabGroup(GameData.stringAudioTypeFromEnum[1]).isMuted)
+		{
+			return;
+		}
+		MasterAudio.PlaySoundAndForget(GameData.stringAudioTypeFromEnum[1], 1, 1, 0f, GameData.audioNameAsString[audioName]);
+	}
+
+	public static void StopSFX(PlaySoundResult targetAudio)
+	{
+		if (MasterAudio.GrabGroup(GameData.stringAudioTypeFromEnum[1]).isMuted)
+		{
+			return;
+		}
+
+		// A result can exist without a playing variation, so both are checked before stopping.
+		if (targetAudio != null && targetAudio.ActingVariation != null)
+		{
+			targetAudio.ActingVariation.Stop();
+		}
+	}
+
+	public static void StopAllSFX()
+	{
+		MasterAudio.StopAllOfSound(GameData.stringAudioTypeFromEnum[1]);
+	}
+
+	public void ToggleSFX()
+	{
+		if (MasterAudio.GrabGroup(GameData.stringAudioTypeFromEnum[1]).isMuted)
+		{
+			setSFX(true);
+		}
+		else
+		{
+			setSFX(false);
+		}
+	}
+
+	public void PlayBGM(string audioName)
+	{
+		if (MasterAudio.GrabGroup(GameData.stringAudioTypeFromEnum[0]).isMuted)
+		{
+			return;
+		}
+
+		// The result is kept so ToggleMusic can tell whether any music has been started yet.
+		currentBGM = MasterAudio.PlaySound(GameData.stringAudioTypeFromEnum[0], 1, 1, 0f, audioName);
+	}
+
+	public void ToggleMusic()
+	{
+		if (MasterAudio.GrabGroup(GameData.stringAudioTypeFromEnum[0]).isMuted)
+		{
+			setMusic(true);
+
+			// Music skipped while muted never set currentBGM, so turning music on starts the
+			// current environment track.
+			if (currentBGM == null)
+			{
+				string audioname = GameData.currentEnvironment + GameData.stringAudioTypeFromEnum[0];
+				PlayBGM(audioname);
+			}
+		}
+		else
+		{
+			setMusic(false);
+		}
+	}
+
+	/// <summary>
+	/// Mutes or unmutes the group, then saves the setting and updates both indicator sets.
+	/// </summary>
+	private void setMusic(bool isActive)
+	{
+		if (isActive)
+		{
+			MasterAudio.UnmuteGroup(GameData.stringAudioTypeFromEnum[0]);
+		}
+		else
+		{
+			MasterAudio.MuteGroup(GameData.stringAudioTypeFromEnum[0]);
+		}
+
+		isBgmActive = isActive;
+		touchtankPreferences.AddData<bool>("bgmStatus", isBgmActive);
+		NGUITools.SetActive(BGMDisabledObj, !isBgmActive);
+		BGMDisabledUnityUI.SetActive(!isBgmActive);
+	}
+
+	private void setSFX(bool isActive)
+	{
+		if (isActive)
+		{
+			MasterAudio.UnmuteGroup(GameData.stringAudioTypeFromEnum[1]);
+		}
+		else
+		{
+			MasterAudio.MuteGroup(GameData.stringAudioTypeFromEnum[1]);
+		}
+
+		isSfxActive = isActive;
+		touchtankPreferences.AddData<bool>("sfxStatus", isSfxActive);
+		NGUITools.SetActive(SFXDisabledObj, !isSfxActive);
+		SFXDisabledUnityUI.SetActive(!isSfxActive);
+	}
+}

@@ -1,0 +1,11 @@
+using Fentaza.Core;
+
+/// <summary>
+/// Static entry point for showing a leaderboard by id.
+/// </summary>
+public class LeaderboardAdapter
+{
+    public static void ShowView(string id)
+    {
+    }
+}
