@@ -146,7 +146,7 @@ public class CurrentTankShopView : MonoBehaviour
         // Otherwise the change happens at once.
         if (GameData.currentRentedTankLives > 0)
         {
-            FindObjectOfType<InteractionNotification>().ShowView(notifLostTank, () => { doChangeTank();}, null, true);
+            FindObjectOfType<SelectionView>().ShowView(notifLostTank, () => { doChangeTank();}, null);
         }
         else
         {

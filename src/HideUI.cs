@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using PelraNex.Utils;
-using PelraNex.Sound;
 using System;
 
 /// <summary>

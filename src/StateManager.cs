@@ -61,7 +61,7 @@ public class StateManager : OverridableMonoBehaviour
 
             setCurrentState(viewUIList);
         }
-        else if (GameController.currentGameState == GameState.MENU)
+        else if (GameController.currentGameState == GameplayState.MainMenu)
         {
             if (FindObjectOfType<ExitView>() != null)
             {
@@ -87,7 +87,7 @@ public class StateManager : OverridableMonoBehaviour
 
             setCurrentState(viewUIList);
         }
-        else if (GameController.currentGameState == GameState.MENU)
+        else if (GameController.currentGameState == GameplayState.MainMenu)
         {
             if (FindObjectOfType<ExitView>() != null)
             {

@@ -150,7 +150,7 @@ public class TankDatabase
                 }
             }
             
-            if (tankModels[i].getShopType == IapShopType.GOLD && !isStarterPack)
+            if (tankModels[i].getShopType == ShopType.GOLD && !isStarterPack)
             {
                 gachaTank.Add(tankModels[i]);
             }
@@ -170,7 +170,7 @@ public class TankDatabase
 
         for (int i = 0; i < tankModels.Count; i++)
         {
-            if (tankModels[i].getShopType == IapShopType.GOLD
+            if (tankModels[i].getShopType == ShopType.GOLD
                 && 
                 !tankModels[i].getIsAvailable)
             {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PelraNex.Sound;
 using PelraNex.Utils;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
 using PelraNex.Preferences;
-using PelraNex.Social;
 using PelraNex.Utils;
 using UnityEngine;
 

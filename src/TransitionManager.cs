@@ -95,9 +95,9 @@ public class TransitionManager : MonoBehaviour {
 
 	void PlaySFX(AudioName audioName){
 		// Skips the sound when the SFX group is muted.
-		if(MasterAudio.GrabGroup(GameData.stringAudioTypeFromEnum[AudioType.SFX], true).isMuted)
+		if(MasterAudio.GrabGroup(GameData.stringAudioTypeFromEnum[(int)AudioType.SFX], true).isMuted)
 			return;
-		MasterAudio.PlaySound(GameData.stringAudioTypeFromEnum[AudioType.SFX], 1f, 1f, 0f, GameData.audioNameAsString[audioName]);
+		MasterAudio.PlaySound(GameData.stringAudioTypeFromEnum[(int)AudioType.SFX], 1f, 1f, 0f, GameData.audioNameAsString[audioName]);
 	}
 
 	public void TimeTransition(float time){

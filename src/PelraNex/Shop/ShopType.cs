@@ -21,6 +21,7 @@ namespace PelraNex.Shop
         Iap,
         InstallApp,
         Like,
-        Follow
+        Follow,
+        GOLD
     }
 }

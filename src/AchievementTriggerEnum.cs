@@ -1,0 +1,15 @@
+public enum AchievementTriggerEnum
+{
+    KILL,
+    KILL_TANK,
+    KILL_HELICOPTER,
+    KILL_PLANE,
+    KILL_LAND_MINE,
+    KILL_TURRET,
+    KILL_USING_AIR_BOMBARDMENT,
+    PLAY,
+    DISTANCE,
+    COLLECT_COIN,
+    GET_RANDOM_TANK,
+    GET_RANDOM_TANK_ALREADY_HAVE
+}

@@ -1,0 +1,6 @@
+public enum AdsType
+{
+    Interstitial,
+    Video,
+    Banner
+}

@@ -1,0 +1,26 @@
+public enum AudioName
+{
+    Shoot_Tank,
+    Movement_Turret,
+    Explosion_Collision,
+    Explosion_Vehicle,
+    Spawn_PowerUp,
+    PickUp_PowerUp,
+    SFX_Coin,
+    SFX_Achievement,
+    SFX_OpenFrame,
+    SFX_CloseFrame,
+    SFX_ResultBoxBounce,
+    SFX_ResultProgress,
+    SFX_ResultPrizeOpen,
+    SFX_ResultText,
+    SFX_Gacha_OpeningScene,
+    SFX_Gacha_IncomingCall,
+    SFX_Gacha_AnswerCall,
+    SFX_Gacha_Talk,
+    SFX_Gacha_BoxFall,
+    SFX_Gacha_BoxBounce,
+    SFX_Gacha_BoxOpen,
+    SFX_Gacha_BoxExplode,
+    SFX_Gacha_ShowTank
+}

@@ -1,0 +1,6 @@
+public enum ButtonLocation
+{
+    MainMenu,
+    GarageScreen,
+    RentTankScreen
+}

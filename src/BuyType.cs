@@ -1,0 +1,5 @@
+public enum BuyType
+{
+    IAP,
+    Gacha
+}

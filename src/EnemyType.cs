@@ -1,0 +1,9 @@
+public enum EnemyType
+{
+    Weak,
+    Strong,
+    Jet,
+    Heli,
+    Mine,
+    Turret
+}

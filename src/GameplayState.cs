@@ -1,0 +1,12 @@
+public enum GameplayState
+{
+    Transition,
+    MainMenu,
+    LoadOut,
+    Play,
+    Pause,
+    Dead,
+    End,
+    GameOver,
+    Tutorial
+}

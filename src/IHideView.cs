@@ -1,0 +1,4 @@
+public interface IHideView
+{
+    void HideView();
+}

@@ -1,0 +1,4 @@
+public interface IPackageChecker
+{
+    bool isPackageInstalled(string packageName, string appID);
+}

@@ -1,0 +1,15 @@
+public enum NotificationType
+{
+    Process,
+    LoginSuccess,
+    LoginFailed,
+    LoginCancelled,
+    AchievementClaimSuccess,
+    AchievementAlreadyClaim,
+    AchievementClaimFailed,
+    IapSuccess,
+    IapFailed,
+    IapCancelled,
+    RestoreSuccess,
+    RestoreFailed
+}

@@ -1,0 +1,8 @@
+public enum PlayerState
+{
+    Move,
+    Aim,
+    Shoot,
+    Dead,
+    Revive
+}

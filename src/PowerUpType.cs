@@ -1,0 +1,12 @@
+public enum PowerUpType
+{
+    None,
+    Normal,
+    Spread,
+    Shotgun,
+    Health,
+    Coin,
+    Distance,
+    Nuclear,
+    Shield
+}

@@ -1,0 +1,5 @@
+public enum ScrollType
+{
+    HORIZONTAL,
+    VERTICAL
+}

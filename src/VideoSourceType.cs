@@ -1,0 +1,5 @@
+public enum VideoSourceType
+{
+    ContinuePlaying,
+    FreeCoinResultPage
+}

@@ -1,0 +1,5 @@
+public enum enumGameLanguage
+{
+    ENGLISH,
+    JAPANESE
+}
