@@ -24,24 +24,32 @@ namespace Host
 
         public static void Run(TextReader input, TextWriter writer, string saveFolder)
         {
+            Start(writer, saveFolder);
+            string line;
+            while (!Runtime.QuitRequested && (line = input.ReadLine()) != null) Command(line);
+        }
+
+        /// <summary>Starts the game at its first scene; commands then go through Command.</summary>
+        public static void Start(TextWriter writer, string saveFolder)
+        {
             output = writer;
             Runtime.Out = writer;
             if (saveFolder != null) Runtime.SaveFolder = saveFolder;
             Scenes.Register();
             Runtime.Boot(0);
-            string line;
-            while (!Runtime.QuitRequested && (line = input.ReadLine()) != null)
+        }
+
+        public static void Command(string line)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#") || Runtime.QuitRequested) return;
+            try { Execute(line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)); }
+            catch (Exception e)
             {
-                line = line.Trim();
-                if (line.Length == 0 || line.StartsWith("#")) continue;
-                try { Execute(line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)); }
-                catch (Exception e)
-                {
-                    if (e is TargetInvocationException) e = e.InnerException;
-                    output.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message);
-                }
-                output.Flush();
+                if (e is TargetInvocationException) e = e.InnerException;
+                output.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message);
             }
+            output.Flush();
         }
 
         static void Frames(int count)

@@ -31,6 +31,7 @@ public class GameController : OverridableMonoBehaviour
 		{
 				GameplayEventsManager.ChangeGameState (GameplayState.MainMenu);
 				GameplayEventsManager.ChangeTank (GameData.currentTankId);
+				GameplayEventsManager.ChangeEnvironment (GameData.currentEnvironment);
 				StartCoroutine (UpdateAchievementDistance ());
 				GameData.LastSessionDistance = 0;
 				currentDistance = 0;

@@ -1,19 +1,15 @@
-using System;
 using Xunit;
 
 namespace Tests
 {
     public class BootTests
     {
-        static string[] Lines(string output)
-        {
-            return output.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
-        }
-
         [Fact]
         public void BootGoesFromSplashThroughLoadingAndNewsToTheGameScene()
         {
-            string output = new GameRun().Run(@"
+            using (GameRun game = new GameRun())
+            {
+                string[] values = game.Values(@"
 get PreSplashManager.SplashImage.color.a
 wait 1.6
 get PreSplashManager.SplashImage.color.a
@@ -29,24 +25,21 @@ get StateManager.currentState
 wait 6
 scene
 ");
-            Assert.DoesNotContain("Exception", output);
-            Assert.Contains("[TTAnalytics] initKadosaku", output);
-            string[] lines = Lines(output);
-            string[] expected = { "0", "1", "SplashScene", "4", "100%", "1", "False", "News", "GameScene" };
-            Assert.Equal(expected, Array.FindAll(lines, l => !l.StartsWith("[")));
+                Assert.DoesNotContain("Exception", game.Log);
+                Assert.Contains("[TTAnalytics] initKadosaku", game.Log);
+                Assert.Equal(new[] { "0", "1", "SplashScene", "4", "100%", "1", "False", "News", "GameScene" }, values);
+            }
         }
 
         [Fact]
         public void AStartUpStepThatNeverAnswersEndsThroughTheQueueTimeout()
         {
-            string output = new GameRun().Run(@"
-wait 10
-get LoadingManager.currentTask
-wait 6
-scene
-", game => GameRun.SetStatic(game, "Fentaza.Core.TTCore", "answers", false));
-            Assert.DoesNotContain("Exception", output);
-            Assert.Equal(new[] { "0", "GameScene" }, Array.FindAll(Lines(output), l => !l.StartsWith("[")));
+            using (GameRun game = new GameRun(g => GameRun.SetStatic(g, "Fentaza.Core.TTCore", "answers", false)))
+            {
+                string[] values = game.Values("wait 10\nget LoadingManager.currentTask\nwait 6\nscene");
+                Assert.DoesNotContain("Exception", game.Log);
+                Assert.Equal(new[] { "0", "GameScene" }, values);
+            }
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for EasyTouch (HedgehogTeam.EasyTouch): touch events that the host raises from its input.
+// Stand-in for EasyTouch (HedgehogTeam.EasyTouch): the scene's EasyTouch object turns the engine's touches into events.
 using UnityEngine;
 
 namespace HedgehogTeam.EasyTouch
@@ -9,7 +9,7 @@ namespace HedgehogTeam.EasyTouch
         public Vector2 position;
     }
 
-    public static class EasyTouch
+    public class EasyTouch : MonoBehaviour
     {
         public delegate void TouchDownHandler(Gesture gesture);
         public delegate void TouchUpHandler(Gesture gesture);
@@ -20,32 +20,21 @@ namespace HedgehogTeam.EasyTouch
         /// <summary>Raised once, on the frame a touch ends.</summary>
         public static event TouchUpHandler On_TouchUp;
 
-        /// <summary>For the host: call on each frame the touch is held.</summary>
-        public static void RaiseTouchDown(int fingerIndex, Vector2 position)
+        void Update()
         {
-            TouchDownHandler handler = On_TouchDown;
-            if (handler != null)
+            for (int i = 0; i < Input.touchCount; i++)
             {
-                handler(MakeGesture(fingerIndex, position));
+                Touch touch = Input.GetTouch(i);
+                Gesture gesture = new Gesture { fingerIndex = touch.fingerId, position = touch.position };
+                if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
+                {
+                    if (On_TouchUp != null) On_TouchUp(gesture);
+                }
+                else if (On_TouchDown != null)
+                {
+                    On_TouchDown(gesture);
+                }
             }
-        }
-
-        /// <summary>For the host: call on the frame the touch ends.</summary>
-        public static void RaiseTouchUp(int fingerIndex, Vector2 position)
-        {
-            TouchUpHandler handler = On_TouchUp;
-            if (handler != null)
-            {
-                handler(MakeGesture(fingerIndex, position));
-            }
-        }
-
-        private static Gesture MakeGesture(int fingerIndex, Vector2 position)
-        {
-            Gesture gesture = new Gesture();
-            gesture.fingerIndex = fingerIndex;
-            gesture.position = position;
-            return gesture;
         }
     }
 }

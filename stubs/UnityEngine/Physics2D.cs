@@ -1,6 +1,327 @@
-// Stand-in for the Unity engine's 2D physics types.
+// Stand-in for the Unity engine's 2D physics: bodies move by velocity and gravity, colliders are simple bounds, contacts send Enter messages.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
 namespace UnityEngine
 {
+    public static class Physics2D
+    {
+        public const int DefaultRaycastLayers = ~(1 << 2);
+        public const int AllLayers = ~0;
+
+        public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
+        public static bool queriesStartInColliders { get; set; } = true;
+        public static bool queriesHitTriggers { get; set; } = true;
+
+        // Pairs that were touching after the last step, keyed by the two colliders' instance ids.
+        static HashSet<long> touching = new HashSet<long>();
+
+        // A collider reduced to what the stand-in tests against: an axis-aligned box or a circle.
+        internal struct Shape
+        {
+            public bool circle;
+            public Vector2 center;
+            public Vector2 half;
+            public float radius;
+            public Vector2 Min { get { return center - half; } }
+            public Vector2 Max { get { return center + half; } }
+        }
+
+        /// <summary>Called by the player loop once per fixed step, right after FixedUpdate.</summary>
+        internal static void Step(float dt)
+        {
+            foreach (Rigidbody2D body in Runtime.FindObjects(typeof(Rigidbody2D)).Cast<Rigidbody2D>().ToList())
+                if (!body.destroyed && body.gameObject.activeInHierarchy) Move(body, dt);
+            Contacts();
+        }
+
+        static void Move(Rigidbody2D body, float dt)
+        {
+            if (!body.simulated || body.bodyType == RigidbodyType2D.Static) return;
+            Vector2 v = body.velocity;
+            if (body.bodyType == RigidbodyType2D.Dynamic)
+            {
+                v += gravity * (body.gravityScale * dt);
+                body.velocity = v;
+            }
+            Transform t = body.transform;
+            if (v.x != 0f || v.y != 0f)
+            {
+                Vector3 p = t.position;
+                t.position = new Vector3(p.x + v.x * dt, p.y + v.y * dt, p.z);
+            }
+            if (body.angularVelocity != 0f) t.rotation = Quaternion.Euler(0f, 0f, body.angularVelocity * dt) * t.rotation;
+        }
+
+        // ---- contacts ----
+        static void Contacts()
+        {
+            List<Collider2D> live = LiveColliders().ToList();
+            List<Shape> shapes = live.Select(c => c.Shape()).ToList();
+            // Sweep along x so only neighbours are compared.
+            int[] order = Enumerable.Range(0, live.Count).OrderBy(i => shapes[i].Min.x).ToArray();
+            HashSet<long> now = new HashSet<long>();
+            List<int[]> entered = new List<int[]>();
+            for (int i = 0; i < order.Length; i++)
+            {
+                int a = order[i];
+                for (int j = i + 1; j < order.Length; j++)
+                {
+                    int b = order[j];
+                    if (shapes[b].Min.x > shapes[a].Max.x) break;
+                    if (!CanTouch(live[a], live[b])) continue;
+                    Vector2 point, normal;
+                    if (!Overlap(shapes[a], shapes[b], out point, out normal)) continue;
+                    long key = Key(live[a], live[b]);
+                    now.Add(key);
+                    if (!touching.Contains(key)) entered.Add(new[] { a, b });
+                }
+            }
+            touching = now;
+            foreach (int[] pair in entered)
+            {
+                Collider2D a = live[pair[0]], b = live[pair[1]];
+                // A side put away by an earlier message this step takes no further contacts.
+                if (!Live(a) || !Live(b)) { touching.Remove(Key(a, b)); continue; }
+                Vector2 point, normal;
+                Overlap(shapes[pair[0]], shapes[pair[1]], out point, out normal);
+                bool trigger = a.isTrigger || b.isTrigger;
+                Deliver(a, b, trigger, point, normal);
+                Deliver(b, a, trigger, point, -normal);
+            }
+        }
+
+        static long Key(Collider2D a, Collider2D b)
+        {
+            long x = a.GetInstanceID(), y = b.GetInstanceID();
+            return x < y ? (x << 32) | (uint)y : (y << 32) | (uint)x;
+        }
+
+        static bool CanTouch(Collider2D a, Collider2D b)
+        {
+            Rigidbody2D ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+            if (ra == null && rb == null) return false;
+            return ra == null || rb == null || !ReferenceEquals(ra, rb);
+        }
+
+        static IEnumerable<Collider2D> LiveColliders()
+        {
+            return Runtime.FindObjects(typeof(Collider2D)).Cast<Collider2D>().Where(Live);
+        }
+
+        static bool Live(Collider2D c)
+        {
+            if (c.destroyed || !c.enabled || c.gameObject.isAsset || !c.gameObject.activeInHierarchy) return false;
+            Rigidbody2D body = c.attachedRigidbody;
+            return body == null || body.simulated;
+        }
+
+        // Sends the Enter message to the collider's GameObject and, if different, its rigidbody's.
+        static void Deliver(Collider2D own, Collider2D other, bool trigger, Vector2 point, Vector2 normal)
+        {
+            List<GameObject> receivers = new List<GameObject> { own.gameObject };
+            Rigidbody2D body = own.attachedRigidbody;
+            if (body != null && body.gameObject != own.gameObject) receivers.Add(body.gameObject);
+            string message = trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D";
+            foreach (GameObject go in receivers)
+            {
+                object arg = other;
+                if (!trigger)
+                {
+                    Rigidbody2D otherBody = other.attachedRigidbody;
+                    Vector2 ownVelocity = body == null ? Vector2.zero : body.velocity;
+                    Vector2 otherVelocity = otherBody == null ? Vector2.zero : otherBody.velocity;
+                    arg = new Collision2D
+                    {
+                        collider = other,
+                        otherCollider = own,
+                        relativeVelocity = otherVelocity - ownVelocity,
+                        contacts = new[] { new ContactPoint2D { point = point, normal = normal, collider = other, otherCollider = own } }
+                    };
+                }
+                // Unity delivers contact messages to disabled behaviours too.
+                foreach (MonoBehaviour m in go.GetComponents<MonoBehaviour>())
+                {
+                    if (m.destroyed) continue;
+                    if (Runtime.FindMethod(m.GetType(), message, 1) != null) Runtime.Send(m, message, new[] { arg });
+                    else Runtime.Send(m, message, new object[0]);
+                }
+            }
+        }
+
+        // Whether two shapes touch; point is the middle of the overlap, normal points from b towards a.
+        internal static bool Overlap(Shape a, Shape b, out Vector2 point, out Vector2 normal)
+        {
+            point = Vector2.zero; normal = Vector2.up;
+            if (!a.circle && !b.circle)
+            {
+                Vector2 d = a.center - b.center;
+                float px = a.half.x + b.half.x - Mathf.Abs(d.x), py = a.half.y + b.half.y - Mathf.Abs(d.y);
+                if (px < 0f || py < 0f) return false;
+                Vector2 lo = new Vector2(Mathf.Max(a.Min.x, b.Min.x), Mathf.Max(a.Min.y, b.Min.y));
+                Vector2 hi = new Vector2(Mathf.Min(a.Max.x, b.Max.x), Mathf.Min(a.Max.y, b.Max.y));
+                point = (lo + hi) * 0.5f;
+                normal = px < py ? new Vector2(d.x < 0f ? -1f : 1f, 0f) : new Vector2(0f, d.y < 0f ? -1f : 1f);
+                return true;
+            }
+            if (a.circle && b.circle)
+            {
+                Vector2 d = a.center - b.center;
+                float dist = d.magnitude;
+                if (dist > a.radius + b.radius) return false;
+                normal = dist > 0f ? d / dist : Vector2.up;
+                point = ((a.center - normal * a.radius) + (b.center + normal * b.radius)) * 0.5f;
+                return true;
+            }
+            if (a.circle)
+            {
+                if (!BoxCircle(b, a, out point, out normal)) return false;
+                normal = -normal;
+                return true;
+            }
+            return BoxCircle(a, b, out point, out normal);
+        }
+
+        // Box against circle; normal points from the circle towards the box.
+        static bool BoxCircle(Shape box, Shape circle, out Vector2 point, out Vector2 normal)
+        {
+            Vector2 c = circle.center;
+            Vector2 q = new Vector2(Mathf.Clamp(c.x, box.Min.x, box.Max.x), Mathf.Clamp(c.y, box.Min.y, box.Max.y));
+            Vector2 d = q - c;
+            float dist = d.magnitude;
+            point = c; normal = Vector2.up;
+            if (dist > circle.radius) return false;
+            if (dist > 0f)
+            {
+                normal = d / dist;
+                point = (q + (c + normal * circle.radius)) * 0.5f;
+                return true;
+            }
+            // The circle's centre is inside the box: push out along the shallowest side.
+            Vector2 e = box.center - c;
+            float px = box.half.x - Mathf.Abs(e.x), py = box.half.y - Mathf.Abs(e.y);
+            normal = px < py ? new Vector2(e.x < 0f ? -1f : 1f, 0f) : new Vector2(0f, e.y < 0f ? -1f : 1f);
+            return true;
+        }
+
+        static bool InMask(Collider2D c, int layerMask) { return (layerMask & (1 << c.gameObject.layer)) != 0; }
+
+        static bool Queryable(Collider2D c, int layerMask)
+        {
+            return InMask(c, layerMask) && (queriesHitTriggers || !c.isTrigger);
+        }
+
+        // ---- queries ----
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) { return Raycast(origin, direction, Mathf.Infinity, DefaultRaycastLayers); }
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) { return Raycast(origin, direction, distance, DefaultRaycastLayers); }
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
+        {
+            RaycastHit2D best = new RaycastHit2D();
+            float len = direction.magnitude;
+            if (len == 0f || distance < 0f) return best;
+            Vector2 dir = direction / len;
+            float bestT = float.PositiveInfinity;
+            foreach (Collider2D c in LiveColliders())
+            {
+                if (!Queryable(c, layerMask)) continue;
+                Shape s = c.Shape();
+                float t; Vector2 normal;
+                if (!Cast(s, origin, dir, out t, out normal)) continue;
+                if (t > distance || t >= bestT) continue;
+                bestT = t;
+                best = new RaycastHit2D
+                {
+                    collider = c,
+                    point = origin + dir * t,
+                    normal = normal,
+                    distance = t,
+                    fraction = float.IsInfinity(distance) || distance == 0f ? 0f : t / distance
+                };
+            }
+            return best;
+        }
+
+        // Distance along a unit ray to a shape, and the surface normal there.
+        static bool Cast(Shape s, Vector2 o, Vector2 dir, out float t, out Vector2 normal)
+        {
+            t = 0f; normal = -dir;
+            if (s.circle)
+            {
+                Vector2 m = o - s.center;
+                float c = Vector2.Dot(m, m) - s.radius * s.radius;
+                if (c <= 0f) return queriesStartInColliders;
+                float b = Vector2.Dot(m, dir);
+                float disc = b * b - c;
+                if (b > 0f || disc < 0f) return false;
+                t = -b - Mathf.Sqrt(disc);
+                normal = (o + dir * t - s.center) / s.radius;
+                return true;
+            }
+            Vector2 min = s.Min, max = s.Max;
+            if (o.x >= min.x && o.x <= max.x && o.y >= min.y && o.y <= max.y) return queriesStartInColliders;
+            float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
+            Vector2 n = Vector2.zero;
+            if (!Slab(o.x, dir.x, min.x, max.x, ref tmin, ref tmax, ref n, true)) return false;
+            if (!Slab(o.y, dir.y, min.y, max.y, ref tmin, ref tmax, ref n, false)) return false;
+            if (tmin < 0f || tmin > tmax) return false;
+            t = tmin; normal = n;
+            return true;
+        }
+
+        static bool Slab(float o, float d, float min, float max, ref float tmin, ref float tmax, ref Vector2 n, bool xAxis)
+        {
+            if (d == 0f) return o >= min && o <= max;
+            float t1 = (min - o) / d, t2 = (max - o) / d;
+            float sign = -1f;
+            if (t1 > t2) { float k = t1; t1 = t2; t2 = k; sign = 1f; }
+            if (t1 > tmin) { tmin = t1; n = xAxis ? new Vector2(sign, 0f) : new Vector2(0f, sign); }
+            if (t2 < tmax) tmax = t2;
+            return tmin <= tmax;
+        }
+
+        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius) { return OverlapCircleAll(point, radius, DefaultRaycastLayers); }
+        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask)
+        {
+            Shape circle = new Shape { circle = true, center = point, radius = radius, half = new Vector2(radius, radius) };
+            List<Collider2D> found = new List<Collider2D>();
+            foreach (Collider2D c in LiveColliders())
+            {
+                Vector2 p, n;
+                if (Queryable(c, layerMask) && Overlap(circle, c.Shape(), out p, out n)) found.Add(c);
+            }
+            return found.ToArray();
+        }
+    }
+
+    public struct LayerMask
+    {
+        int mask;
+        public int value { get { return mask; } set { mask = value; } }
+        public static implicit operator int(LayerMask m) { return m.mask; }
+        public static implicit operator LayerMask(int v) { return new LayerMask { mask = v }; }
+    }
+
+    public struct RaycastHit2D
+    {
+        public Collider2D collider { get; set; }
+        public Vector2 point { get; set; }
+        public Vector2 normal { get; set; }
+        public float distance { get; set; }
+        public float fraction { get; set; }
+        public Rigidbody2D rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
+        public Transform transform { get { return collider == null ? null : collider.transform; } }
+        public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
+    }
+
+    public struct ContactPoint2D
+    {
+        public Vector2 point { get; set; }
+        public Vector2 normal { get; set; }
+        public Collider2D collider { get; set; }
+        public Collider2D otherCollider { get; set; }
+    }
+
     public enum RigidbodyType2D { Dynamic, Kinematic, Static }
     public enum ForceMode2D { Force, Impulse }
 
@@ -10,16 +331,25 @@ namespace UnityEngine
         public float angularVelocity { get; set; }
         public float gravityScale { get; set; } = 1f;
         public float mass { get; set; } = 1f;
-        public bool isKinematic { get; set; }
         public bool simulated { get; set; } = true;
         public RigidbodyType2D bodyType { get; set; }
-        public Vector2 position { get { return transform.position; } set { transform.position = value; } }
+        public bool isKinematic
+        {
+            get { return bodyType == RigidbodyType2D.Kinematic; }
+            set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
+        }
+        public Vector2 position { get { return transform.position; } set { MovePosition(value); } }
         public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
         public void AddForce(Vector2 force, ForceMode2D mode)
         {
+            if (bodyType != RigidbodyType2D.Dynamic) return;
             velocity += mode == ForceMode2D.Impulse ? force / mass : force / mass * Time.fixedDeltaTime;
         }
-        public void MovePosition(Vector2 p) { transform.position = p; }
+        public void MovePosition(Vector2 p)
+        {
+            Vector3 old = transform.position;
+            transform.position = new Vector3(p.x, p.y, old.z);
+        }
     }
 
     public class Collider2D : Behaviour
@@ -27,11 +357,40 @@ namespace UnityEngine
         public bool isTrigger { get; set; }
         public Vector2 offset { get; set; }
         public Rigidbody2D attachedRigidbody { get { return GetComponentInParent<Rigidbody2D>(); } }
+        public Bounds bounds
+        {
+            get
+            {
+                Physics2D.Shape s = Shape();
+                return new Bounds(new Vector3(s.center.x, s.center.y, transform.position.z), new Vector3(s.half.x * 2f, s.half.y * 2f, 0f));
+            }
+        }
+
+        internal Physics2D.Shape Shape()
+        {
+            Vector3 scale = transform.lossyScale;
+            Vector2 center = transform.TransformPoint(offset);
+            CircleCollider2D circle = this as CircleCollider2D;
+            if (circle != null)
+            {
+                float r = circle.radius * Mathf.Max(Mathf.Abs(scale.x), Mathf.Abs(scale.y));
+                return new Physics2D.Shape { circle = true, center = center, radius = r, half = new Vector2(r, r) };
+            }
+            BoxCollider2D box = this as BoxCollider2D;
+            Vector2 size = box != null ? box.size : Vector2.one;
+            float hx = Mathf.Abs(size.x * scale.x) * 0.5f, hy = Mathf.Abs(size.y * scale.y) * 0.5f;
+            // The box as turned by the transform, held in its axis-aligned bounds.
+            Vector3 right = transform.rotation * Vector3.right;
+            float cos = Mathf.Abs(right.x), sin = Mathf.Abs(right.y);
+            return new Physics2D.Shape { center = center, half = new Vector2(cos * hx + sin * hy, sin * hx + cos * hy) };
+        }
     }
 
     public class BoxCollider2D : Collider2D { public Vector2 size { get; set; } = Vector2.one; }
     public class CircleCollider2D : Collider2D { public float radius { get; set; } = 0.5f; }
+    /// <summary>Taken as a unit box under the transform's scale.</summary>
     public class PolygonCollider2D : Collider2D { }
+    /// <summary>Taken as a unit box under the transform's scale.</summary>
     public class EdgeCollider2D : Collider2D { }
 
     public class Collision2D
@@ -39,19 +398,12 @@ namespace UnityEngine
         public Collider2D collider { get; internal set; }
         public Collider2D otherCollider { get; internal set; }
         public Rigidbody2D rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
-        public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
+        public Rigidbody2D otherRigidbody { get { return otherCollider == null ? null : otherCollider.attachedRigidbody; } }
+        /// <summary>The other object: its rigidbody's GameObject when it has one, else its collider's.</summary>
+        public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
+        public Transform transform { get { return gameObject.transform; } }
+        public ContactPoint2D[] contacts { get; internal set; }
         public Vector2 relativeVelocity { get; internal set; }
     }
 
-    public class ParticleSystem : Component
-    {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Play(bool withChildren) { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void Stop(bool withChildren) { isPlaying = false; }
-        public void Clear() { }
-        public void Emit(int count) { }
-    }
 }

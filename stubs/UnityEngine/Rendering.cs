@@ -95,3 +95,39 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 }
+
+namespace UnityEngine
+{
+    public class ParticleSystem : Component
+    {
+        public struct Particle
+        {
+            public Vector3 position { get; set; }
+        }
+
+        readonly System.Collections.Generic.List<Particle> particles = new System.Collections.Generic.List<Particle>();
+        public bool isPlaying { get; private set; }
+        public int maxParticles { get; set; } = 1000;
+        public float startRotation { get; set; }
+        public void Play() { isPlaying = true; }
+        public void Play(bool withChildren) { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+        public void Stop(bool withChildren) { isPlaying = false; }
+        public void Clear() { particles.Clear(); }
+        public void Emit(int count)
+        {
+            for (int i = 0; i < count && particles.Count < maxParticles; i++) particles.Add(new Particle { position = transform.position });
+        }
+        public int GetParticles(Particle[] buffer)
+        {
+            int n = System.Math.Min(buffer.Length, particles.Count);
+            particles.CopyTo(0, buffer, 0, n);
+            return n;
+        }
+        public void SetParticles(Particle[] buffer, int size)
+        {
+            particles.Clear();
+            for (int i = 0; i < size; i++) particles.Add(buffer[i]);
+        }
+    }
+}

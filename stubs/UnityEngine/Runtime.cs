@@ -71,7 +71,7 @@ namespace UnityEngine
                 fixedTime -= Time.fixedDeltaTime;
                 Time.inFixedStep = true;
                 Each("FixedUpdate");
-                if (FixedStep != null) FixedStep();
+                Physics2D.Step(Time.fixedDeltaTime);
                 Time.inFixedStep = false;
             }
             Each("Update");
@@ -90,9 +90,6 @@ namespace UnityEngine
             }
             Input.EndFrame();
         }
-
-        /// <summary>Called once a fixed step after FixedUpdate (the 2D physics).</summary>
-        public static event Action FixedStep;
 
         /// <summary>Sends a message to every active behaviour (OnApplicationFocus, OnApplicationPause, ...).</summary>
         public static void Broadcast(string message, params object[] args)

@@ -72,14 +72,10 @@ namespace UnityEngine
         public static void QueueTouchDown(float x, float y) { steps.Enqueue(() => { touching = true; touchBegan = true; touchPos = new Vector2(x, y); }); }
         public static void QueueTouchUp() { steps.Enqueue(() => { touching = false; touchEnded = true; }); }
         public static void QueueKey(KeyCode key) { steps.Enqueue(() => { down.Add(key); held.Add(key); }); steps.Enqueue(() => { held.Remove(key); up.Add(key); }); }
-        /// <summary>Raised at the start of a frame when a touch begins / ends (for touch plug-ins).</summary>
-        public static event Action<Vector2> TouchBegan, TouchEnded;
 
         internal static void BeginFrame()
         {
             if (steps.Count > 0) steps.Dequeue()();
-            if (touchBegan && TouchBegan != null) TouchBegan(touchPos);
-            if (touchEnded && TouchEnded != null) TouchEnded(touchPos);
         }
         internal static void EndFrame() { down.Clear(); up.Clear(); touchBegan = false; touchEnded = false; }
     }
@@ -168,6 +164,7 @@ namespace UnityEngine
     public static class Resources
     {
         static readonly Dictionary<string, Object> placeholders = new Dictionary<string, Object>();
+        static readonly Dictionary<string, int> sheets = new Dictionary<string, int>();
         static string Folder { get { return Path.Combine(Path.GetDirectoryName(typeof(Resources).Assembly.Location), "Resources"); } }
 
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
@@ -181,22 +178,34 @@ namespace UnityEngine
             string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
             if (file != null && type.IsAssignableFrom(typeof(TextAsset)))
                 return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
-            if (type == typeof(Sprite) || type == typeof(Texture2D) || type == typeof(Texture) || type == typeof(AudioClip) || type == typeof(Material))
-            {
-                Object art;
-                string key = type.Name + ":" + path;
-                if (!placeholders.TryGetValue(key, out art))
-                {
-                    art = type == typeof(Sprite) ? new Sprite() : type == typeof(AudioClip) ? new AudioClip() : type == typeof(Material) ? (Object)new Material() : new Texture2D(4, 4);
-                    art.name = path;
-                    placeholders[key] = art;
-                }
-                return art;
-            }
-            return null;
+            return Art(path, type);
         }
+
+        // Art (sprites, textures, materials, sounds...) is a blank placeholder named by its path.
+        static Object Art(string path, Type type)
+        {
+            if (!typeof(Object).IsAssignableFrom(type) || type == typeof(Object) || typeof(GameObject).IsAssignableFrom(type)
+                || typeof(Component).IsAssignableFrom(type) || type == typeof(TextAsset) || type.IsAbstract)
+                return null;
+            Object art;
+            string key = type.Name + ":" + path;
+            if (!placeholders.TryGetValue(key, out art))
+            {
+                art = type == typeof(Texture2D) || type == typeof(Texture) ? new Texture2D(4, 4) : (Object)Activator.CreateInstance(type, true);
+                art.name = path;
+                placeholders[key] = art;
+            }
+            return art;
+        }
+
+        /// <summary>For the host: how many sprites the sprite sheet at path holds (LoadAll answers that many).</summary>
+        public static void RegisterSheet(string path, int count) { sheets[path] = count; }
+
         public static T[] LoadAll<T>(string path) where T : Object
         {
+            int count;
+            if (typeof(T) == typeof(Sprite) && sheets.TryGetValue(path, out count))
+                return Enumerable.Range(0, count).Select(i => (T)Art(path + "_" + i, typeof(Sprite))).ToArray();
             T one = Load<T>(path);
             return one == null ? new T[0] : new[] { one };
         }
