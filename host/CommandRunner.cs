@@ -29,10 +29,11 @@ namespace Host
             while (!Runtime.QuitRequested && (line = input.ReadLine()) != null) Command(line);
         }
 
-        /// <summary>Starts the game at its first scene; commands then go through Command.</summary>
-        public static void Start(TextWriter writer, string saveFolder)
+        /// <summary>Starts the game at its first scene; commands then go through Command. What the
+        /// commands print goes to values (by default with the game's log).</summary>
+        public static void Start(TextWriter writer, string saveFolder, TextWriter values = null)
         {
-            output = writer;
+            output = values ?? writer;
             Runtime.Out = writer;
             if (saveFolder != null) Runtime.SaveFolder = saveFolder;
             Scenes.Register();
@@ -50,6 +51,7 @@ namespace Host
                 output.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message);
             }
             output.Flush();
+            Runtime.Out.Flush();
         }
 
         static void Frames(int count)

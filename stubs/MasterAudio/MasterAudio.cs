@@ -15,6 +15,8 @@ namespace DarkTonic.MasterAudio
         public float? Pitch;
         public float Delay;
         public float Time;
+
+        public override string ToString() { return GroupName + "/" + VariationName; }
     }
 
     /// <summary>
@@ -43,6 +45,8 @@ namespace DarkTonic.MasterAudio
         {
             MasterAudio.PlayingSounds.Remove(this);
         }
+
+        public override string ToString() { return GroupName + "/" + VariationName; }
     }
 
     public class PlaySoundResult
