@@ -184,7 +184,7 @@ namespace Host
             weapon.weaponParticle = gun.AddComponent<ParticleSystem>();
             Weapon_AutoShoot shoot = gun.AddComponent<Weapon_AutoShoot>();
             shoot.shootDelay = delay;
-            shoot.startDelay = 1f;
+            shoot.startDelay = 0.5f;
             shoot.MinAngle = minAngle;
             shoot.MaxAngle = maxAngle;
         }
@@ -367,7 +367,7 @@ namespace Host
                 GameObject enemy = Enemy("Enemy_Weak", GameplayTag.EnemyWeak, EnemyType.Weak, 1f, explosion);
                 enemy.AddComponent<HorizontalMovement>().MaxMoveSpeed = -2f;
                 OnGround(enemy, 0.5f);
-                Gun(enemy, enemyShell, 3f, 120f, 150f);
+                Gun(enemy, enemyShell, 1f, 120f, 150f);
                 CullLeft(enemy, camera);
                 return enemy;
             }).transform;
@@ -376,7 +376,7 @@ namespace Host
                 GameObject enemy = Enemy("Enemy_Strong", GameplayTag.EnemyStrong, EnemyType.Strong, 2f, explosion);
                 enemy.AddComponent<HorizontalMovement>().MaxMoveSpeed = -1f;
                 OnGround(enemy, 0.5f);
-                Gun(enemy, enemyShell, 2f, 120f, 150f);
+                Gun(enemy, enemyShell, 1.5f, 120f, 150f);
                 CullLeft(enemy, camera);
                 return enemy;
             }).transform;
@@ -398,11 +398,11 @@ namespace Host
             Transform heli = Flyer("Enemy_Heli", GameplayTag.EnemyHeli, EnemyType.Heli, false, missile, explosion);
             Transform jet = Flyer("Enemy_Jet", GameplayTag.EnemyJet, EnemyType.Jet, true, missile, explosion);
             Spawner(camera.transform, "SpawnWeak", new Vector3(10f, 0, 10f), weak, 2f, 3f, 6f);
-            Spawner(camera.transform, "SpawnStrong", new Vector3(11f, 0, 10f), strong, 10f, 6f, 10f);
-            Spawner(camera.transform, "SpawnTurret", new Vector3(12f, 0, 10f), turret, 16f, 8f, 14f);
-            Spawner(camera.transform, "SpawnMine", new Vector3(13f, 0, 10f), mine, 22f, 8f, 14f);
-            Spawner(camera.transform, "SpawnHeli", new Vector3(10f, 3.5f, 10f), heli, 14f, 8f, 14f);
-            Spawner(camera.transform, "SpawnJet", new Vector3(10f, 4f, 10f), jet, 26f, 10f, 16f);
+            Spawner(camera.transform, "SpawnStrong", new Vector3(11f, 0, 10f), strong, 12f, 6f, 10f);
+            Spawner(camera.transform, "SpawnTurret", new Vector3(12f, 0, 10f), turret, 18f, 8f, 14f);
+            Spawner(camera.transform, "SpawnMine", new Vector3(13f, 0, 10f), mine, 24f, 8f, 14f);
+            Spawner(camera.transform, "SpawnHeli", new Vector3(10f, 3.5f, 10f), heli, 5f, 8f, 14f);
+            Spawner(camera.transform, "SpawnJet", new Vector3(10f, 4f, 10f), jet, 30f, 10f, 16f);
 
             CheckPointSpawner checkpoints = Make("SpawnCheckpoint", camera.transform).AddComponent<CheckPointSpawner>();
             checkpoints.transform.localPosition = new Vector3(10f, GroundTop + 1.5f - 2f, 10f);

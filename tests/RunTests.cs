@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 
 namespace Tests
@@ -24,6 +25,93 @@ namespace Tests
             using (GameRun game = GameRun.InGame())
             {
                 Assert.Equal(new[] { "Play", "False" }, game.Values("call GameplayEventsManager.ChangeCoin -888888800\ncall GameUIManager.MainMenuPressed\nframe\n" + State + "\nget GameUIManager.LoadOutBox.gameObject.activeSelf"));
+            }
+        }
+    
+        static GameRun Playing(int seed = 1)
+        {
+            GameRun game = GameRun.InGame(seed);
+            game.Do("call GameplayEventsManager.ChangeCoin -888888800\ncall GameUIManager.MainMenuPressed");
+            return game;
+        }
+
+        [Fact]
+        public void TheTankDrivesAndHoldingRaisesTheBarrelUntilReleaseFiresAShellByTheBarrelAngle()
+        {
+            using (GameRun game = Playing())
+            {
+                game.Do("wait 2");
+                Assert.Equal(5f, game.Number("CharMovement.CurrentMoveSpeed"), 3);
+                Assert.InRange(game.Number("GameData.Distance"), 19f, 20f);
+                game.Do("press\nwait 0.5");
+                Assert.InRange(game.Number("PlayerInputController.playerWeaponTransform.localEulerAngles.z"), 43f, 46f);
+                Assert.InRange(game.Number("CharMovement.CurrentMoveSpeed"), 2.4f, 2.7f);
+                game.Do("release\nframe");
+                float angle = game.Number("PlayerInputController.playerWeaponTransform.localEulerAngles.z");
+                Assert.Equal(angle * 0.017453292f * 20f, game.Number("Bullet@Bullet_Player.thisRigidbody.velocity.magnitude"), 1);
+                Assert.Equal(new[] { "False" }, game.Values("get PlayerInputController.canFire"));
+                Assert.Equal(new[] { "False", "True" }, game.Values("wait 0.5\nget PlayerInputController.canFire\nwait 1\nget PlayerInputController.canFire"));
+                Assert.Equal(5f, game.Number("PlayerInputController.playerWeaponTransform.localEulerAngles.z"), 2);
+                Assert.DoesNotContain("Exception", game.Log);
+            }
+        }
+    
+        [Fact]
+        public void SpawnersBringEnemiesAfterTheirDelaysAndEnemiesMoveAndShoot()
+        {
+            using (GameRun game = Playing())
+            {
+                Assert.StartsWith("Exception", game.Values("wait 1.5\nget Enemy_Health@Enemy_Weak.name")[0]);
+                game.Do("wait 1");
+                float cameraX = game.Number("Camera.main.transform.position.x");
+                float x = game.Number("Enemy_Health@Enemy_Weak.transform.position.x");
+                Assert.InRange(x - cameraX, 6f, 10f);
+                Assert.Equal(-1.5f, game.Number("Enemy_Health@Enemy_Weak.transform.position.y"), 2);
+                game.Do("wait 0.5");
+                Assert.InRange(game.Number("Enemy_Health@Enemy_Weak.transform.position.x"), x - 1.1f, x - 0.9f);
+                Assert.Equal(new[] { "EnemyBullet" }, game.Values("wait 0.1\nget Bullet@Bullet_Enemy.tag"));
+                Assert.Equal(new[] { "Missile" }, game.Values("wait 2.1\nget Bullet@Bullet_Missile.ThisBulletType"));
+                Assert.True(game.Number("Bullet@Bullet_Missile.thisRigidbody.velocity.x") < 0f);
+                Assert.DoesNotContain("Exception: NullReference", game.Log);
+            }
+        }
+    
+        [Fact]
+        public void AShellThatHitsAnEnemyDestroysItRaisesTheMultiplierAndScores()
+        {
+            using (GameRun game = Playing())
+            {
+                game.Do("wait 2.6\npress\nwait 0.19\nrelease\nwait 1");
+                Assert.StartsWith("Exception", game.Values("get Enemy_Health@Enemy_Weak.name")[0]);
+                Assert.Equal(new[] { "2", "100", "100" }, game.Values("get GameCollisionManager.MultiplierLabel.text\nget GameData.Score\nget GameUIManager.inGameScore.text"));
+            }
+        }
+
+        [Fact]
+        public void ScoreFollowsTheMultiplierChainAndLongShotRulesAndTheMultiplierStopsAtNine()
+        {
+            using (GameRun game = Playing())
+            {
+                object at = game.Static("GameController", "player");
+                int score = 0;
+                Action<string, bool, int> hit = (tag, longShot, points) => game.Call("GameplayEventsManager", "BulletCollideWith", tag, longShot, at, points);
+                Func<int> scored = () => { int now = (int)game.Number("GameData.Score"); int gained = now - score; score = now; return gained; };
+                game.Call("GameplayEventsManager", "EnemyDestroyed", at);
+                hit("EnemyWeak", false, 50);
+                Assert.Equal(100, scored());
+                hit("EnemyStrong", false, 100);
+                Assert.Equal(100 * 2 + 100 * 2, scored());
+                hit("EnemyJet", true, 100);
+                Assert.Equal(100 * 2 + 100 * 3 + 100, scored());
+                hit("Terrain", false, 0);
+                Assert.Equal(new[] { "1" }, game.Values("get GameCollisionManager.MultiplierLabel.text"));
+                hit("EnemyWeak", false, 50);
+                Assert.Equal(50, scored());
+                hit("PlayerBullet", false, 50);
+                Assert.Equal(0, scored());
+                for (int i = 0; i < 10; i++) game.Call("GameplayEventsManager", "EnemyDestroyed", at);
+                Assert.Equal(new[] { "9", "9" }, game.Values("get GameCollisionManager.MultiplierLabel.text\nget GameCollisionManager.ScoreMultiplier"));
+                Assert.Contains("SFX/Spawn_PowerUp", game.Values("get DarkTonic.MasterAudio.MasterAudio.PlayedSounds")[0]);
             }
         }
     }
