@@ -327,7 +327,8 @@ namespace Host
                 for (int i = 0; i < 3; i++)
                 {
                     spread.childTransform[i] = Make("Split" + i, shell.transform).transform;
-                    spread.childTransform[i].localEulerAngles = new Vector3(0, 0, -20f + 20f * i);
+                    spread.childTransform[i].localEulerAngles = new Vector3(-20f + 20f * i, 0, 0);
+                    spread.childTransform[i].localPosition = new Vector3(0, -0.6f + 0.6f * i, 0);
                 }
                 return spread;
             });

@@ -114,5 +114,71 @@ namespace Tests
                 Assert.Contains("SFX/Spawn_PowerUp", game.Values("get DarkTonic.MasterAudio.MasterAudio.PlayedSounds")[0]);
             }
         }
+    
+        [Fact]
+        public void EnemyShellsTanksAndMinesTakeHealthAndTheShieldAndTheSecondDeathEndsTheRun()
+        {
+            using (GameRun game = Playing())
+            {
+                const string health = "get Player_Health._currentHealth\nget Player_Health.ShieldObject.activeSelf";
+                Assert.Equal(new[] { "3", "True" }, game.Values("call GameplayEventsManager.PlayerGetPowerUp Shield\n" + health));
+                string[] hit = game.Values("wait 3.5\n" + health);
+                Assert.Equal("False", hit[1]);
+                Assert.True(float.Parse(hit[0]) < 3f);
+                Assert.Equal(new[] { "2" }, game.Values("call GameplayEventsManager.PlayerGetPowerUp Health\nget Player_Health._currentHealth"));
+                game.SpawnAhead("SpawnMine", 3f, 1f);
+                Assert.Equal(new[] { "Dead", "False" }, game.Values("wait 1\n" + State + "\nget GameController.player.gameObject.activeSelf"));
+                Assert.Equal(new[] { "Play", "2" }, game.Values("call GameUIManager.ReviveCoinButtonPressed\nframe\n" + State + "\nget Player_Health._currentHealth"));
+                Assert.Equal(new[] { "End" }, game.Values("call CheatManager.KillPlayer\nframe\n" + State));
+            }
+        }
+    
+        [Fact]
+        public void ReviveWithinTheCountdownByVideoOrCoinsElseTheRunEnds()
+        {
+            using (GameRun game = Playing())
+            {
+                game.Do("wait 1\ncall CheatManager.KillPlayer\nwait 1.5");
+                Assert.Equal(new[] { "Dead", "True", "True", "5" }, game.Values(State + "\nget GameUIManager.GameOverScreen.activeSelf\nget GameUIManager.reviveAdsButton.activeSelf\nget GameUIManager.gameOverCountdown.text"));
+                Assert.Equal(new[] { "3" }, game.Values("tap\nwait 0.6\nget GameUIManager.gameOverCountdown.text"));
+                game.Do("call GameplayEventsManager.ChangeCoin -80\ncall GameUIManager.ReviveCoinButtonPressed\nframe");
+                Assert.Equal(new[] { "Dead", "8", "True" }, game.Values(State + "\nget GameData.Coin\nget GameUIManager.NotEnoughCoinTween.enabled"));
+                Assert.Equal(new[] { "Dead", "Play", "True" }, game.Values("call GameUIManager.ReviveAdsButtonPressed\n" + State + "\nwait 0.1\n" + State + "\nget GameController.player.gameObject.activeSelf"));
+            }
+            using (GameRun game = Playing())
+            {
+                Assert.Equal(new[] { "Dead", "End" }, game.Values("wait 1\ncall CheatManager.KillPlayer\nwait 6\n" + State + "\nwait 1.2\n" + State));
+            }
+        }
+    
+        [Fact]
+        public void PickUpsPayCoinsAndArmTheBulletButtonAndTheNukeDestroysEnemiesNear()
+        {
+            using (GameRun game = Playing())
+            {
+                Assert.Equal(new[] { "True" }, game.Values("call GameplayEventsManager.PlayerGetPowerUp Nuclear\nframe\nget PowerUpButtonManager.NuclearButton.activeSelf"));
+                Assert.Equal(new[] { "EnemyWeak" }, game.Values("wait 2.2\nget Enemy_Health.tag"));
+                Assert.Equal(new[] { "False", "True", "50" },
+                    game.Values("call UIEventListener@NuclearButton.OnClick\nframe\nget PowerUpButtonManager.NuclearButton.activeSelf\nget FX_NuclearSpriteAnimation.NuclearFX.activeSelf\nget GameData.Score"));
+                Assert.StartsWith("Exception", game.Values("get Enemy_Health.tag")[0]);
+            }
+            using (GameRun game = Playing())
+            {
+                Array pickUps = (Array)GameRun.Field(game.Find("GameCollisionManager"), "PowerUpPrefabs");
+                game.SpawnAhead(pickUps.GetValue(3), 4f, 0f);
+                Assert.Equal(new[] { "98", "98" }, game.Values("wait 1\nget GameData.Coin\nget GameUIManager.inGameCoin.text"));
+                game.SpawnAhead(pickUps.GetValue(0), 4f, 0f);
+                Assert.Equal(new[] { "True", "Button_Spread" }, game.Values("wait 1\nget PowerUpButtonManager.PowerUpBulletButton.activeSelf\nget PowerUpButtonManager.PowerUpButtonSprite.spriteName"));
+                Assert.Equal(new[] { "Bullet_Spread", "False" }, game.Values("call UIEventListener@PowerUpBulletButton.OnPress true\nwait 0.5\ncall UIEventListener@PowerUpBulletButton.OnPress false\nframe\nget Bullet_Spread.name\nget PowerUpButtonManager.PowerUpBulletButton.activeSelf"));
+                Assert.Equal(new[] { "Bullet_SpreadChild" }, game.Values("wait 1.2\nget Bullet@Bullet_SpreadChild.name"));
+            }
+            using (GameRun game = Playing())
+            {
+                Array pickUps = (Array)GameRun.Field(game.Find("GameCollisionManager"), "PowerUpPrefabs");
+                game.SpawnAhead(pickUps.GetValue(1), 4f, 0f);
+                Assert.Equal(new[] { "Button_Shotgun", "Bullet_Shotgun" }, game.Values("wait 1\nget PowerUpButtonManager.PowerUpButtonSprite.spriteName\ncall UIEventListener@PowerUpBulletButton.OnPress true\nwait 0.3\ncall UIEventListener@PowerUpBulletButton.OnPress false\nframe\nget Bullet_Shotgun.name"));
+                Assert.DoesNotContain("Exception: NullReference", game.Log);
+            }
+        }
     }
 }
