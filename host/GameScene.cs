@@ -245,6 +245,7 @@ namespace Host
             FollowCamera follow = camera.gameObject.AddComponent<FollowCamera>();
             follow.offsetX = 0.5f;
 
+            Essentials();
             Make("UpdateManager").AddComponent<UpdateManager>();
             Make("StateManager").AddComponent<StateManager>();
             Make("EasyTouch").AddComponent<EasyTouch>();

@@ -180,5 +180,43 @@ namespace Tests
                 Assert.DoesNotContain("Exception: NullReference", game.Log);
             }
         }
+    
+        [Fact]
+        public void TheLoadoutOffersAnAffordablePowerUpThatCanBeBoughtOrClosesIntoPlay()
+        {
+            using (GameRun game = GameRun.InGame())
+            {
+                game.Do("call GameplayEventsManager.ChangeCoin -888888638\ncall GameUIManager.MainMenuPressed\nframe");
+                Assert.Equal(new[] { "LoadOut", "NUCLEAR STRIKE", "200", "icon_nuclear" },
+                    game.Values(State + "\nget LoadOutManager.WeaponTitleText.text\nget LoadOutManager.WeaponPriceText.text\nget LoadOutManager.WeaponIcon.spriteName"));
+                Assert.Equal(new[] { "Play", "50", "True" }, game.Values("call LoadOutManager.BuyLoadoutButtonPressed\nframe\n" + State + "\nget GameData.Coin\nget PowerUpButtonManager.NuclearButton.activeSelf"));
+            }
+            using (GameRun game = GameRun.InGame())
+            {
+                game.Do("call GameUIManager.MainMenuPressed\nwait 2");
+                Assert.Equal(new[] { "LoadOut", "3" }, game.Values(State + "\nget GameUIManager.loadoutCountDown.text"));
+                Assert.Equal(new[] { "Play", "888888888" }, game.Values("wait 2.5\n" + State + "\nget GameData.Coin"));
+            }
+            using (GameRun game = GameRun.InGame())
+            {
+                Assert.Equal(new[] { "LoadOut", "Play" }, game.Values("call GameUIManager.MainMenuPressed\nframe\n" + State + "\nkey Escape\nframe 2\n" + State));
+            }
+        }
+    
+        [Fact]
+        public void CheckpointsPayTheirCoinsAndTheLastRunsWreckWaitsAtItsDistance()
+        {
+            using (GameRun game = Playing())
+            {
+                Assert.Equal(new[] { "100 M", "88" }, game.Values("wait 3.8\nget Checkpoint.DistanceText.text\nget GameData.Coin"));
+                Assert.Equal(new[] { "188", "200" }, game.Values("wait 2\nget GameData.Coin\nget Checkpoint.DistanceToShow"));
+                game.Do("call CheatManager.KillPlayer\nwait 7.5");
+                string distance = game.Values("get GameData.Distance")[0];
+                Assert.Equal(new[] { "End", distance }, game.Values(State + "\nget GameData.LastSavedDistance"));
+                game.Do("wait 2.5\ncall GameUIManager.OnRetryButtonPressed\nwait 2\ncall GameUIManager.MainMenuPressed\ncall GameUIManager.CloseLoadOut\nwait 0.5");
+                Assert.Equal(new[] { "Play", distance + " M" }, game.Values(State + "\nget LastPosition.DistanceText.text"));
+                Assert.StartsWith("Exception", game.Values("wait 6\nget LastPosition.name")[0]);
+            }
+        }
     }
 }

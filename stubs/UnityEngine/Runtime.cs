@@ -98,7 +98,7 @@ namespace UnityEngine
                 if (Live(b) && b.awoken) Send(b, message, args);
         }
 
-        public static IEnumerable<GameObject> SceneObjects() { return objects.Where(g => !g.destroyed).ToList(); }
+        public static IEnumerable<GameObject> SceneObjects() { return objects.Where(g => !g.destroyed && !g.isAsset).ToList(); }
 
         // ---- scenes ----
         static SceneEntry FindScene(int index) { return scenes.FirstOrDefault(s => s.index == index) ?? throw new ArgumentException("no scene " + index); }
