@@ -178,6 +178,8 @@ namespace Host
             for (; i < members.Length; i++)
             {
                 if (value == null) throw new NullReferenceException(members[i - 1] + " is null");
+                int index;
+                if (value is IList && int.TryParse(members[i], out index)) { value = ((IList)value)[index]; continue; }
                 MemberInfo m = Member(value.GetType(), members[i], any | BindingFlags.Instance);
                 if (m == null) throw new ArgumentException("no member " + members[i]);
                 value = Read(m, value);

@@ -218,5 +218,78 @@ namespace Tests
                 Assert.StartsWith("Exception", game.Values("wait 6\nget LastPosition.name")[0]);
             }
         }
+    
+        [Fact]
+        public void ChangingTankSwapsInThePrefabOfThatIdAndTheCameraFollowsIt()
+        {
+            using (GameRun game = GameRun.InGame())
+            {
+                Assert.Equal(new[] { "Tank00(Clone)" }, game.Values("get GameController.player.name"));
+                Assert.Equal(new[] { "Tank01(Clone)", "01", "00", "Tank01(Clone)" },
+                    game.Values("call GameplayEventsManager.ChangeTank 01\nframe 2\nget GameController.player.name\nget GameData.currentTankId\nget GameData.lastTankId\nget FollowCamera.currentTarget.name"));
+                Assert.Equal(new[] { "Tank00(Clone)", "99" }, game.Values("call GameplayEventsManager.ChangeTank 99\nframe 2\nget GameController.player.name\nget GameData.currentTankId"));
+                float x = game.Number("Camera.main.transform.position.x");
+                game.Do("wait 1");
+                Assert.True(game.Number("Camera.main.transform.position.x") > x);
+            }
+        }
+
+        [Fact]
+        public void TheStageThemesArtTerrainWeatherEnemiesAndMusicAndTheParallaxScrolls()
+        {
+            using (GameRun game = GameRun.InGame())
+            {
+                Assert.Equal(new[] { "Stage/Scifi_0", "Stage/Scifi_4", "Stage/Scifi_2", "Terrain/Scifi", "Particle_Scifi(Clone)", "Enemy/Enemy_Scifi_12" }, game.Values(@"
+get EnvironmentChangeManager.BackgroundSpriteLayer0.0.sprite.name
+get EnvironmentChangeManager.Random0.sprite.name
+get EnvironmentChangeManager.CheckpointSprite.name
+get Ferr2DT_PathTerrain.TerrainMaterial.name
+get WeatherEffect.currentEnvFX.name
+get EnemySpriteChangeManager.EnemyBulletSprite.name"));
+                Assert.Contains("BGM/ScifiBGM", game.Values("get DarkTonic.MasterAudio.MasterAudio.PlayedSounds")[0]);
+                Assert.Equal(new[] { "Stage/Stage2_0", "Stage2" }, game.Values("call GameplayEventsManager.ChangeEnvironment Stage2\nget EnvironmentChangeManager.BackgroundSpriteLayer0.0.sprite.name\nget GameData.currentEnvironment"));
+                Assert.Contains("BGM/Stage2BGM", game.Values("get DarkTonic.MasterAudio.MasterAudio.PlayedSounds")[0]);
+                game.Do("call GameplayEventsManager.ChangeCoin -888888800\ncall GameUIManager.MainMenuPressed\nframe");
+                float x = game.Number("EnvironmentChangeManager.BackgroundSpriteLayer1.0.transform.position.x");
+                game.Do("wait 1");
+                Assert.InRange(game.Number("EnvironmentChangeManager.BackgroundSpriteLayer1.0.transform.position.x") - x, 2.4f, 2.6f);
+            }
+        }
+
+        [Fact]
+        public void TheEndStopsTheWavesCountsThePlayKeepsTheDistanceAndOpensTheResultScreen()
+        {
+            using (GameRun game = Playing())
+            {
+                game.Do("wait 2\ncall CheatManager.KillPlayer\nwait 7.2");
+                string distance = game.Values("get GameData.Distance")[0];
+                Assert.Equal(new[] { "End", "True", "1", distance, "True", "False", "False", "1", "True" }, game.Values(State + @"
+get DarkTonic.CoreGameKit.LevelSettings.IsGameOver
+get GameData.PlayCount
+get GameData.LastSavedDistance
+get GameUIManager.ResultScreen.activeSelf
+get GameUIManager.GameOverScreen.activeSelf
+get GameController.player.gameObject.activeSelf
+get Time.timeScale
+get GameData.isSpawnDestroyedTank"));
+            }
+        }
+
+        [Fact]
+        public void CheatButtonsChangeCoinsScoreAndDistanceAndKillThePlayer()
+        {
+            using (GameRun game = Playing())
+            {
+                Assert.Equal(new[] { "588", "1000", "1000", "500" }, game.Values(@"
+call CheatManager.AddMoney
+call CheatManager.AddScore
+call CheatManager.AddDistance
+get GameData.Coin
+get GameData.Score
+get GameUIManager.inGameScore.text
+get CheatManager.lastDistanceValue.text"));
+                Assert.Equal(new[] { "Dead" }, game.Values("call CheatManager.KillPlayer\nframe\n" + State));
+            }
+        }
     }
 }
