@@ -63,17 +63,16 @@ public class GameController : OverridableMonoBehaviour
 						// 10 per second.
 						currentDistance += Time.deltaTime * (playerMovement.CurrentMoveSpeed * 2f);
 						currentPlayTime += Time.deltaTime;
+						// The lifetime totals grow by what this frame added to the run's distance and time.
+						GameData.TotalDistance = GameData.TotalDistance + ((int)currentDistance - GameData.Distance);
 						// Truncating to int drops the fractional part, so 9.99 becomes 9.
 						GameData.Distance = (int)currentDistance;
 						if (GameData.Distance > GameData.LastSessionDistance) {
 								GameData.LastSessionDistance = GameData.Distance;
 						}
 
-						// This works out to TotalDistance = Distance.
-						GameData.TotalDistance = GameData.TotalDistance + (GameData.Distance - GameData.TotalDistance);
+						GameData.TotalPlayTime = GameData.TotalPlayTime + ((int)currentPlayTime - GameData.PlayTime);
 						GameData.PlayTime = (int)currentPlayTime;
-						// The added term is always zero, so TotalPlayTime never changes here.
-						GameData.TotalPlayTime = GameData.TotalPlayTime + (GameData.PlayTime - GameData.PlayTime);
 				}
 		}
 

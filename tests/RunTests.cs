@@ -253,6 +253,7 @@ get EnemySpriteChangeManager.EnemyBulletSprite.name"));
                 float x = game.Number("EnvironmentChangeManager.BackgroundSpriteLayer1.0.transform.position.x");
                 game.Do("wait 1");
                 Assert.InRange(game.Number("EnvironmentChangeManager.BackgroundSpriteLayer1.0.transform.position.x") - x, 2.4f, 2.6f);
+                Assert.Equal(new[] { "3" }, game.Values("call TerrainLevelManager.UpdateFloatValue 3 0\nget InfiniteTerrainSystem.heightVariance"));
             }
         }
 
@@ -289,6 +290,18 @@ get GameData.Score
 get GameUIManager.inGameScore.text
 get CheatManager.lastDistanceValue.text"));
                 Assert.Equal(new[] { "Dead" }, game.Values("call CheatManager.KillPlayer\nframe\n" + State));
+            }
+        }
+    
+        [Fact]
+        public void LifetimeDistanceAndPlayTimeAddUpOverRuns()
+        {
+            using (GameRun game = Playing())
+            {
+                game.Do("wait 2.05");
+                Assert.Equal(new[] { "20", "2" }, game.Values("get GameData.TotalDistance\nget GameData.TotalPlayTime"));
+                game.Do("call CheatManager.KillPlayer\nwait 10\ncall GameUIManager.OnRetryButtonPressed\nwait 2\ncall GameUIManager.MainMenuPressed\ncall GameUIManager.CloseLoadOut\nwait 1.05");
+                Assert.Equal(new[] { "30", "3" }, game.Values("get GameData.TotalDistance\nget GameData.TotalPlayTime"));
             }
         }
     }
