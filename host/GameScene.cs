@@ -78,7 +78,9 @@ namespace Host
             return Runtime.Asset(() =>
             {
                 GameObject fx = Make(name);
-                fx.AddComponent<ParticleSystem>();
+                fx.AddComponent<SpriteRenderer>();
+                fx.AddComponent<FX_ParticleController>().thisParticleController = Particles(fx);
+                fx.AddComponent<FX_ParticleColor>();
                 fx.AddComponent<CullByTime>().MaxDuration = seconds;
                 return fx;
             }).transform;
@@ -134,6 +136,7 @@ namespace Host
             weapon.bullet = normalShell;
             weapon.ForcePower = 20f;
             weapon.weaponParticle = weapon.muzzleTransform.gameObject.AddComponent<ParticleSystem>();
+            weapon.muzzleTransform.gameObject.AddComponent<FX_ParticleRotation>().targetTransformToFollow = barrel.transform;
             Weapon_ChangeBullet change = barrel.AddComponent<Weapon_ChangeBullet>();
             change.SpreadBullet = spreadShell;
             change.ShotgunBullet = shotgunShell;
