@@ -471,6 +471,7 @@ namespace Host
             manager.NukeEffect = Tween<TweenAlpha>("NukeFlash", ui);
             manager.GameOverScreen = Make("GameOverScreen", ui, false);
             manager.ResultScreen = Make("ResultScreen", ui, false);
+            ResultScreen(manager.ResultScreen);
             manager.reviveAdsButton = Make("ReviveAdsButton", manager.GameOverScreen.transform, false);
             manager.reviveCoinButton = Make("ReviveCoinButton", manager.GameOverScreen.transform, false);
             manager.ReviveCoinsLabel = Label("ReviveCoins", manager.GameOverScreen.transform);
@@ -512,6 +513,7 @@ namespace Host
             CheatManager cheats = Make("CheatManager", ui).AddComponent<CheatManager>();
             cheats.ScreenAlpha = Tween<TweenAlpha>("CheatPanel", cheats.transform);
             cheats.lastDistanceValue = Label("LastDistance", cheats.transform);
+            Screens(ui);
         }
     }
 }

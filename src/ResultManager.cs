@@ -88,7 +88,8 @@ public class ResultManager : MonoBehaviour
 		UpdateProgressionScore((GameData.scoreMission[(int)GameData.scoreIteration] - (float)GameData.lastProgress).ToString());
 
 		GameplayEventsManager.OnCoinChangeEvent += HandleOnCoinChange;
-
+		// The result starts as soon as the result screen opens.
+		StartResult();
 	}
 
 	private void OnDisable()
@@ -358,7 +359,7 @@ public class ResultManager : MonoBehaviour
 	private void AnimateCoinLabel()
 	{
 		resultCoinTween.ResetToBeginning();
-		resultCoinTween.DOPlayForward();
+		resultCoinTween.PlayForward();
 
 		AudioManager.PlaySFX(AudioName.SFX_ResultText);
 	}

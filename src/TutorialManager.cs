@@ -30,8 +30,8 @@ public class TutorialManager : OverridableMonoBehaviour
 
 	private void GameplayEventsManager_OnPlayerGetPowerUpEvent(PowerUpType type)
 	{
-		// Only these two power-up types start the power-up idle timer.
-		if(type == PowerUpType.Shotgun || type == PowerUpType.Normal)
+		// Only the two bullet power-ups start the power-up idle timer.
+		if(type == PowerUpType.Shotgun || type == PowerUpType.Spread)
 			isHavePowerUp = true;
 	}
 
