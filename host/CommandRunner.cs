@@ -133,19 +133,27 @@ namespace Host
             Type type; string objectName; string[] members;
             Split(path, out type, out objectName, out members);
             string methodName = members.Last();
-            MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance)
+            // The first overload (fewest parameters first) whose parameters take the arguments.
+            MethodInfo method = null;
+            object[] values = null;
+            foreach (MethodInfo m in type.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance)
                 .Where(m => m.Name == methodName && m.GetParameters().Length >= args.Length
                     && m.GetParameters().Skip(args.Length).All(p => p.IsOptional))
-                .OrderBy(m => m.GetParameters().Length).FirstOrDefault();
-            if (method == null) throw new ArgumentException("no public method " + path);
+                .OrderBy(m => m.GetParameters().Length))
+            {
+                ParameterInfo[] ps = m.GetParameters();
+                try { values = ps.Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray(); }
+                catch (Exception) { continue; }
+                method = m;
+                break;
+            }
+            if (method == null) throw new ArgumentException("no public method " + path + " taking those arguments");
             object target = null;
             if (!method.IsStatic)
             {
                 target = FindTarget(type, objectName);
                 if (target == null) throw new ArgumentException("no active " + type.Name);
             }
-            ParameterInfo[] ps = method.GetParameters();
-            object[] values = ps.Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
             object result = method.Invoke(target, values);
             if (method.ReturnType != typeof(void)) output.WriteLine(Show(result));
         }
