@@ -73,5 +73,88 @@ get ResultManager.VideoAdsButton.activeSelf"));
                 Assert.Equal(new[] { "GachaScene" }, game.Values("call GameplayEventsManager.ChangeCoin 1000\ncall ResultManager.OnResultGachaButtonPressed\nwait 2\nscene"));
             }
         }
+    
+        [Fact]
+        public void TransitionsCloseTheFramesWithTheirSoundsAndReopenThemWithOrWithoutALoad()
+        {
+            using (GameRun game = Playing())
+            {
+                Assert.Equal(new[] { "720", "Transition" }, game.Values("get TransitionManager.FrameUp.transform.localPosition.y\ncall GameUIManager.HomeButtonPressed\nframe\n" + State));
+                Assert.Equal(new[] { "0", "MainMenu" }, game.Values("wait 0.4\nget TransitionManager.FrameUp.transform.localPosition.y\n" + State));
+                Assert.Equal(new[] { "720" }, game.Values("wait 1.5\nget TransitionManager.FrameUp.transform.localPosition.y"));
+                string sounds = game.Values("get DarkTonic.MasterAudio.MasterAudio.PlayedSounds")[0];
+                Assert.True(sounds.IndexOf("SFX/SFX_CloseFrame") < sounds.LastIndexOf("SFX/SFX_OpenFrame"));
+
+                Assert.Equal(new[] { "0", "GameScene", "720" }, game.Values("call TransitionManager.TimeTransition 0.5\nwait 0.9\nget TransitionManager.FrameUp.transform.localPosition.y\nscene\nwait 1.5\nget TransitionManager.FrameUp.transform.localPosition.y"));
+            }
+        }
+
+        [Fact]
+        public void TheLanguageToggleSwitchesTermsTitleAndButtonAndTheSavedLanguageComesBack()
+        {
+            string save = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+            using (GameRun game = new GameRun(null, save))
+            {
+                game.Do("wait 7");
+                Assert.Equal(new[] { "ENGLISH", "ENGLISH", "False", "Tip 1" }, game.Values("get I2.Loc.LocalizationManager.CurrentLanguage\nget LocalizeButtonEvent.localizeButtonText.text\nget GameUIManager.JapanTitle.activeSelf\ncall I2.Loc.ScriptLocalization.Get TIPS1"));
+                Assert.Equal(new[] { "JAPANESE", "JAPANESE", "True", "ヒント1" }, game.Values("call LocalizeButtonEvent.OnLocalizeToggleButtonPressed\nframe\nget GameData.CurrentGameLanguage\nget LocalizeButtonEvent.localizeButtonText.text\nget GameUIManager.JapanTitle.activeSelf\ncall I2.Loc.ScriptLocalization.Get TIPS1"));
+                game.Do("pause true");
+            }
+            using (GameRun game = new GameRun(null, save))
+            {
+                Assert.Equal(new[] { "JAPANESE", "JAPANESE" }, game.Values("wait 7\nget I2.Loc.LocalizationManager.CurrentLanguage\nget LocalizeButtonEvent.localizeButtonText.text"));
+            }
+        }
+    
+        [Fact]
+        public void SoundTogglesMuteTheirGroupsShowTheirIndicatorsAndAreKeptAndGameEventsPlaySounds()
+        {
+            string save = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+            using (GameRun game = new GameRun(null, save))
+            {
+                game.Do("wait 7");
+                Assert.Equal(new[] { "BGM", "False" }, game.Values("call DarkTonic.MasterAudio.MasterAudio.GrabGroup BGM\nget AudioManager.BGMDisabledObj.activeSelf"));
+                Assert.Equal(new[] { "BGM (muted)", "True", "False", "True" }, game.Values("call SoundObj@BGMButton.OnChangeSoundClick\ncall DarkTonic.MasterAudio.MasterAudio.GrabGroup BGM\nget AudioManager.BGMDisabledObj.activeSelf\nget AudioManager.isBgmActive\nget SoundObj@BGMButton.imageSprite.gameObject.activeSelf"));
+                Assert.Equal(new[] { "SFX (muted)", "True" }, game.Values("call SoundObj@SFXButton.OnChangeSoundClick\ncall DarkTonic.MasterAudio.MasterAudio.GrabGroup SFX\nget AudioManager.SFXDisabledObj.activeSelf"));
+                Assert.Equal(new[] { "SFX", "False" }, game.Values("call SoundObj@SFXButton.OnChangeSoundClick\ncall DarkTonic.MasterAudio.MasterAudio.GrabGroup SFX\nget AudioManager.SFXDisabledObj.activeSelf"));
+                game.Do("call GameplayEventsManager.PlayerGetPowerUp Coin\ncall GameplayEventsManager.PlayerGetPowerUp Spread");
+                string sounds = game.Values("get DarkTonic.MasterAudio.MasterAudio.PlayedSounds")[0];
+                Assert.Contains("SFX/SFX_Coin", sounds);
+                Assert.Contains("SFX/PickUp_PowerUp", sounds);
+                game.Do("pause true");
+            }
+            using (GameRun game = new GameRun(null, save))
+            {
+                Assert.Equal(new[] { "BGM (muted)", "SFX", "True" }, game.Values("wait 7\ncall DarkTonic.MasterAudio.MasterAudio.GrabGroup BGM\ncall DarkTonic.MasterAudio.MasterAudio.GrabGroup SFX\nget AudioManager.BGMDisabledObj.activeSelf"));
+            }
+        }
+
+        [Fact]
+        public void ChatterTipsAndTutorialHintsAppearWhenTheirCodeSays()
+        {
+            using (GameRun game = Playing())
+            {
+                Assert.StartsWith("Tip ", game.Values("frame\ncall GameplayEventsManager.PlayerGetPowerUp Spread\nget TipsRandomize.tipsLabel.text")[0]);
+                Assert.Equal(new[] { "False", "False" }, game.Values("wait 4.5\nget DialogManager.isShowDialog\nget TutorialManager.ShootTutorial.enabled"));
+                string[] later = game.Values("wait 1\nget DialogManager.uiDialogText.text\nget DialogManager.dialogTween.enabled\nget TutorialManager.ShootTutorial.enabled\nget TutorialManager.PowerUpTutorial.enabled");
+                Assert.StartsWith("Dialog ", later[0]);
+                Assert.Equal(new[] { "True", "True", "False" }, new[] { later[1], later[2], later[3] });
+                Assert.Equal(new[] { "True", "Play" }, game.Values("wait 2\nget TutorialManager.PowerUpTutorial.enabled\n" + State));
+            }
+        }
+
+        [Fact]
+        public void TheCreditsScrollAtTheirSpeedVerticallyOrHorizontally()
+        {
+            using (GameRun game = GameRun.InGame())
+            {
+                float y = game.Number("AutoScrollComponent@CreditsVERTICAL.rectTransform.anchoredPosition.y");
+                float x = game.Number("AutoScrollComponent@CreditsHORIZONTAL.rectTransform.anchoredPosition.x");
+                game.Do("frame 10");
+                Assert.Equal(y + 20f, game.Number("AutoScrollComponent@CreditsVERTICAL.rectTransform.anchoredPosition.y"), 3);
+                Assert.Equal(x + 20f, game.Number("AutoScrollComponent@CreditsHORIZONTAL.rectTransform.anchoredPosition.x"), 3);
+                Assert.Equal(0f, game.Number("AutoScrollComponent@CreditsVERTICAL.rectTransform.anchoredPosition.x"), 3);
+            }
+        }
     }
 }

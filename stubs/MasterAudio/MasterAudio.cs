@@ -26,6 +26,8 @@ namespace DarkTonic.MasterAudio
     {
         public string GroupName;
         public bool isMuted;
+
+        public override string ToString() { return GroupName + (isMuted ? " (muted)" : ""); }
     }
 
     /// <summary>
