@@ -32,12 +32,28 @@ public class CurrentTankShopView : MonoBehaviour
     [SerializeField]
     private TankShopController currentTankController;
 
+    [SerializeField]
+    private GameObject viewObj;
+
+    private ViewUI viewUi;
+
     public static string notifLostTank
     {
         get
         {
             return LocalizeFactory.GetText("NOTIF LOST TANK");
         }
+    }
+
+    /// <summary>
+    /// Opens the garage as a view on the stack.
+    /// </summary>
+    public void ShowView()
+    {
+        StateManager.RemoveActiveUI(viewUi);
+        viewUi = new ViewUI(new ShowUI(viewObj), new HideUI(viewObj), UIState.SelectTank);
+        StateManager.AddActiveUI(viewUi);
+        viewObj.SetActive(true);
     }
 
     public void Init(List<TankShopController> shopModelList)

@@ -204,6 +204,8 @@ public class ResultManager : MonoBehaviour
 		else
 		{
 			yield return new WaitForSeconds(1f);
+			// The run is over once its result has been counted.
+			GameplayEventsManager.ChangeGameState(GameplayState.GameOver);
 			notifyProgressBarDone();
 			StartCoroutine(ShowAllButton());
 		}

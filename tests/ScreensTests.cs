@@ -156,5 +156,25 @@ get ResultManager.VideoAdsButton.activeSelf"));
                 Assert.Equal(0f, game.Number("AutoScrollComponent@CreditsVERTICAL.rectTransform.anchoredPosition.x"), 3);
             }
         }
+    
+        [Fact]
+        public void EveryFifthPlayTheRateUsOfferShowsOverTheGarageAndRatingIsRemembered()
+        {
+            using (GameRun game = GameRun.InGame())
+            {
+                game.Do("call GameplayEventsManager.ChangeCoin -888888800");
+                for (int run = 1; run <= 5; run++)
+                {
+                    game.Do("call GameUIManager.MainMenuPressed\ncall CheatManager.KillPlayer\nwait 7.1\ncall CurrentTankShopView.ShowView\nwait 6");
+                    if (run == 5) break;
+                    Assert.Equal(new[] { "SelectTank" }, game.Values("get StateManager.currentState"));
+                    game.Do("key Escape\nframe 2\ncall GameUIManager.OnRetryButtonPressed\nwait 2");
+                }
+                Assert.Equal(new[] { "5", "RateUs", "True" }, game.Values("get GameData.PlayCount\nget StateManager.currentState\nget RateUsView.gameObject.activeSelf"));
+                game.Do("call RateUsView.ButtonRateUs");
+                Assert.Contains("OpenURL https://go.onelink.me/YOUR_ONELINK_ID?pid=rateus_android", game.Log);
+                Assert.Equal(new[] { "True", "Notification", "Thank you for your rating." }, game.Values("get GameData.isPlayerRateUs\nget StateManager.currentState\nget NotificationViewComponent.notificationText.text"));
+            }
+        }
     }
 }
