@@ -106,7 +106,7 @@ public class GachaAnimation : OverridableMonoBehaviour
 		//if player rented tank, check their confirmation first
 		if (GameData.currentRentedTankLives > 0)
 		{
-			var interactionNotif = FindObjectOfType<InteractionNotification>();
+			var interactionNotif = FindObjectOfType<SelectionView>();
 
 			//show a notification that player rented a tank, to lost it, they need to press yes
 			interactionNotif.ShowView(CurrentTankShopView.notifLostTank, () =>
@@ -114,7 +114,7 @@ public class GachaAnimation : OverridableMonoBehaviour
 				//if yes, then reset the rented tank and do gachapon
 				RentTankManager.resetRentTank();
 				doGacha();
-			});
+			}, null);
 		}
 		else
 		{
