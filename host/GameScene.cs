@@ -514,6 +514,9 @@ namespace Host
             cheats.ScreenAlpha = Tween<TweenAlpha>("CheatPanel", cheats.transform);
             cheats.lastDistanceValue = Label("LastDistance", cheats.transform);
             Screens(ui);
+            ProgressParts(ui);
+            ShopParts(ui);
+            ServiceParts(ui);
         }
     }
 }
