@@ -49,20 +49,6 @@ namespace Host
             result.NewStagePrize = Make("NewStagePrize", at, false);
         }
 
-        /// <summary>The garage: the tank list and the panel of the centred tank, opened as a view.</summary>
-        static void Garage(Transform ui)
-        {
-            CurrentTankShopView garage = Make("Garage", ui).AddComponent<CurrentTankShopView>();
-            GameObject panel = MakeUI("GaragePanel", garage.transform, false);
-            Set(garage, "viewObj", panel);
-            Set(garage, "objName", TextOn("TankName", panel.transform));
-            Set(garage, "countUnlockedObj", TextOn("OwnedCount", panel.transform));
-            Set(garage, "buttonChoose", MakeUI("ChooseButton", panel.transform).AddComponent<Button>());
-            Set(garage, "buttonBuy", MakeUI("BuyButton", panel.transform).AddComponent<Button>());
-            Set(garage, "textTankPrice", TextOn("Price", panel.transform));
-            Set(garage, "textOptionalDescription", TextOn("Description", panel.transform));
-        }
-
         static void Screens(Transform ui)
         {
             Make("BackButton", ui).AddComponent<BackButtonComponent>();
