@@ -133,6 +133,14 @@ namespace Host
             Type type; string objectName; string[] members;
             Split(path, out type, out objectName, out members);
             string methodName = members.Last();
+            object owner = null;
+            if (members.Length > 1)
+            {
+                // TYPE.MEMBER….METHOD: the method of the value the members lead to (a button's onClick.Invoke).
+                owner = Get(path.Substring(0, path.Length - methodName.Length - 1));
+                if (owner == null) throw new NullReferenceException(path + " leads to null");
+                type = owner.GetType();
+            }
             // The first overload (fewest parameters first) whose parameters take the arguments.
             MethodInfo method = null;
             object[] values = null;
@@ -148,8 +156,8 @@ namespace Host
                 break;
             }
             if (method == null) throw new ArgumentException("no public method " + path + " taking those arguments");
-            object target = null;
-            if (!method.IsStatic)
+            object target = owner;
+            if (!method.IsStatic && target == null)
             {
                 target = FindTarget(type, objectName);
                 if (target == null) throw new ArgumentException("no active " + type.Name);

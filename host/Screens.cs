@@ -66,12 +66,7 @@ namespace Host
 
             GameObject rate = Make("RateUs", ui);
             RateUsView rateView = MakeUI("RateUsView", rate.transform, false).AddComponent<RateUsView>();
-            DOTweenAnimation rateIntro = rateView.gameObject.AddComponent<DOTweenAnimation>();
-            rateIntro.animationType = DOTweenAnimation.AnimationType.Scale;
-            rateIntro.endValueV3 = Vector3.one;
-            rateIntro.duration = 0.3f;
-            rateIntro.autoPlay = false;
-            rateIntro.autoKill = false;
+            DOTweenAnimation rateIntro = Intro(rateView.gameObject);
             Set(rateView, "doTweenAnimation", rateIntro);
             Set(rateView, "notificationView", notification);
             Set(rate.AddComponent<RateUsController>(), "rateUsView", rateView);

@@ -1,6 +1,7 @@
 using System;
 using CustomEventQueue;
 using DG.Tweening;
+using Fentaza.GameService;
 using RSG;
 using Fentaza.Social;
 using Fentaza.Social.EventArg;
@@ -10,7 +11,8 @@ using UnityEngine;
 using UnityEngine.SocialPlatforms;
 
 /// <summary>
-/// Stub adapter: always logged in, and the trigger observable never emits.
+/// Adapter to the game service's achievements: always counts as logged in; sign-in and triggers
+/// answer through the service.
 /// </summary>
 public class AchievementAdapter {
     public static bool IsLogin {
@@ -34,16 +36,29 @@ public class AchievementAdapter {
     static IObservable<Unit> doTriggerAchievement(EventParam e) {
         UniRxAchievementEvent uniRxAchievementEvent = (UniRxAchievementEvent) e;
         return Observable.Create<Unit>(observer => {
-            // Never emits or completes, so isSuccess is never invoked here and only the timeout
-            // ends the call.
+            // Emits once the service answers, so the queue moves on; only a silent service ends
+            // the call by the timeout.
+            TTGameService.Achievement.TriggerAchievement(uniRxAchievementEvent.achievementId, result => {
+                if (uniRxAchievementEvent.isSuccess != null) {
+                    uniRxAchievementEvent.isSuccess(result.IsSuccess ? AchievementClaimType.SUCCESS : AchievementClaimType.FAILED);
+                }
+                observer.OnNext(Unit.Default);
+                observer.OnCompleted();
+            });
             return Disposable.Empty;
         });
     }
 
     public static void ShowLoginView(Action<bool> isSuccess = null) {
+        TTGameService.Achievement.Authenticate(result => {
+            if (isSuccess != null) {
+                isSuccess(result);
+            }
+        });
     }
 
     public static void ShowRewardResult() {
+        AchievementManager.NotificationView.ShowView(NotificationType.AchievementClaimSuccess);
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 public enum AchievementClaimType
 {
-    FAILED
+    FAILED,
+    SUCCESS
 }

@@ -127,12 +127,19 @@ public class AchievementManager : PelraNex.Utils.Singleton<AchievementManager>
 
 	#region Web Request
 	/// <summary>
-	/// The returned observable never emits or completes and disposes to nothing.
+	/// Emits once the game service has loaded the list, so the queue moves on to its next job, and
+	/// then runs the QueueParam's callback.
 	/// </summary>
 	public static IObservable<Unit> DownloadAchievementList(CustomEventQueue.EventParam e)
     {
         return Observable.Create<Unit>(observer =>
         {
+            Fentaza.GameService.TTGameService.Achievement.LoadAchievements(loaded =>
+            {
+                observer.OnNext(Unit.Default);
+                observer.OnCompleted();
+                ((CustomEventQueue.QueueParam)e).OncompleteCallback();
+            });
             return Disposable.Empty;
         });
 	}

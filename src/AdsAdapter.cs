@@ -51,8 +51,13 @@ public class AdsAdapter
                 onClose();
             }
         };
-        // onComplete is never wired, so callers get only the close callback.
-        Fentaza.Ads.TTAds.RewardedVideo.Show(null, OnDismissAction, null);
+        Fentaza.Ads.TTAds.RewardedVideo.Show(reward =>
+        {
+            if (onComplete != null)
+            {
+                onComplete(true);
+            }
+        }, OnDismissAction, null);
     }
 
     public static void ShowInterstitialAds(Action onInteract = null, Action onClosed = null)

@@ -81,8 +81,7 @@ public class AdsManager : PelraNex.Utils.Singleton<AdsManager>
 
     public static void ShowInterstitialAds(Action onClose = null, Action onInteract = null)
     {
-        // Both callbacks are ignored here.
-        AdsAdapter.ShowInterstitialAds();
+        AdsAdapter.ShowInterstitialAds(onInteract, onClose);
     }
 
     public static void ShowBannerAds()

@@ -172,9 +172,12 @@ public class CurrentTankShopView : MonoBehaviour
     
     void doChangeTank()
     {
-        // -1 marks that no rented tank is active; this is cleared before the tank-change event
-        // fires.
-        GameData.currentRentedTankLives = -1;
+        // A rented tank still held (lives left, or used up and not yet taken back) is given back
+        // before the tank-change event fires; that also marks no rental with -1.
+        if (GameData.currentRentedTankLives >= 0)
+        {
+            RentTankManager.resetRentTank();
+        }
         
         GameplayEventsManager.ChangeTank(currentTankController.getModel.getTankId);
         

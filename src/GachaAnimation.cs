@@ -57,7 +57,7 @@ public class GachaAnimation : OverridableMonoBehaviour
 				WalkieTalkieUITween.PlayForward();
 
 				stopSFX(currentActiveSound);
-				StartCoroutine(ShowPrize());
+				GameplayEventsManager.ChangeGachaState(GachaState.ShowPrize);
 			}
 		}
 	}

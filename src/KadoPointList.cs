@@ -5,11 +5,11 @@ public class KadoPointList : MonoBehaviour
     public const string DefaultKadoSakuPoint = "???";
 
     /// <summary>
-    /// Returns DefaultKadoSakuPoint for every achievement id.
+    /// The KadoSaku points the user holds for the achievement id.
     /// </summary>
     public static string GetKadoSakuPoint(string achievementId)
     {
-        var result = DefaultKadoSakuPoint;
+        var result = KadoSaku6.Api.KS.User.GetPoint(achievementId).ToString();
 
         return result;
     }

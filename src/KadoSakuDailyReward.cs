@@ -35,7 +35,9 @@ public class KadoSakuDailyReward : MonoBehaviour {
                 return;
             }
             KS.Reward.CacheIncentivizedReward ("DailyReward", delegate (IActionResult result) {
-                return;
+                if (result.IsSuccess) {
+                    activeDailyReward ();
+                }
             });
         }
     }
@@ -73,7 +75,9 @@ public class KadoSakuDailyReward : MonoBehaviour {
     public void ShowDailyReward(){
         if (KS.IsRewardReady) {
             // The claim is stored before the reward is shown, so a failed or cancelled show still
-            // uses up today's claim.
+            // uses up today's claim; the next one is a full day away.
+            remainingHours = 23;
+            remainingMinutes = 59;
             disableDailyReward();
             triggerCountToday++;
             setTriggerCountForToday (triggerCountToday);

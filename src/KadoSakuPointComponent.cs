@@ -30,6 +30,6 @@ public class KadoSakuPointComponent : MonoBehaviour
 
     public void refreshTotalKadoSakuPoint()
     {        
-
+        kadoSakuPoint.text = KadoSaku6.Api.KS.User.TotalPoint.ToString();
     }
 }

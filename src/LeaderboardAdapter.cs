@@ -7,5 +7,6 @@ public class LeaderboardAdapter
 {
     public static void ShowView(string id)
     {
+        Fentaza.GameService.TTLeaderboard.ShowView(id, null);
     }
 }

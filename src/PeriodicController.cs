@@ -54,12 +54,14 @@ public class PeriodicController : Singleton<PeriodicController> {
     }
     /// <summary>
     /// Precondition: a tier must be waiting to be claimed, because periodicClaim is dereferenced.
-    /// Advances to the next tier, restarts the timer, then clears the claim.
+    /// Advances to the next tier, restarts the timer, clears the claim and saves, so a scene reload
+    /// resumes the next tier.
     /// </summary>
     public void ClaimPeriodic( Action<PeriodicGemsModel> callback ) {
         callback( periodicClaim );
         periodicProcess = periodicDatabase.FindNext( periodicClaim.getId );
         periodicBonusSystem.ForceStartPeriodic( periodicProcess, onPeriodicDone );
         periodicClaim = null;
+        TouchTankPreferences.instance.SaveData();
     }
 }

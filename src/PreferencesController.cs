@@ -95,10 +95,10 @@ public class PreferencesController
         touchtankPreferences.AddData<string>("onlineDataTank", GameData.CurrentTankDatabase);
         touchtankPreferences.AddData<bool>("playerTutorialDone", GameData.isTutorialDone);
         touchtankPreferences.AddData<enumGameLanguage>("currentGameLanguage", GameData.CurrentGameLanguage);
-        // The periodic bonus state is stored only when a PeriodicBonusSystem is in the scene.
-        // Otherwise the keys keep their last stored values.
+        // The periodic bonus state is stored only when a PeriodicBonusSystem in the scene has started
+        // a tier. Otherwise the keys keep their last stored values.
         PeriodicBonusSystem periodicBonusSystem = Object.FindObjectOfType<PeriodicBonusSystem>();
-        if (periodicBonusSystem != null)
+        if (periodicBonusSystem != null && periodicBonusSystem.getCurrentPeriodicModels != null)
         {
             touchtankPreferences.AddData<int>("periodicModelId", periodicBonusSystem.getCurrentPeriodicModels.getId);
             // Stores the save time along with the remaining time, so elapsed time can be measured

@@ -67,9 +67,10 @@ public class RentTankManager : MonoBehaviour
 
     private void GameplayEventsManager_OnGameStateChangeEvent(GameplayState state)
     {
-        if (state == GameplayState.Tutorial)
+        if (state == GameplayState.MainMenu)
         {
-            // At one life left, the buy offer is shown; at zero, the rental is taken back.
+            // At one life left, the buy offer is shown; at zero, the rental is taken back and the
+            // tank used before it comes back.
             if (GameData.currentRentedTankLives == 1)
             {
                 showRentedTank();
@@ -78,6 +79,7 @@ public class RentTankManager : MonoBehaviour
             if (GameData.currentRentedTankLives == 0)
             {
                 resetRentTank();
+                GameData.currentTankId = GameData.lastTankId;
             }
         }
         else if (state == GameplayState.End)
@@ -191,11 +193,13 @@ public class RentTankManager : MonoBehaviour
     {
         IapAdapter.Purchase(GameData.currentRentedTankModel.GetDecrypted(), (obj) =>
         {
-            if (obj == IapProcessType.success)
+            if (obj == IapProcessType.Success)
             {
                 AchievementManager.NotificationView.ShowView(NotificationType.IapSuccess);
                 // Ownership is saved straight away, so a purchase is not lost if the app closes.
                 PelraNex.Utils.Singleton<TouchTankPreferences>.instance.AddData<bool>(GameData.currentRentedTankModel.GetDecrypted(), true);
+                // The bought tank is no longer on rent, so no later give-back locks it again.
+                GameData.currentRentedTankLives = -1;
                 PelraNex.Utils.Singleton<TouchTankPreferences>.instance.SaveData();
 
                 rentTankView.HideView();

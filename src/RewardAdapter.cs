@@ -7,5 +7,6 @@ public class RewardAdapter
 {
     public static void ShowView()
     {
+        TTCore.ShowRewardWall();
     }
 }

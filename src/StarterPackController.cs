@@ -101,7 +101,7 @@ public class StarterPackController : MonoBehaviour
                 }
 
                 // Once a day has passed since first play, the offer is no longer shown.
-                if (AnalyticValidate.IsNextDay(GameData.FirstPlay, System.DateTime.Now))
+                if (AnalyticValidate.IsNextDay(System.DateTime.Now, GameData.FirstPlay))
                 {
                     return;
                 }
@@ -124,7 +124,7 @@ public class StarterPackController : MonoBehaviour
     {
         // The same conditions as in the handler: the object destroys itself when the offer can no
         // longer apply.
-        if (AnalyticValidate.IsNextDay(GameData.FirstPlay, System.DateTime.Now)
+        if (AnalyticValidate.IsNextDay(System.DateTime.Now, GameData.FirstPlay)
             || TouchTankPreferences.instance.GetData<bool>(itemKey_StarterPack, false))
         {
             DestroyImmediate(this.gameObject);
@@ -133,7 +133,8 @@ public class StarterPackController : MonoBehaviour
 
     public void ShowOffer()
     {
-        TankDatabase tankdatabase = new TankDatabase(TouchTankPreferences.instance);
+        // Reads the catalogue the garage loaded; a new one would drop the store prices that the
+        // pack's price label reads.
         // Starts as "BUY" and shows the store price only if the price callback runs before this
         // returns.
         localPrice = retrieveIapPrice(itemKey_StarterPack);

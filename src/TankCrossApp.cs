@@ -91,12 +91,10 @@ public class TankCrossApp
 
     public bool IsPackageInstalled()
     {
-        #if UNITY_ANDROID
         if (PackageChecker.isPackageInstalled(getPackageName, "fb" + getFacebookAppId))
         {
             return true;
         }
-        #endif
         
         return false;
     }

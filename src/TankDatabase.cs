@@ -38,7 +38,7 @@ public class TankDatabase
     /// Keeps the tanks whose id appears among the underscore-separated ids. The data "a_b" keeps
     /// tanks a and b, in catalogue order and with no duplicates.
     /// </summary>
-    static List<TankModel> filterTankModels(List<TankModel> tankModels, TankFilter tankFilter)
+    public static List<TankModel> filterTankModels(List<TankModel> tankModels, TankFilter tankFilter)
     {
         List<TankModel> filteredTankModel = new List<TankModel>();
 

@@ -30,7 +30,8 @@ public class TankShopGenerator : MonoBehaviour
     private void Start()
     {
 
-        GenerateAllTank();
+        // A rental given back when the scene starts may have built the list already.
+        RegenerateAllTank();
     }
 
 
@@ -43,15 +44,18 @@ public class TankShopGenerator : MonoBehaviour
         // The instance is not kept; the models are read from the static
         // TankDatabase.getTankModels.
         TankDatabase tankDatabase = new TankDatabase(Singleton<TouchTankPreferences>.instance);
+        // The shop shows the tanks of the online tank list, or of the default one before any arrives.
+        List<TankModel> shopTanks = TankDatabase.filterTankModels(TankDatabase.getTankModels, new TankFilter(
+            string.IsNullOrEmpty(GameData.CurrentTankDatabase) ? GameData.DefaultTankDatabase : GameData.CurrentTankDatabase));
 
         bool isGenerated = false;
-        for (int i = 0; i < TankDatabase.getTankModels.Count; i++)
+        for (int i = 0; i < shopTanks.Count; i++)
         {
             // Reset for each tank; true here means the tank is excluded, not generated.
             isGenerated = false;
             for (int j = 0; j < StarterPackController.itemKey.Length; j++)
             {
-                if (TankDatabase.getTankModels[i].getItemKey == StarterPackController.itemKey[j])
+                if (shopTanks[i].getItemKey == StarterPackController.itemKey[j])
                 {
                     // The flag defaults to false, so a starter-pack tank stays hidden until its
                     // key is stored as true.
@@ -64,7 +68,7 @@ public class TankShopGenerator : MonoBehaviour
 
             if (!isGenerated)
             {
-                tankModels.Add(TankDatabase.getTankModels[i]);
+                tankModels.Add(shopTanks[i]);
             }
         }
 

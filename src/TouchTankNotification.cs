@@ -26,6 +26,7 @@ public class TouchTankNotification {
     public static void UnregisterNotification() {
         Debug.Log("unregis notif");
         notifications.Clear();
+        Fentaza.NativeNotification.TTNativeNotification.Dispatch( notifications );
     }
 
     private static void registerRentTankNotif() {

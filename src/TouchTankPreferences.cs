@@ -19,7 +19,8 @@ public class TouchTankPreferences : Singleton<TouchTankPreferences>
     private SavingSystem _savingSystem;
     private PreferencesController _preferencesController;
     /// <summary>
-    /// Created lazily so it exists on first use, even when AddData or GetData runs before Start.
+    /// Created and loaded lazily so it holds the saved values on first use, even when AddData or
+    /// GetData runs before Start.
     /// </summary>
     private SavingSystem savingSystem
     {
@@ -28,6 +29,7 @@ public class TouchTankPreferences : Singleton<TouchTankPreferences>
             if (_savingSystem == null)
             {
                 _savingSystem = new SavingSystem(TAG_IDENTIFIER);
+                _savingSystem.Load();
             }
 
             return _savingSystem;

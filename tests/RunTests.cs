@@ -92,7 +92,9 @@ namespace Tests
         {
             using (GameRun game = Playing())
             {
-                object at = game.Static("GameController", "player");
+                game.Do("wait 2.2");
+                object enemy = game.Find("Enemy_Health");
+                object at = enemy.GetType().GetProperty("transform").GetValue(enemy);
                 int score = 0;
                 Action<string, bool, int> hit = (tag, longShot, points) => game.Call("GameplayEventsManager", "BulletCollideWith", tag, longShot, at, points);
                 Func<int> scored = () => { int now = (int)game.Number("GameData.Score"); int gained = now - score; score = now; return gained; };

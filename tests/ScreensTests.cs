@@ -167,6 +167,8 @@ get ResultManager.VideoAdsButton.activeSelf"));
                 {
                     game.Do("call GameUIManager.MainMenuPressed\ncall CheatManager.KillPlayer\nwait 7.1\ncall CurrentTankShopView.ShowView\nwait 6");
                     if (run == 5) break;
+                    if (run == 3)
+                        Assert.Equal(new[] { "StarterPack", "SelectTank" }, game.Values("get StateManager.currentState\nkey Escape\nframe 2\ncall SelectionView.ButtonYes\nframe\nget StateManager.currentState"));
                     Assert.Equal(new[] { "SelectTank" }, game.Values("get StateManager.currentState"));
                     game.Do("key Escape\nframe 2\ncall GameUIManager.OnRetryButtonPressed\nwait 2");
                 }

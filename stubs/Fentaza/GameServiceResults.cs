@@ -8,6 +8,15 @@ namespace Fentaza.GameService
         public bool IsSuccess { get; protected set; }
 
         public Exception Error { get; protected set; }
+
+        public GameServiceResult()
+        {
+        }
+
+        internal GameServiceResult(bool isSuccess)
+        {
+            IsSuccess = isSuccess;
+        }
     }
 
     public class GameServiceAuthenticateResult : GameServiceResult

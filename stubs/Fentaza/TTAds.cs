@@ -1,6 +1,7 @@
 // Stand-in for the Fentaza ads SDK (Fentaza.Ads.TTAds): sandbox ads whose answers come from the Sandbox states.
 using System;
 using Fentaza.Ads.Sandbox;
+using UnityEngine;
 
 namespace Fentaza.Ads
 {
@@ -66,6 +67,7 @@ namespace Fentaza.Ads
                 SdkCallbacks.Later(() =>
                 {
                     Report(callback, wasReady);
+                    Debug.Log("[TTAds] rewarded video " + (wasReady ? end.ToString() : "not ready"));
                     if (!wasReady)
                     {
                         return;
@@ -114,6 +116,7 @@ namespace Fentaza.Ads
                 SdkCallbacks.Later(() =>
                 {
                     Report(callback, wasReady);
+                    Debug.Log("[TTAds] interstitial " + (wasReady ? "closed" : "not ready"));
                     if (wasReady && onClosed != null)
                     {
                         onClosed();
@@ -154,6 +157,7 @@ namespace Fentaza.Ads
                     bool success = ready || cacheState == CacheResultState.Success;
                     ready = success;
                     shown = success;
+                    Debug.Log("[TTAds] banner " + (success ? "shown" : "failed"));
                     Report(callback, success);
                 });
             }
@@ -162,6 +166,7 @@ namespace Fentaza.Ads
             {
                 ready = false;
                 shown = false;
+                Debug.Log("[TTAds] banner destroyed");
             }
         }
     }

@@ -33,5 +33,19 @@ namespace Fentaza.Core
                 }
             });
         }
+
+        /// <summary>
+        /// How many times the reward wall was opened.
+        /// </summary>
+        internal static int rewardWallShown;
+
+        /// <summary>
+        /// Opens the reward wall (the publisher's other games with their rewards).
+        /// </summary>
+        public static void ShowRewardWall()
+        {
+            rewardWallShown++;
+            UnityEngine.Debug.Log("[TTCore] reward wall");
+        }
     }
 }

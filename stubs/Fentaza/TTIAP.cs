@@ -77,7 +77,18 @@ namespace Fentaza.IAP
         /// </summary>
         internal static RestoreResultState restoreState = RestoreResultState.Failed;
 
-        private static readonly List<string> purchasedItems = new List<string>();
+        /// <summary>
+        /// The items the store holds as bought (what a restore returns); a purchase adds to them.
+        /// </summary>
+        internal static List<string> purchasedItems = new List<string>();
+
+        /// <summary>
+        /// The store's price of every item; 0 (the default) means the store gives no price. Only a
+        /// test sets it.
+        /// </summary>
+        internal static float price;
+
+        internal static string currencyCode = "USD";
 
         public static void Purchase(string itemId, IAPDelegate<IAPTransactionResult> callback)
         {
@@ -112,15 +123,18 @@ namespace Fentaza.IAP
         }
 
         /// <summary>
-        /// There is no store to ask for prices, so every lookup fails (no price, no currency).
+        /// Without a price set, every lookup fails (no price, no currency).
         /// </summary>
         public static void GetLocalizedPrice(string itemId, IAPDelegate<IAPPriceResult> callback)
         {
+            float amount = price;
             SdkCallbacks.Later(() =>
             {
                 if (callback != null)
                 {
-                    callback(new IAPPriceResult(false, itemId, null, 0f, null));
+                    callback(amount > 0f
+                        ? new IAPPriceResult(true, itemId, currencyCode + " " + amount.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), amount, currencyCode)
+                        : new IAPPriceResult(false, itemId, null, 0f, null));
                 }
             });
         }

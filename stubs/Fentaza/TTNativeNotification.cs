@@ -1,6 +1,8 @@
-// Stand-in for the Fentaza local-notification SDK (Fentaza.NativeNotification.TTNativeNotification): keeps the scheduled reminders.
+// Stand-in for the Fentaza local-notification SDK (Fentaza.NativeNotification.TTNativeNotification): keeps and prints the scheduled reminders.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
 
 namespace Fentaza.NativeNotification
 {
@@ -29,8 +31,8 @@ namespace Fentaza.NativeNotification
         }
 
         /// <summary>
-        /// The reminders handed to the device, by id; dispatching an id again replaces it, as the
-        /// device's scheduler does.
+        /// The reminders handed to the device, by id. Each Dispatch hands over the whole schedule:
+        /// it replaces what was there, so dispatching an empty list cancels every reminder.
         /// </summary>
         internal static readonly Dictionary<int, INativeNotificationResult> scheduled = new Dictionary<int, INativeNotificationResult>();
 
@@ -46,9 +48,11 @@ namespace Fentaza.NativeNotification
 
         public static void Dispatch(List<INativeNotificationResult> notifications)
         {
+            bool hadAny = scheduled.Count > 0;
+            scheduled.Clear();
             if (notifications == null)
             {
-                return;
+                notifications = new List<INativeNotificationResult>();
             }
             for (int i = 0; i < notifications.Count; i++)
             {
@@ -56,6 +60,14 @@ namespace Fentaza.NativeNotification
                 {
                     scheduled[notifications[i].Id] = notifications[i];
                 }
+            }
+            if (hadAny || scheduled.Count > 0)
+            {
+                Debug.Log("[TTNativeNotification] " + scheduled.Count + " scheduled");
+            }
+            foreach (INativeNotificationResult n in scheduled.Values)
+            {
+                Debug.Log("[TTNativeNotification] " + n.Id + " at " + n.FireDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + ": " + n.Title + " / " + n.Body);
             }
         }
     }

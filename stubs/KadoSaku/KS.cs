@@ -1,5 +1,6 @@
-// Stand-in for the KadoSaku rewards SDK (KadoSaku6.Api.KS): one cached incentivized reward, answers on a later frame.
+// Stand-in for the KadoSaku rewards SDK (KadoSaku6.Api.KS): one cached incentivized reward and the user's points, answers on a later frame.
 using System;
+using System.Collections.Generic;
 
 namespace KadoSaku6.Api
 {
@@ -63,6 +64,11 @@ namespace KadoSaku6.Api
 
         public static class Reward
         {
+            /// <summary>
+            /// The points one given reward adds to the user's points under its placement.
+            /// </summary>
+            internal static int rewardPoints = 10;
+
             public static void CacheReward(Action<IActionResult> callback)
             {
                 Cache(callback);
@@ -82,9 +88,15 @@ namespace KadoSaku6.Api
                 rewardReady = false;
                 Fentaza.SdkCallbacks.Later(() =>
                 {
+                    bool given = wasReady && showGivesReward;
+                    if (given)
+                    {
+                        User.AddPoints(placement, rewardPoints);
+                    }
+                    UnityEngine.Debug.Log("[KS] " + placement + (given ? " reward given" : " reward not given"));
                     if (callback != null)
                     {
-                        callback(new ActionResult(wasReady && showGivesReward));
+                        callback(new ActionResult(given));
                     }
                 });
             }
@@ -106,6 +118,35 @@ namespace KadoSaku6.Api
         {
             internal static string userId;
             internal static string userSessionId;
+
+            /// <summary>
+            /// The user's KadoSaku points, by the placement or achievement id that earned them.
+            /// </summary>
+            internal static Dictionary<string, int> points = new Dictionary<string, int>();
+
+            public static int TotalPoint
+            {
+                get
+                {
+                    int total = 0;
+                    foreach (int p in points.Values)
+                    {
+                        total += p;
+                    }
+                    return total;
+                }
+            }
+
+            public static int GetPoint(string id)
+            {
+                int p;
+                return points.TryGetValue(id, out p) ? p : 0;
+            }
+
+            internal static void AddPoints(string id, int amount)
+            {
+                points[id] = GetPoint(id) + amount;
+            }
 
             public static void UpdateUserId(string id)
             {

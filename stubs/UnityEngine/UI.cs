@@ -7,6 +7,7 @@ namespace UnityEngine.Events
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
 
+    [Serializable]
     public class UnityEvent
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
@@ -16,6 +17,7 @@ namespace UnityEngine.Events
         public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
     }
 
+    [Serializable]
     public class UnityEvent<T0>
     {
         readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
@@ -73,6 +75,7 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
+        [Serializable]
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
     }

@@ -33,10 +33,10 @@ namespace PelraNex.Shop
             switch (shopModel.getShopType)
             {
                 case ShopType.Iap:
-                    // Any result other than Purchased counts as a failure.
+                    // Any result other than Success counts as a failure.
                     IapAdapter.Purchase(shopModel.getItemKey, (IapProcessType obj) =>
                     {
-                        if (obj == IapProcessType.Purchased)
+                        if (obj == IapProcessType.Success)
                             OnPurchaseComplete();
                         else
                             OnPurchaseFailed();

@@ -22,12 +22,12 @@ namespace PelraNex.Utils
 
 		void DestroyDuplicateByName (string objectName)
 		{
-			// Find returns only one active object, so at most one duplicate of each name is
-			// removed per load.
-			GameObject go = GameObject.Find (objectName);
-			if (go != null && go != gameObject) {
-				DestroyImmediate (go);
-				return;
+			// At most one duplicate of each name is removed per load; this object itself is skipped.
+			foreach (Transform t in FindObjectsOfType<Transform> ()) {
+				if (t.name == objectName && t.gameObject != gameObject) {
+					DestroyImmediate (t.gameObject);
+					return;
+				}
 			}
 		}
 	}

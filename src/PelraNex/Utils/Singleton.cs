@@ -4,7 +4,7 @@ namespace PelraNex.Utils
 {
     /// <summary>
     /// One live component of T, found lazily: the active one in the scene, else a new GameObject
-    /// that carries it. Subclasses keep their own Awake.
+    /// that carries it and lives across scene loads. Subclasses keep their own Awake.
     /// </summary>
     public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
     {
@@ -18,7 +18,10 @@ namespace PelraNex.Utils
                 {
                     _instance = FindObjectOfType<T>();
                     if (_instance == null)
+                    {
                         _instance = new GameObject(typeof(T).Name).AddComponent<T>();
+                        DontDestroyOnLoad(_instance.gameObject);
+                    }
                 }
                 return _instance;
             }

@@ -1,0 +1,34 @@
+// Stand-in for the Fentaza game-service SDK's leaderboard (Fentaza.GameService.TTLeaderboard): opens a board on a later frame.
+using UnityEngine;
+
+namespace Fentaza.GameService
+{
+    public static class TTLeaderboard
+    {
+        /// <summary>
+        /// The id of the board open now, or null.
+        /// </summary>
+        internal static string openBoard;
+
+        /// <summary>
+        /// Opens the board on a later frame when the local user is signed in; otherwise the result
+        /// is a failure and nothing opens.
+        /// </summary>
+        public static void ShowView(string leaderboardId, GameServiceDelegate<GameServiceResult> callback)
+        {
+            SdkCallbacks.Later(() =>
+            {
+                bool success = UnityEngine.Social.localUser.authenticated;
+                if (success)
+                {
+                    openBoard = leaderboardId;
+                }
+                Debug.Log("[TTLeaderboard] " + leaderboardId + (success ? " shown" : " not shown: not signed in"));
+                if (callback != null)
+                {
+                    callback(new GameServiceResult(success));
+                }
+            });
+        }
+    }
+}

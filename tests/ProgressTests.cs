@@ -1,0 +1,224 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Saved game, periodic bonus, achievements, analytics, notifications, persistent objects, demos.</summary>
+    public class ProgressTests
+    {
+        static string NewSave() { return Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N")); }
+
+        /// <summary>A first start on a fresh save, booted to the game scene, where the free-gem offer shows.</summary>
+        static GameRun Boot(string save = null)
+        {
+            GameRun game = new GameRun(null, save ?? NewSave());
+            game.Do("wait 7");
+            return game;
+        }
+
+        /// <summary>Booted, with the free-gem offer closed so the menu is free.</summary>
+        static GameRun Menu()
+        {
+            GameRun game = Boot();
+            game.Do("call PeriodicView.PeriodicCloseButton\nwait 1");
+            return game;
+        }
+
+        static void SetData(GameRun game, string type, string field, object value)
+        {
+            FieldInfo f = game.Game.GetType(type).GetField(field, BindingFlags.Static | BindingFlags.Public);
+            object v = f.FieldType.IsEnum ? Enum.Parse(f.FieldType, (string)value) : value;
+            MethodInfo cast = f.FieldType.GetMethods().FirstOrDefault(m => m.Name == "op_Implicit" && m.ReturnType == f.FieldType && m.GetParameters()[0].ParameterType == value.GetType());
+            f.SetValue(null, cast != null ? cast.Invoke(null, new[] { value }) : v);
+        }
+
+        static void Store(GameRun game, string key, object value)
+        {
+            object prefs = game.Find("TouchTankPreferences");
+            prefs.GetType().GetMethods().First(m => m.Name == "AddData" && m.GetGenericArguments().Length == 1)
+                .MakeGenericMethod(value.GetType()).Invoke(prefs, new[] { key, value });
+        }
+
+        static void Click(object button)
+        {
+            object onClick = button.GetType().GetProperty("onClick").GetValue(button);
+            onClick.GetType().GetMethod("Invoke", Type.EmptyTypes).Invoke(onClick, null);
+        }
+
+        static object Component(object gameObject, string type)
+        {
+            return gameObject.GetType().GetMethod("GetComponent", new[] { typeof(Type) }).Invoke(gameObject, new object[] { ((Assembly)gameObject.GetType().Assembly).GetType(type) });
+        }
+
+        const string Restored = "get GameData.Coin\nget GameData.HighScore\nget GameData.LongestDistance\nget GameData.currentTankId\nget GameData.currentRentedTankLives\nget GameData.CurrentGameLanguage\nget GameData.currentEnvironment\nget GameData.scoreIteration\nget GameData.FirstPlay\nget PeriodicController.periodicProcess.getId\nget PeriodicController.IsPeriodicDone";
+
+        [Fact]
+        public void PauseSavesTheGameAndTheNextStartRestoresIt()
+        {
+            string save = NewSave();
+            string[] saved;
+            using (GameRun game = Boot(save))
+            {
+                Assert.Equal(new[] { "True", "True", "True" }, game.Values("call TouchTankPreferences.IsDataExist com.fentaza.touchtankgame.-1\ncall TouchTankPreferences.IsDataExist com.fentaza.touchtankgame.00\nget GameData.isFirstPlay"));
+                SetData(game, "GameData", "HighScore", 1234);
+                SetData(game, "GameData", "LongestDistance", 321);
+                SetData(game, "GameData", "currentTankId", "10");
+                SetData(game, "GameData", "currentRentedTankLives", 2);
+                SetData(game, "GameData", "CurrentGameLanguage", "JAPANESE");
+                SetData(game, "GameData", "currentEnvironment", "Stage3");
+                SetData(game, "GameData", "scoreIteration", 2);
+                game.Do("call PeriodicView.PeriodicClaimButton\nwait 3\ncall GameplayEventsManager.ChangeCoin -888888000");
+                saved = game.Values(Restored);
+                Assert.Equal(new[] { "988", "1234", "321", "10", "2", "JAPANESE", "Stage3", "2" }, saved.Take(8));
+                Assert.Equal(new[] { "1", "False" }, saved.Skip(9));
+                game.Do("pause true");
+            }
+            using (GameRun game = Boot(save))
+            {
+                Assert.Equal(saved, game.Values(Restored));
+                Assert.InRange(game.Number("PeriodicBonusSystem.getRemainingTime"), 290f, 299f);
+                Assert.Equal(new[] { "988" }, game.Values("call GameplayEventsManager.ChangeCoin 5\npause false\nget GameData.Coin"));
+            }
+        }
+
+        [Fact]
+        public void TheReadyTierIsOfferedClaimedIntoCoinsAndTheLastTierRepeatsAfterTimeAway()
+        {
+            using (GameRun game = Boot())
+            {
+                Assert.Equal(new[] { "Periodic", "You received 100 gems!" }, game.Values("get StateManager.currentState\nget PeriodicView.periodicText.text"));
+                Assert.Equal(new[] { "None", "True" }, game.Values("call PeriodicView.PeriodicCloseButton\nwait 1\nget StateManager.currentState\nget PeriodicController.IsPeriodicDone"));
+
+                Store(game, "periodicModelId", 7);
+                Store(game, "periodicModelRemainingTime", 100f);
+                Store(game, "periodicModelDate", DateTime.Now.AddSeconds(-400));
+                Assert.Equal(new[] { "Periodic", "You received 800 gems!" }, game.Values("load GameScene\nwait 1\nget StateManager.currentState\nget PeriodicView.periodicText.text"));
+                Assert.Equal(new[] { "888889688", "888888888" }, game.Values("call PeriodicView.PeriodicClaimButton\nwait 1.3\nget PeriodicAnimationHandler.playerCoinText.text\nget GameData.Coin"));
+                Assert.Equal(new[] { "888889688", "888889688", "7", "False", "None" }, game.Values("wait 2\nget GameData.Coin\nget GameUIManager.inGameCoin.text\nget PeriodicController.periodicProcess.getId\nget PeriodicController.IsPeriodicDone\nget StateManager.currentState"));
+                Assert.InRange(game.Number("PeriodicBonusSystem.getRemainingTime"), 21590f, 21600f);
+            }
+        }
+
+        const string Row = "IncrementAchievementController.incrementAchievementObj.8.";
+
+        [Fact]
+        public void CountersClearTiersThatPopUpLightTheBadgeAndPayWhenClaimed()
+        {
+            using (GameRun game = Menu())
+            {
+                game.SpawnAhead("SpawnHeli", 5f, 3f);
+                game.Call("GameplayEventsManager", "EnemyDestroyed", game.Find("Enemy_Health").GetType().GetProperty("transform").GetValue(game.Find("Enemy_Health")));
+                Assert.Equal(new[] { "1", "1", "0" }, game.Values("get IncrementAchievementController.incrementAchievementModel.0.currentValue\nget IncrementAchievementController.incrementAchievementModel.2.currentValue\nget IncrementAchievementController.incrementAchievementModel.1.currentValue"));
+
+                Assert.Equal(new[] { "True", "Collector", "Collect 100 coins", "True", "False" }, game.Values(
+                    "call GameplayEventsManager.ChangeCoin 100\nframe\nget InGameAchievementNotif.notifObj.gameObject.activeSelf\nget InGameAchievementNotif.achievementTitle.text\nget InGameAchievementNotif.achievementDescription.text\nget AchievementNotif.notifObj.activeSelf\nget " + Row + "blockerButton.activeSelf"));
+                Assert.Contains("[TTAnalytics] achievementLog {", game.Log);
+                Assert.Contains("achievementName:collect_coin, achievementTier:1", game.Log);
+                Assert.Equal(new[] { "Collector", "( 100 / 100 )" }, game.Values("get " + Row + "textAchievementTitle.text"));
+
+                object row = ((System.Collections.IList)GameRun.Field(game.Find("IncrementAchievementController"), "incrementAchievementObj"))[8];
+                Click(GameRun.Field(row, "buttonCollect"));
+                Assert.Equal(new[] { "888889038", "True", "False", "True", "150" }, game.Values(
+                    "frame\nget GameData.Coin\ncall TouchTankPreferences.IsDataExist collect_coin_1_isclaim\nget AchievementNotif.notifObj.activeSelf\nget " + Row + "blockerButton.activeSelf\nget IncrementAchievementController.incrementAchievementModel.8.currentValue"));
+                Assert.Equal(new[] { "Collector", "( 150 / 1000 )" }, game.Values("get " + Row + "textAchievementTitle.text"));
+                object star = Component(((System.Collections.IList)GameRun.Field(row, "starList"))[0], "UnityEngine.UI.Image");
+                Assert.Same(GameRun.Field(row, "onStar"), star.GetType().GetProperty("sprite").GetValue(star));
+            }
+        }
+            [Fact]
+        public void LegacyRowsAreDrawnAndSignInAndClaimAnswerThroughTheGameService()
+        {
+            using (GameRun game = Menu())
+            {
+                Assert.Equal(new[] { "8", "Register an account_", "False" }, game.Values("get AchievementGenerator.objList.Count\nget AchievementObj.textAchievement.text\nget AsyncCallManager.isRunningAsyncCall"));
+                Assert.Equal(new[] { "Processing...", "Signed in", "Notification" }, game.Values("call AchievementManager.OnLoginClick\nget NotificationViewComponent.notificationText.text\nframe 2\nget NotificationViewComponent.notificationText.text\nget StateManager.currentState"));
+                game.Do("call NotificationViewComponent.HideView\nframe 2");
+                game.Call("AchievementTriggerController", "ClaimAchievement", "56d7bf5dece694753a16954d", null);
+                Assert.Equal(new[] { "Achievement reward claimed", "False" }, game.Values("frame 3\nget NotificationViewComponent.notificationText.text\nget AsyncCallManager.isRunningAsyncCall"));
+            }
+        }
+
+        [Fact]
+        public void AnalyticsSendsTheSessionAndPlayEventsAndKeepsItsCountersAcrossStarts()
+        {
+            string save = NewSave();
+            using (GameRun game = Boot(save))
+            {
+                game.Do("call PeriodicView.PeriodicCloseButton\ncall GameUIManager.MainMenuPressed\ncall AnalyticsEventManager.OnPlayButtonClickedAnalyticsEvent\nwait 7\ncall CheatManager.KillPlayer\nwait 12\npause true");
+                Assert.Contains("[TTAnalytics] userIdentifier {UTC:0, logTime:", game.Log);
+                Assert.Contains("sessionID:1, sessionCount:1, dayCount:1, eventCounter:1}", game.Log);
+                Assert.Contains("[TTAnalytics] startPlay {", game.Log);
+                Assert.Contains("environment:Scifi, tankUsed:00, startCoin:888888888, startCounter:1", game.Log);
+                Assert.Contains("[TTAnalytics] endPlay {", game.Log);
+                Assert.Contains("loadOutUsed:None, highestCombo:1, enemyDestroyed:0", game.Log);
+            }
+            using (GameRun game = Boot(save))
+            {
+                Assert.Contains("sessionID:2, sessionCount:2, dayCount:1, eventCounter:1}", game.Log);
+            }
+        }
+
+        [Fact]
+        public void TheNotificationShowsEachTypeOnceOnTheStackAndHides()
+        {
+            using (GameRun game = Menu())
+            {
+                Assert.Equal(new[] { "Sign-in failed", "True", "Could not claim the reward", "Notification", "Purchases restored" },
+                    game.Values("call NotificationViewComponent.ShowView LoginFailed\nget NotificationViewComponent.notificationText.text\nget NotificationViewComponent.viewObj.activeSelf\ncall NotificationViewComponent.ShowView AchievementClaimFailed False\nget NotificationViewComponent.notificationText.text\nget StateManager.currentState\ncall NotificationViewComponent.ShowView RestoreSuccess\nget NotificationViewComponent.notificationText.text"));
+                Assert.Equal(new[] { "None", "False" }, game.Values("call NotificationViewComponent.HideView\nframe\nget StateManager.currentState\nget NotificationViewComponent.viewObj.activeSelf"));
+            }
+        }
+
+        [Fact]
+        public void TheEssentialsRootIsMadeOnceAndACopyIsRemovedAfterALoad()
+        {
+            using (GameRun game = Boot())
+            {
+                Type gameObject = game.Game.GetType("UnityEngine.GameObject");
+                object copy = Activator.CreateInstance(gameObject, "Essentials Game");
+                game.Call("UnityEngine.Object", "DontDestroyOnLoad", copy);
+                game.Do("load GameScene\nwait 1");
+                Assert.True((bool)GameRun.Field(copy, "destroyed"));
+                Array preferences = (Array)game.Game.GetType("UnityEngine.Object").GetMethod("FindObjectsOfType", new[] { typeof(Type) }).Invoke(null, new object[] { game.Game.GetType("TouchTankPreferences") });
+                Assert.Single(preferences);
+                Assert.Equal(new[] { "Essentials Game" }, game.Values("get TouchTankPreferences.transform.parent.name"));
+            }
+        }
+
+        [Fact]
+        public void ThePreferencesDemoStoresEachValueUnderTheTypedKeyAndReadsItBack()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.Do("load DemoPreferences\nframe 2");
+                object demo = game.Find("DemoPreferences");
+                object key = GameRun.Field(demo, "newKey");
+                key.GetType().GetProperty("text").SetValue(key, "my key");
+                System.Collections.IList buttons = (System.Collections.IList)GameRun.Field(demo, "menuButtons");
+                Click(Component(buttons[8], "UnityEngine.UI.Button"));
+                Assert.Equal(new[] { "{\"key 01\":10,\"key 02\":20}" }, game.Values("get DemoPreferences.result.text"));
+                Click(Component(buttons[1], "UnityEngine.UI.Button"));
+                Click(GameRun.Field(demo, "tabLoadMenu"));
+                game.Do("frame");
+                Assert.Equal(18, buttons.Count);
+                Click(Component(buttons[10], "UnityEngine.UI.Button"));
+                Assert.Equal(new[] { "52" }, game.Values("get DemoPreferences.result.text"));
+            }
+        }
+
+        [Fact]
+        public void TheAchievementTestSceneStartsTheSdkAndItsButtonsLog()
+        {
+            using (GameRun game = new GameRun())
+            {
+                game.Do("load TestAchievement\nframe 3\ncall TestAchievement.Login\ncall TestAchievement.TriggerAcheivement");
+                Assert.True((bool)game.Static("Fentaza.Core.TTCore", "initialized"));
+                Assert.Contains("Trying to Login.", game.Log);
+                Assert.Contains("Trying to Trigger Acheivement", game.Log);
+            }
+        }
+    }
+}
