@@ -91,10 +91,12 @@ public class TankCrossApp
 
     public bool IsPackageInstalled()
     {
+        #if UNITY_ANDROID
         if (PackageChecker.isPackageInstalled(getPackageName, "fb" + getFacebookAppId))
         {
             return true;
         }
+        #endif
         
         return false;
     }

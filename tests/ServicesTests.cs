@@ -162,7 +162,7 @@ namespace Tests
                 Assert.Equal(new[] { "Shared successfully" }, game.Values("call ResultManager.OnTwitterSharePressed\nget NotificationViewComponent.notificationText.text"));
 
                 Assert.Equal(new[] { "The app to share with is not installed" }, game.Values("call NotificationViewComponent.HideView\nframe\ncall ResultManager.OnInstagramSharePressed\nget NotificationViewComponent.notificationText.text"));
-                ((HashSet<string>)game.Static("EditorPackageChecker", "installedPackages")).Add("com.instagram.android");
+                ((HashSet<string>)game.Static("UnityEngine.AndroidJavaObject", "installedPackages")).Add("com.instagram.android");
                 Assert.Equal(new[] { "Processing...", "Shared successfully" }, game.Values("call NotificationViewComponent.HideView\nframe\ncall ResultManager.OnInstagramSharePressed\nget NotificationViewComponent.notificationText.text\nframe 2\nget NotificationViewComponent.notificationText.text"));
             }
         }
@@ -220,7 +220,7 @@ namespace Tests
             using (GameRun game = GameRun.InGame())
             {
                 Assert.Equal(new[] { "False" }, game.Values("call PackageChecker.isPackageInstalled com.example.app example"));
-                ((HashSet<string>)game.Static("EditorPackageChecker", "installedPackages")).Add("com.example.app");
+                ((HashSet<string>)game.Static("UnityEngine.AndroidJavaObject", "installedPackages")).Add("com.example.app");
                 Assert.Equal(new[] { "True" }, game.Values("call PackageChecker.isPackageInstalled com.example.app example"));
                 game.Do("call ButtonMoreGames.ButtonClick");
                 Assert.Contains("OpenURL https://play.google.com/store/apps/developer?id=ExampleStudio", game.Log);
