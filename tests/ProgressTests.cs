@@ -9,20 +9,11 @@ namespace Tests
     /// <summary>Saved game, periodic bonus, achievements, analytics, notifications, persistent objects, demos.</summary>
     public class ProgressTests
     {
-        static string NewSave() { return Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N")); }
-
-        /// <summary>A first start on a fresh save, booted to the game scene, where the free-gem offer shows.</summary>
-        static GameRun Boot(string save = null)
-        {
-            GameRun game = new GameRun(null, save ?? NewSave());
-            game.Do("wait 7");
-            return game;
-        }
 
         /// <summary>Booted, with the free-gem offer closed so the menu is free.</summary>
         static GameRun Menu()
         {
-            GameRun game = Boot();
+            GameRun game = GameRun.Booted();
             game.Do("call PeriodicView.PeriodicCloseButton\nwait 1");
             return game;
         }
@@ -58,9 +49,9 @@ namespace Tests
         [Fact]
         public void PauseSavesTheGameAndTheNextStartRestoresIt()
         {
-            string save = NewSave();
+            string save = GameRun.NewSave();
             string[] saved;
-            using (GameRun game = Boot(save))
+            using (GameRun game = GameRun.Booted(null, save))
             {
                 Assert.Equal(new[] { "True", "True", "True" }, game.Values("call TouchTankPreferences.IsDataExist com.fentaza.touchtankgame.-1\ncall TouchTankPreferences.IsDataExist com.fentaza.touchtankgame.00\nget GameData.isFirstPlay"));
                 SetData(game, "GameData", "HighScore", 1234);
@@ -76,7 +67,7 @@ namespace Tests
                 Assert.Equal(new[] { "1", "False" }, saved.Skip(9));
                 game.Do("pause true");
             }
-            using (GameRun game = Boot(save))
+            using (GameRun game = GameRun.Booted(null, save))
             {
                 Assert.Equal(saved, game.Values(Restored));
                 Assert.InRange(game.Number("PeriodicBonusSystem.getRemainingTime"), 290f, 299f);
@@ -87,7 +78,7 @@ namespace Tests
         [Fact]
         public void TheReadyTierIsOfferedClaimedIntoCoinsAndTheLastTierRepeatsAfterTimeAway()
         {
-            using (GameRun game = Boot())
+            using (GameRun game = GameRun.Booted())
             {
                 Assert.Equal(new[] { "Periodic", "You received 100 gems!" }, game.Values("get StateManager.currentState\nget PeriodicView.periodicText.text"));
                 Assert.Equal(new[] { "None", "True" }, game.Values("call PeriodicView.PeriodicCloseButton\nwait 1\nget StateManager.currentState\nget PeriodicController.IsPeriodicDone"));
@@ -144,8 +135,8 @@ namespace Tests
         [Fact]
         public void AnalyticsSendsTheSessionAndPlayEventsAndKeepsItsCountersAcrossStarts()
         {
-            string save = NewSave();
-            using (GameRun game = Boot(save))
+            string save = GameRun.NewSave();
+            using (GameRun game = GameRun.Booted(null, save))
             {
                 game.Do("call PeriodicView.PeriodicCloseButton\ncall GameUIManager.MainMenuPressed\ncall AnalyticsEventManager.OnPlayButtonClickedAnalyticsEvent\nwait 7\ncall CheatManager.KillPlayer\nwait 12\npause true");
                 Assert.Contains("[TTAnalytics] userIdentifier {UTC:0, logTime:", game.Log);
@@ -155,7 +146,7 @@ namespace Tests
                 Assert.Contains("[TTAnalytics] endPlay {", game.Log);
                 Assert.Contains("loadOutUsed:None, highestCombo:1, enemyDestroyed:0", game.Log);
             }
-            using (GameRun game = Boot(save))
+            using (GameRun game = GameRun.Booted(null, save))
             {
                 Assert.Contains("sessionID:2, sessionCount:2, dayCount:1, eventCounter:1}", game.Log);
             }
@@ -175,7 +166,7 @@ namespace Tests
         [Fact]
         public void TheEssentialsRootIsMadeOnceAndACopyIsRemovedAfterALoad()
         {
-            using (GameRun game = Boot())
+            using (GameRun game = GameRun.Booted())
             {
                 Type gameObject = game.Game.GetType("UnityEngine.GameObject");
                 object copy = Activator.CreateInstance(gameObject, "Essentials Game");

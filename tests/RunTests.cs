@@ -28,17 +28,10 @@ namespace Tests
             }
         }
     
-        static GameRun Playing(int seed = 1)
-        {
-            GameRun game = GameRun.InGame(seed);
-            game.Do("call GameplayEventsManager.ChangeCoin -888888800\ncall GameUIManager.MainMenuPressed");
-            return game;
-        }
-
         [Fact]
         public void TheTankDrivesAndHoldingRaisesTheBarrelUntilReleaseFiresAShellByTheBarrelAngle()
         {
-            using (GameRun game = Playing())
+            using (GameRun game = GameRun.Playing())
             {
                 game.Do("wait 2");
                 Assert.Equal(5f, game.Number("CharMovement.CurrentMoveSpeed"), 3);
@@ -59,7 +52,7 @@ namespace Tests
         [Fact]
         public void SpawnersBringEnemiesAfterTheirDelaysAndEnemiesMoveAndShoot()
         {
-            using (GameRun game = Playing())
+            using (GameRun game = GameRun.Playing())
             {
                 Assert.StartsWith("Exception", game.Values("wait 1.5\nget Enemy_Health@Enemy_Weak.name")[0]);
                 game.Do("wait 1");
@@ -79,7 +72,7 @@ namespace Tests
         [Fact]
         public void AShellThatHitsAnEnemyDestroysItRaisesTheMultiplierAndScores()
         {
-            using (GameRun game = Playing())
+            using (GameRun game = GameRun.Playing())
             {
                 game.Do("wait 2.6\npress\nwait 0.19\nrelease\nwait 1");
                 Assert.StartsWith("Exception", game.Values("get Enemy_Health@Enemy_Weak.name")[0]);
@@ -90,7 +83,7 @@ namespace Tests
         [Fact]
         public void ScoreFollowsTheMultiplierChainAndLongShotRulesAndTheMultiplierStopsAtNine()
         {
-            using (GameRun game = Playing())
+            using (GameRun game = GameRun.Playing())
             {
                 game.Do("wait 2.2");
                 object enemy = game.Find("Enemy_Health");
@@ -120,7 +113,7 @@ namespace Tests
         [Fact]
         public void EnemyShellsTanksAndMinesTakeHealthAndTheShieldAndTheSecondDeathEndsTheRun()
         {
-            using (GameRun game = Playing())
+            using (GameRun game = GameRun.Playing())
             {
                 const string health = "get Player_Health._currentHealth\nget Player_Health.ShieldObject.activeSelf";
                 Assert.Equal(new[] { "3", "True" }, game.Values("call GameplayEventsManager.PlayerGetPowerUp Shield\n" + health));
@@ -138,7 +131,7 @@ namespace Tests
         [Fact]
         public void ReviveWithinTheCountdownByVideoOrCoinsElseTheRunEnds()
         {
-            using (GameRun game = Playing())
+            using (GameRun game = GameRun.Playing())
             {
                 game.Do("wait 1\ncall CheatManager.KillPlayer\nwait 1.5");
                 Assert.Equal(new[] { "Dead", "True", "True", "5" }, game.Values(State + "\nget GameUIManager.GameOverScreen.activeSelf\nget GameUIManager.reviveAdsButton.activeSelf\nget GameUIManager.gameOverCountdown.text"));
@@ -147,7 +140,7 @@ namespace Tests
                 Assert.Equal(new[] { "Dead", "8", "True" }, game.Values(State + "\nget GameData.Coin\nget GameUIManager.NotEnoughCoinTween.enabled"));
                 Assert.Equal(new[] { "Dead", "Play", "True" }, game.Values("call GameUIManager.ReviveAdsButtonPressed\n" + State + "\nwait 0.1\n" + State + "\nget GameController.player.gameObject.activeSelf"));
             }
-            using (GameRun game = Playing())
+            using (GameRun game = GameRun.Playing())
             {
                 Assert.Equal(new[] { "Dead", "End" }, game.Values("wait 1\ncall CheatManager.KillPlayer\nwait 6\n" + State + "\nwait 1.2\n" + State));
             }
@@ -156,7 +149,7 @@ namespace Tests
         [Fact]
         public void PickUpsPayCoinsAndArmTheBulletButtonAndTheNukeDestroysEnemiesNear()
         {
-            using (GameRun game = Playing())
+            using (GameRun game = GameRun.Playing())
             {
                 Assert.Equal(new[] { "True" }, game.Values("call GameplayEventsManager.PlayerGetPowerUp Nuclear\nframe\nget PowerUpButtonManager.NuclearButton.activeSelf"));
                 Assert.Equal(new[] { "EnemyWeak" }, game.Values("wait 2.2\nget Enemy_Health.tag"));
@@ -164,7 +157,7 @@ namespace Tests
                     game.Values("call UIEventListener@NuclearButton.OnClick\nframe\nget PowerUpButtonManager.NuclearButton.activeSelf\nget FX_NuclearSpriteAnimation.NuclearFX.activeSelf\nget GameData.Score"));
                 Assert.StartsWith("Exception", game.Values("get Enemy_Health.tag")[0]);
             }
-            using (GameRun game = Playing())
+            using (GameRun game = GameRun.Playing())
             {
                 Array pickUps = (Array)GameRun.Field(game.Find("GameCollisionManager"), "PowerUpPrefabs");
                 game.SpawnAhead(pickUps.GetValue(3), 4f, 0f);
@@ -174,7 +167,7 @@ namespace Tests
                 Assert.Equal(new[] { "Bullet_Spread", "False" }, game.Values("call UIEventListener@PowerUpBulletButton.OnPress true\nwait 0.5\ncall UIEventListener@PowerUpBulletButton.OnPress false\nframe\nget Bullet_Spread.name\nget PowerUpButtonManager.PowerUpBulletButton.activeSelf"));
                 Assert.Equal(new[] { "Bullet_SpreadChild" }, game.Values("wait 1.2\nget Bullet@Bullet_SpreadChild.name"));
             }
-            using (GameRun game = Playing())
+            using (GameRun game = GameRun.Playing())
             {
                 Array pickUps = (Array)GameRun.Field(game.Find("GameCollisionManager"), "PowerUpPrefabs");
                 game.SpawnAhead(pickUps.GetValue(1), 4f, 0f);
@@ -208,7 +201,7 @@ namespace Tests
         [Fact]
         public void CheckpointsPayTheirCoinsAndTheLastRunsWreckWaitsAtItsDistance()
         {
-            using (GameRun game = Playing())
+            using (GameRun game = GameRun.Playing())
             {
                 Assert.Equal(new[] { "100 M", "88" }, game.Values("wait 3.8\nget Checkpoint.DistanceText.text\nget GameData.Coin"));
                 Assert.Equal(new[] { "188", "200" }, game.Values("wait 2\nget GameData.Coin\nget Checkpoint.DistanceToShow"));
@@ -262,7 +255,7 @@ get EnemySpriteChangeManager.EnemyBulletSprite.name"));
         [Fact]
         public void TheEndStopsTheWavesCountsThePlayKeepsTheDistanceAndOpensTheResultScreen()
         {
-            using (GameRun game = Playing())
+            using (GameRun game = GameRun.Playing())
             {
                 game.Do("wait 2\ncall CheatManager.KillPlayer\nwait 7.2");
                 string distance = game.Values("get GameData.Distance")[0];
@@ -281,7 +274,7 @@ get GameData.isSpawnDestroyedTank"));
         [Fact]
         public void CheatButtonsChangeCoinsScoreAndDistanceAndKillThePlayer()
         {
-            using (GameRun game = Playing())
+            using (GameRun game = GameRun.Playing())
             {
                 Assert.Equal(new[] { "588", "1000", "1000", "500" }, game.Values(@"
 call CheatManager.AddMoney
@@ -298,7 +291,7 @@ get CheatManager.lastDistanceValue.text"));
         [Fact]
         public void LifetimeDistanceAndPlayTimeAddUpOverRuns()
         {
-            using (GameRun game = Playing())
+            using (GameRun game = GameRun.Playing())
             {
                 game.Do("wait 2.05");
                 Assert.Equal(new[] { "20", "2" }, game.Values("get GameData.TotalDistance\nget GameData.TotalPlayTime"));

@@ -35,17 +35,10 @@ namespace Tests
             }
         }
     
-        static GameRun Playing()
-        {
-            GameRun game = GameRun.InGame();
-            game.Do("call GameplayEventsManager.ChangeCoin -888888800\ncall GameUIManager.MainMenuPressed");
-            return game;
-        }
-
         [Fact]
         public void TheResultKeepsRecordsFillsTheMissionsAndUnlocksTheNextStage()
         {
-            using (GameRun game = Playing())
+            using (GameRun game = GameRun.Playing())
             {
                 game.Do("wait 2.05\ncall CheatManager.AddScore\ncall CheatManager.AddDistance\ncall CheatManager.KillPlayer\nwait 7.1");
                 Assert.Equal(new[] { "True", "1000", "True", "520", "520 M" },
@@ -65,7 +58,7 @@ get ResultManager.VideoAdsButton.activeSelf"));
         [Fact]
         public void PastTheLastMissionTheResultPaysItsPrizeAndTheGachaButtonOpensTheGacha()
         {
-            using (GameRun game = Playing())
+            using (GameRun game = GameRun.Playing())
             {
                 game.Do("wait 1\n" + string.Concat(System.Linq.Enumerable.Repeat("call CheatManager.AddDistance\n", 141)) + "call CheatManager.KillPlayer\nwait 7.1\nwait 45");
                 Assert.Equal(new[] { "6", "Stage7", "288", "True" }, game.Values("get GameData.scoreIteration\nget GameData.currentEnvironment\nget GameData.Coin\nget ResultManager.ContinueButton.activeSelf"));
@@ -77,7 +70,7 @@ get ResultManager.VideoAdsButton.activeSelf"));
         [Fact]
         public void TransitionsCloseTheFramesWithTheirSoundsAndReopenThemWithOrWithoutALoad()
         {
-            using (GameRun game = Playing())
+            using (GameRun game = GameRun.Playing())
             {
                 Assert.Equal(new[] { "720", "Transition" }, game.Values("get TransitionManager.FrameUp.transform.localPosition.y\ncall GameUIManager.HomeButtonPressed\nframe\n" + State));
                 Assert.Equal(new[] { "0", "MainMenu" }, game.Values("wait 0.4\nget TransitionManager.FrameUp.transform.localPosition.y\n" + State));
@@ -92,7 +85,7 @@ get ResultManager.VideoAdsButton.activeSelf"));
         [Fact]
         public void TheLanguageToggleSwitchesTermsTitleAndButtonAndTheSavedLanguageComesBack()
         {
-            string save = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+            string save = GameRun.NewSave();
             using (GameRun game = new GameRun(null, save))
             {
                 game.Do("wait 7");
@@ -109,7 +102,7 @@ get ResultManager.VideoAdsButton.activeSelf"));
         [Fact]
         public void SoundTogglesMuteTheirGroupsShowTheirIndicatorsAndAreKeptAndGameEventsPlaySounds()
         {
-            string save = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+            string save = GameRun.NewSave();
             using (GameRun game = new GameRun(null, save))
             {
                 game.Do("wait 7");
@@ -132,7 +125,7 @@ get ResultManager.VideoAdsButton.activeSelf"));
         [Fact]
         public void ChatterTipsAndTutorialHintsAppearWhenTheirCodeSays()
         {
-            using (GameRun game = Playing())
+            using (GameRun game = GameRun.Playing())
             {
                 Assert.StartsWith("Tip ", game.Values("frame\ncall GameplayEventsManager.PlayerGetPowerUp Spread\nget TipsRandomize.tipsLabel.text")[0]);
                 Assert.Equal(new[] { "False", "False" }, game.Values("wait 4.5\nget DialogManager.isShowDialog\nget TutorialManager.ShootTutorial.enabled"));

@@ -9,11 +9,6 @@ namespace Tests
     /// <summary>Ads, KadoSaku rewards, sharing, the result screenshot, sign-in, reminders, app checks, SDK test scenes.</summary>
     public class ServicesTests
     {
-        static string NewSave()
-        {
-            return Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-        }
-
         /// <summary>Writes an ES2 value into a save folder, as the game's ES2.Save would.</summary>
         static void Es2(string save, string key, string json)
         {
@@ -111,7 +106,7 @@ namespace Tests
         [Fact]
         public void ARunOf120MetresShowsTheDistanceRewardAtMostThreeTimesADayAndThePointsShowIt()
         {
-            string save = NewSave();
+            string save = GameRun.NewSave();
             Es2(save, "last_daily_claim", "2");
             Es2(save, "date_last_trigger_kadosaku", Newtonsoft.Json.JsonConvert.SerializeObject(DateTime.Now.ToString()));
             using (GameRun game = new GameRun(null, save))
@@ -133,7 +128,7 @@ namespace Tests
         [Fact]
         public void TheDailyRewardButtonIsOnWhenAFreshRewardIsReadyAndShowsADayLeftOnceClaimed()
         {
-            string save = NewSave();
+            string save = GameRun.NewSave();
             Es2(save, "kadosaku_daily_reward_last_daily_claim", "1");
             Es2(save, "kadosaku_daily_reward_date_last_trigger_kadosaku", Newtonsoft.Json.JsonConvert.SerializeObject(DateTime.Now.AddHours(-53).ToString()));
             using (GameRun game = new GameRun(null, save))
