@@ -9,7 +9,6 @@ namespace Tests
     /// <summary>Saved game, periodic bonus, achievements, analytics, notifications, persistent objects, demos.</summary>
     public class ProgressTests
     {
-
         /// <summary>Booted, with the free-gem offer closed so the menu is free.</summary>
         static GameRun Menu()
         {

@@ -21,6 +21,20 @@ namespace Fentaza.Ads
 
     public static class TTAds
     {
+        /// <summary>
+        /// On a later frame: whether the cache succeeds (by the ad kind's cache state at that time),
+        /// handed to cached and reported.
+        /// </summary>
+        private static void CacheLater(EventHandler<AdsResult> callback, Func<CacheResultState> state, Action<bool> cached)
+        {
+            SdkCallbacks.Later(() =>
+            {
+                bool success = state() == CacheResultState.Success;
+                cached(success);
+                Report(callback, success);
+            });
+        }
+
         private static void Report(EventHandler<AdsResult> callback, bool success)
         {
             if (callback != null)
@@ -46,12 +60,7 @@ namespace Fentaza.Ads
             /// </summary>
             public static void Cache(EventHandler<AdsResult> callback)
             {
-                SdkCallbacks.Later(() =>
-                {
-                    bool success = cacheState == CacheResultState.Success;
-                    ready = ready || success;
-                    Report(callback, success);
-                });
+                CacheLater(callback, () => cacheState, success => ready = ready || success);
             }
 
             /// <summary>
@@ -97,12 +106,7 @@ namespace Fentaza.Ads
 
             public static void Cache(EventHandler<AdsResult> callback)
             {
-                SdkCallbacks.Later(() =>
-                {
-                    bool success = cacheState == CacheResultState.Success;
-                    ready = ready || success;
-                    Report(callback, success);
-                });
+                CacheLater(callback, () => cacheState, success => ready = ready || success);
             }
 
             /// <summary>
@@ -139,12 +143,7 @@ namespace Fentaza.Ads
 
             public static void Cache(EventHandler<AdsResult> callback)
             {
-                SdkCallbacks.Later(() =>
-                {
-                    bool success = cacheState == CacheResultState.Success;
-                    ready = ready || success;
-                    Report(callback, success);
-                });
+                CacheLater(callback, () => cacheState, success => ready = ready || success);
             }
 
             /// <summary>
