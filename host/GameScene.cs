@@ -6,6 +6,7 @@ using DG.Tweening;
 using HedgehogTeam.EasyTouch;
 using Thinksquirrel.CShake;
 using TMPro;
+using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -488,7 +489,7 @@ namespace Host
             manager.ScreenshotTweenScale = Tween<TweenScale>("ScreenshotScale", manager.ScreenshotObject.transform);
             manager.LocalAdsObject = Make("LocalAds", ui, false);
             manager.JapanTitle = Make("JapanTitle", ui, false);
-            MakeUI("UIPlayButton", ui).AddComponent<Button>();
+            UnityEventTools.AddPersistentListener(MakeUI("UIPlayButton", ui).AddComponent<Button>().onClick, manager.MainMenuPressed);
 
             Transform box = manager.LoadOutBox.transform;
             LoadOutManager loadout = Make("LoadOutManager", ui).AddComponent<LoadOutManager>();

@@ -1,5 +1,6 @@
 // The progress parts of the game scene (saved game, periodic bonus, achievements, analytics) and the
 // progress scenes (the preferences demo, the achievement test scene).
+using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,7 +16,10 @@ namespace Host
 
         static void ProgressParts(Transform ui)
         {
-            Make("AnalyticsEventManager", ui).AddComponent<AnalyticsEventManager>();
+            AnalyticsEventManager analytics = Make("AnalyticsEventManager", ui).AddComponent<AnalyticsEventManager>();
+            Clicks(analytics, ui.Find("UIPlayButton"), ButtonName.Play, ButtonLocation.MainMenu);
+            Clicks(analytics, ui.Find("Garage/GaragePanel/BuyButton"), ButtonName.Buy, ButtonLocation.GarageScreen);
+            Clicks(analytics, ui.Find("Garage/GaragePanel/ChooseButton"), ButtonName.Choose, ButtonLocation.GarageScreen);
 
             // The uGUI layer: the periodic bonus pop-up and the achievement list.
             GameObject canvas = MakeUI("UIGame", ui);
@@ -23,6 +27,15 @@ namespace Host
             coinText.text = "0";
             PeriodicParts(canvas.transform, coinText);
             AchievementParts(canvas.transform, ui.Find("NotificationView").GetComponent<NotificationViewComponent>());
+        }
+
+        /// <summary>A button that reports its clicks: its name and location, and the scene's call to the analytics.</summary>
+        static void Clicks(AnalyticsEventManager analytics, Transform button, ButtonName name, ButtonLocation location)
+        {
+            ButtonAnalyticsEvent click = button.gameObject.AddComponent<ButtonAnalyticsEvent>();
+            click.Name = name;
+            click.Location = location;
+            UnityEventTools.AddObjectPersistentListener(button.GetComponent<Button>().onClick, analytics.OnButtonClickedAnalyticsEvent, click);
         }
 
         static void PeriodicParts(Transform canvas, Text coinText)

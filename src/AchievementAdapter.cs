@@ -11,13 +11,12 @@ using UnityEngine;
 using UnityEngine.SocialPlatforms;
 
 /// <summary>
-/// Adapter to the game service's achievements: always counts as logged in; sign-in and triggers
-/// answer through the service.
+/// Adapter to the game service's achievements: the sign-in state, sign-in and triggers answer
+/// through the service.
 /// </summary>
 public class AchievementAdapter {
     public static bool IsLogin {
-        // Always true, so the login view is never shown.
-        get { return true; }
+        get { return TTGameService.Achievement.IsAuthenticated; }
     }
 
     public static void TriggerAchievement(string achievementId,

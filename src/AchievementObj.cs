@@ -29,6 +29,13 @@ public class AchievementObj : GenericObj<AchievementModel>
 
         // The description is always shown with a trailing underscore.
         textAchievement.text = model.getAchievementDescription + "_";
+
+        // The collect button claims this row's achievement; a failed claim is shown as such.
+        buttonCollect.onClick.AddListener(() => AchievementTriggerController.ClaimAchievement(model.getAchievementId, claimed => {
+            if (claimed == AchievementClaimType.FAILED) {
+                AchievementManager.NotificationView.ShowView(NotificationType.AchievementClaimFailed);
+            }
+        }));
     }
 
     public void RefreshObj()

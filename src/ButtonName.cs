@@ -1,3 +1,6 @@
 public enum ButtonName
 {
+    Play,
+    Buy,
+    Choose
 }

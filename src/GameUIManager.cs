@@ -545,9 +545,9 @@ public class GameUIManager : OverridableMonoBehaviour
 
 		GameplayEventsManager.ShowVideoAds (VideoSourceType.ContinuePlaying);
 
-		AdsManager.ShowVideoAds(()=>{
+		AdsManager.ShowVideoAds(null, completed=>{
 			reviveWithAds();
-		}, null);
+		});
 
 		isReviveVideoPlaying = true;
 	}

@@ -485,14 +485,13 @@ public class ResultManager : MonoBehaviour
 
 		// The 200-coin reward runs only in the success callback, and videoAdsEnded keeps the ad
 		// button hidden afterward.
-		AdsManager.ShowVideoAds(delegate {
+		AdsManager.ShowVideoAds(null, delegate {
 			VideoAdsButton.SetActive(false);
 			InnerGrid.Reposition();
 			StartCoroutine(TweenCoinParticle(200));
 			StartCoroutine(UpdateInnerGridButton());
 			videoAdsEnded = true;
-		},
-		null);
+		});
 	}
 
 	public void OnFacebookSharePressed()

@@ -101,7 +101,7 @@ public class StarterPackController : MonoBehaviour
                 }
 
                 // Once a day has passed since first play, the offer is no longer shown.
-                if (AnalyticValidate.IsNextDay(System.DateTime.Now, GameData.FirstPlay))
+                if (AnalyticValidate.GetDiferentDate(System.DateTime.Now, GameData.FirstPlay).Days >= 1)
                 {
                     return;
                 }
@@ -124,7 +124,7 @@ public class StarterPackController : MonoBehaviour
     {
         // The same conditions as in the handler: the object destroys itself when the offer can no
         // longer apply.
-        if (AnalyticValidate.IsNextDay(System.DateTime.Now, GameData.FirstPlay)
+        if (AnalyticValidate.GetDiferentDate(System.DateTime.Now, GameData.FirstPlay).Days >= 1
             || TouchTankPreferences.instance.GetData<bool>(itemKey_StarterPack, false))
         {
             DestroyImmediate(this.gameObject);

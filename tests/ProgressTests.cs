@@ -118,16 +118,22 @@ namespace Tests
                 Assert.Same(GameRun.Field(row, "onStar"), star.GetType().GetProperty("sprite").GetValue(star));
             }
         }
-            [Fact]
-        public void LegacyRowsAreDrawnAndSignInAndClaimAnswerThroughTheGameService()
+        [Fact]
+        public void LegacyRowsAreDrawnAndTheirCollectButtonSignsInAndClaimsThroughTheGameService()
         {
             using (GameRun game = Menu())
             {
-                Assert.Equal(new[] { "8", "Register an account_", "False" }, game.Values("get AchievementGenerator.objList.Count\nget AchievementObj.textAchievement.text\nget AsyncCallManager.isRunningAsyncCall"));
-                Assert.Equal(new[] { "Processing...", "Signed in", "Notification" }, game.Values("call AchievementManager.OnLoginClick\nget NotificationViewComponent.notificationText.text\nframe 2\nget NotificationViewComponent.notificationText.text\nget StateManager.currentState"));
-                game.Do("call NotificationViewComponent.HideView\nframe 2");
-                game.Call("AchievementTriggerController", "ClaimAchievement", "56d7bf5dece694753a16954d", null);
-                Assert.Equal(new[] { "Achievement reward claimed", "False" }, game.Values("frame 3\nget NotificationViewComponent.notificationText.text\nget AsyncCallManager.isRunningAsyncCall"));
+                Assert.Equal(new[] { "8", "Register an account_", "False", "False" }, game.Values("get AchievementGenerator.objList.Count\nget AchievementObj.textAchievement.text\nget AsyncCallManager.isRunningAsyncCall\nget AchievementAdapter.IsLogin"));
+                Click(GameRun.Field(game.Find("AchievementObj"), "buttonCollect"));
+                Assert.Equal(new[] { "True", "Achievement reward claimed", "False" }, game.Values("frame 4\nget AchievementAdapter.IsLogin\nget NotificationViewComponent.notificationText.text\nget AsyncCallManager.isRunningAsyncCall"));
+                Assert.Equal(new[] { "Processing...", "Signed in", "Notification" }, game.Values("call NotificationViewComponent.HideView\nframe 2\ncall AchievementManager.OnLoginClick\nget NotificationViewComponent.notificationText.text\nframe 2\nget NotificationViewComponent.notificationText.text\nget StateManager.currentState"));
+            }
+            using (GameRun game = Menu())
+            {
+                GameRun.SetStatic(game.Game, "Fentaza.GameService.TTGameService+Achievement", "succeeds", false);
+                Click(GameRun.Field(game.Find("AchievementObj"), "buttonCollect"));
+                Assert.Equal(new[] { "False", "Could not claim the reward" }, game.Values("frame 4\nget AchievementAdapter.IsLogin\nget NotificationViewComponent.notificationText.text"));
+                Assert.DoesNotContain("Achievement reward claimed", game.Log);
             }
         }
 

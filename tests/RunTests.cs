@@ -29,6 +29,16 @@ namespace Tests
         }
     
         [Fact]
+        public void PlayIsRefusedWhileTheTransitionFramesAreShut()
+        {
+            using (GameRun game = GameRun.InGame())
+            {
+                Assert.Equal(new[] { "True", "MainMenu" }, game.Values("call GameUIManager.OnRetryButtonPressed\nwait 0.5\nget TransitionManager.isTransitionActive\ncall GameUIManager.MainMenuPressed\nframe\n" + State));
+                Assert.Equal(new[] { "False", "LoadOut" }, game.Values("wait 3\nget TransitionManager.isTransitionActive\ncall GameUIManager.MainMenuPressed\nframe\n" + State));
+            }
+        }
+
+        [Fact]
         public void TheTankDrivesAndHoldingRaisesTheBarrelUntilReleaseFiresAShellByTheBarrelAngle()
         {
             using (GameRun game = GameRun.Playing())

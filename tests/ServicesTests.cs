@@ -54,20 +54,40 @@ namespace Tests
             CloseViews(game);
         }
 
+        /// <summary>How the ads stand-in's next rewarded video ends: watched to the end, or skipped.</summary>
+        static void VideoEnds(GameRun game, bool watched)
+        {
+            GameRun.SetStatic(game.Game, "Fentaza.Ads.TTAds+RewardedVideo", "endState", Enum.ToObject(game.Game.GetType("Fentaza.Ads.Sandbox.VideoEndState"), watched ? 1 : 0));
+        }
+
         [Fact]
-        public void AVideoIsCachedAtStartClosesOnALaterFrameAndTheNextIsCachedInterstitialAndBannerUseTheSameAds()
+        public void ARewardedVideoRevivesAndPaysOnlyWhenWatchedAndTheNextIsCachedAfterItCloses()
+        {
+            const string State = "get GameController.currentGameState";
+            using (GameRun game = GameRun.InGame())
+            {
+                Play(game);
+                game.Do("call CheatManager.KillPlayer\nwait 1.5");
+                VideoEnds(game, false);
+                Assert.Equal(new[] { "Dead", "False", "Dead" }, game.Values("call GameUIManager.ReviveAdsButtonPressed\nframe 2\n" + State + "\nget AdsManager.IsVideoReady\nwait 1.1\n" + State));
+                // Back from the video, the button takes a tap again; the next video was cached a second after the close.
+                VideoEnds(game, true);
+                Assert.Equal(new[] { "True", "Play" }, game.Values("focus true\nget AdsManager.IsVideoReady\ncall GameUIManager.ReviveAdsButtonPressed\nframe 2\n" + State));
+            }
+            using (GameRun game = GameRun.InGame())
+            {
+                RunToResult(game);
+                VideoEnds(game, false);
+                Assert.Equal(new[] { "88", "True" }, game.Values("call ResultManager.OnResultAdsButtonPressed\nwait 3\nget GameData.Coin\nget ResultManager.VideoAdsButton.activeSelf"));
+            }
+        }
+
+        [Fact]
+        public void AVideoIsCachedAtStartInterstitialAndBannerUseTheSameAds()
         {
             using (GameRun game = GameRun.InGame())
             {
                 Assert.Equal(new[] { "True" }, game.Values("get AdsManager.IsVideoReady"));
-                int closed = 0;
-                bool completed = false;
-                game.Call("AdsManager", "ShowVideoAds", (Action)(() => closed++), (Action<bool>)(ok => completed = ok));
-                Assert.Equal(0, closed);
-                Assert.Equal(new[] { "False" }, game.Values("frame 2\nget AdsManager.IsVideoReady"));
-                Assert.Equal(1, closed);
-                Assert.True(completed);
-                Assert.Equal(new[] { "True" }, game.Values("wait 1.1\nget AdsManager.IsVideoReady"));
 
                 Assert.Equal(new[] { "False", "True" }, game.Values("get AdsManager.IsInterstitiaReady\ncall AdsManager.CacheAds Interstitial\nframe 2\nget AdsManager.IsInterstitiaReady"));
                 Assert.Equal(new[] { "False", "True" }, game.Values("call AdsManager.ShowInterstitialAds\nget AdsManager.IsInterstitiaReady\nframe 3\nget AdsManager.IsInterstitiaReady"));

@@ -1,6 +1,7 @@
 // Stand-in for DOTween Pro's DOTweenAnimation (DG.Tweening): a component that tweens its own transform or graphic.
 using System;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace DG.Tweening
@@ -23,6 +24,10 @@ namespace DG.Tweening
         public bool isRelative;
         public bool autoPlay = true;
         public bool autoKill = true;
+        // The scene's events: onComplete when the tween reaches its end, onRewind when playing
+        // backwards brings it back to its start.
+        public UnityEvent onComplete = new UnityEvent();
+        public UnityEvent onRewind = new UnityEvent();
 
         [NonSerialized] Tween tween;
         [NonSerialized] bool created;
@@ -67,6 +72,8 @@ namespace DG.Tweening
             t.SetDelay(delay).SetEase(easeType).SetLoops(loops, loopType).SetRelative(isRelative);
             t.autoKill = autoKill;
             t.playing = autoPlay;
+            t.onComplete = onComplete.Invoke;
+            t.onRewind = onRewind.Invoke;
             tween = t;
         }
 

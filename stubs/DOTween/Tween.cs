@@ -16,7 +16,7 @@ namespace DG.Tweening
         internal bool active = true, playing = true, started, isComplete, playPending = true, hasTarget;
         internal UnityEngine.Object target;
         internal Sequence parent;
-        internal TweenCallback onComplete, onUpdate, onPlay;
+        internal TweenCallback onComplete, onUpdate, onPlay, onRewind;
 
         internal float FullDuration { get { return loops < 0 ? float.PositiveInfinity : duration * loops; } }
 
@@ -78,7 +78,11 @@ namespace DG.Tweening
                 Fire(onComplete);
                 if (autoKill && active) DoKill(false);
             }
-            else if (isBackwards && time <= 0f) playing = false;
+            else if (isBackwards && time <= 0f)
+            {
+                playing = false;
+                Fire(onRewind);
+            }
         }
 
         internal virtual void DoKill(bool complete)

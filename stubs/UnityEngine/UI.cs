@@ -1,6 +1,7 @@
-// Stand-in for the Unity engine's uGUI components (UnityEngine.UI) and UnityEvent: they hold state, draw nothing.
+// Stand-in for the Unity engine's uGUI components (UnityEngine.UI), UnityEvent and the editor's UnityEventTools: they hold state, draw nothing.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.Events
 {
@@ -11,10 +12,12 @@ namespace UnityEngine.Events
     public class UnityEvent
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
+        // The calls the scene sets (UnityEventTools): they run first, and RemoveAllListeners leaves them.
+        internal readonly List<UnityAction> persistent = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
         public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void RemoveAllListeners() { listeners.Clear(); }
-        public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
+        public void Invoke() { foreach (UnityAction a in persistent.Concat(listeners).ToArray()) a(); }
     }
 
     [Serializable]
@@ -25,6 +28,22 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
         public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke(T0 arg) { foreach (UnityAction<T0> a in listeners.ToArray()) a(arg); }
+    }
+}
+
+namespace UnityEditor.Events
+{
+    using UnityEngine.Events;
+
+    /// <summary>The editor's way to set an event's persistent calls, as a scene file holds them.</summary>
+    public static class UnityEventTools
+    {
+        public static void AddPersistentListener(UnityEvent unityEvent, UnityAction call) { unityEvent.persistent.Add(call); }
+
+        public static void AddObjectPersistentListener<T>(UnityEvent unityEvent, UnityAction<T> call, T argument) where T : UnityEngine.Object
+        {
+            unityEvent.persistent.Add(() => call(argument));
+        }
     }
 }
 
