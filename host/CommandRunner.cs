@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 
 namespace Host
@@ -136,10 +137,13 @@ namespace Host
             object owner = null;
             if (members.Length > 1)
             {
-                // TYPE.MEMBER….METHOD: the method of the value the members lead to (a button's onClick.Invoke).
-                owner = Get(path.Substring(0, path.Length - methodName.Length - 1));
+                // TYPE.MEMBER….Invoke: only a UnityEvent that public members lead to (a button's onClick.Invoke).
+                owner = Get(path.Substring(0, path.Length - methodName.Length - 1), true);
                 if (owner == null) throw new NullReferenceException(path + " leads to null");
                 type = owner.GetType();
+                Type e = type;
+                while (e != null && e != typeof(UnityEvent) && !(e.IsGenericType && e.GetGenericTypeDefinition() == typeof(UnityEvent<>))) e = e.BaseType;
+                if (methodName != "Invoke" || e == null) throw new ArgumentException("refused: " + path + " is not a UnityEvent's Invoke");
             }
             // The first overload (fewest parameters first) whose parameters take the arguments.
             MethodInfo method = null;
@@ -173,11 +177,11 @@ namespace Host
             return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
         }
 
-        static object Get(string path)
+        static object Get(string path, bool publicOnly = false)
         {
             Type type; string objectName; string[] members;
             Split(path, out type, out objectName, out members);
-            const BindingFlags any = BindingFlags.Public | BindingFlags.NonPublic;
+            BindingFlags any = publicOnly ? BindingFlags.Public : BindingFlags.Public | BindingFlags.NonPublic;
             object value = null;
             Type current = type;
             int i = 0;
@@ -197,7 +201,7 @@ namespace Host
                 int index;
                 if (value is IList && int.TryParse(members[i], out index)) { value = ((IList)value)[index]; continue; }
                 MemberInfo m = Member(value.GetType(), members[i], any | BindingFlags.Instance);
-                if (m == null) throw new ArgumentException("no member " + members[i]);
+                if (m == null) throw new ArgumentException("no " + (publicOnly ? "public " : "") + "member " + members[i]);
                 value = Read(m, value);
             }
             return value;

@@ -267,7 +267,7 @@ namespace Host
             environment.BackgroundSpriteLayer1 = new[] { Sprite("Back1", stage.transform) };
             environment.ForegroundSpriteLayer0 = new[] { Sprite("Front0", stage.transform) };
             environment.Random0 = Sprite("Random0", stage.transform);
-            environment.Random1 = Sprite("Random1", stage.transform);
+            environment.Random1 = Sprite("Random1", Make("Particles", stage.transform).transform);
             environment.Random2 = Sprite("Random2", stage.transform);
             stage.AddComponent<EnemySpriteChangeManager>();
             Make("Weather", camera.transform).AddComponent<WeatherEffect>();
@@ -280,7 +280,7 @@ namespace Host
             randomParallax.currentCamera = camera;
             randomParallax.parallaxSprites = environment.Random0;
             randomParallax.Speed = 0.3f;
-            ParticleRandomSpawning particles = Make("Particles", stage.transform).AddComponent<ParticleRandomSpawning>();
+            ParticleRandomSpawning particles = environment.Random1.transform.parent.gameObject.AddComponent<ParticleRandomSpawning>();
             particles.currentCamera = camera;
             particles.parallaxSprites = environment.Random1;
 
@@ -423,6 +423,10 @@ namespace Host
                 CullLeft(point, camera);
                 return point;
             }).transform;
+            // The pool items whose look follows the stage, with their preload counts.
+            DarkTonic.CoreGameKit.PoolBoss pools = Make("PoolBoss").AddComponent<DarkTonic.CoreGameKit.PoolBoss>();
+            foreach (var (prefab, count) in new[] { (weak, 1), (strong, 1), (turret, 1), (mine, 1), (heli, 1), (jet, 1), (checkpoints.objectToSpawn, 1), (enemyShell, 5), (missile, 2) })
+                pools.items.Add(new DarkTonic.CoreGameKit.PoolBoss.Item { prefab = prefab, preload = count });
             LastTankSpawner wreck = Make("SpawnLastTank", camera.transform).AddComponent<LastTankSpawner>();
             wreck.transform.localPosition = new Vector3(10f, GroundTop + 0.5f - 2f, 10f);
             wreck.objectToSpawn = Runtime.Asset(() =>

@@ -5,11 +5,30 @@ using UnityEngine;
 namespace DarkTonic.CoreGameKit
 {
     /// <summary>
-    /// A pool is made the first time a prefab is spawned. Spawning activates an instance (OnEnable);
-    /// despawning deactivates it (OnDisable) and keeps it for the next spawn of the same prefab.
+    /// The scene object that lists the pool items: when the scene starts, each item's preload count of
+    /// instances is made and put away, so their Awake runs then. Any other prefab gets its pool the first
+    /// time it is spawned. Spawning activates an instance (OnEnable), at rest; despawning deactivates it
+    /// (OnDisable) and keeps it for the next spawn of the same prefab.
     /// </summary>
-    public static class PoolBoss
+    public class PoolBoss : MonoBehaviour
     {
+        [System.Serializable]
+        public class Item
+        {
+            public Transform prefab;
+            public int preload;
+        }
+
+        public List<Item> items;
+
+        void Awake()
+        {
+            List<Transform> made = new List<Transform>();
+            foreach (Item item in items)
+                for (int i = 0; i < item.preload; i++) made.Add(SpawnInPool(item.prefab, item.prefab.position, item.prefab.rotation));
+            foreach (Transform instance in made) Despawn(instance);
+        }
+
         private class Pool
         {
             public Transform Prefab;
@@ -44,6 +63,8 @@ namespace DarkTonic.CoreGameKit
                 pool.Free.RemoveAt(pool.Free.Count - 1);
                 item.position = position;
                 item.rotation = rotation;
+                Rigidbody2D body = item.GetComponent<Rigidbody2D>();
+                if (body != null) { body.velocity = Vector2.zero; body.angularVelocity = 0f; }
             }
             else
             {

@@ -88,7 +88,8 @@ namespace UnityEngine
                 Overlap(shapes[pair[0]], shapes[pair[1]], out point, out normal);
                 bool trigger = a.isTrigger || b.isTrigger;
                 Deliver(a, b, trigger, point, normal);
-                Deliver(b, a, trigger, point, -normal);
+                // No message reaches a side that the first side's message put away.
+                if (b.gameObject.activeInHierarchy) Deliver(b, a, trigger, point, -normal);
             }
         }
 
