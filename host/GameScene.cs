@@ -108,7 +108,9 @@ namespace Host
         {
             GameObject tank = Make("Tank" + id);
             tank.tag = GameplayTag.PlayerObject;
-            tank.AddComponent<PlatformerMotor2D>().groundSpeed = 1f;
+            PlatformerMotor2D motor = tank.AddComponent<PlatformerMotor2D>();
+            motor.groundSpeed = 1f;
+            motor.groundLayerMask = 1 << GroundLayer;
             CharMovement movement = tank.AddComponent<CharMovement>();
             movement.MaxMoveSpeed = 5f;
             movement.StopSpeed = 5f;
@@ -287,10 +289,11 @@ namespace Host
             GameObject ground = Make("Terrain");
             ground.tag = GameplayTag.Terrain;
             ground.layer = GroundLayer;
-            ground.transform.position = new Vector3(0, GroundTop - 1f, 0);
-            Box(ground, 80f, 2f);
+            ground.transform.position = new Vector3(0, GroundTop, 0);
+            ground.AddComponent<EdgeCollider2D>();
             ground.AddComponent<InfiniteTerrainSystem>();
-            ground.AddComponent<TerrainLevelManager>();
+            // The terrain's world variable: level at first, each ended wave adds 1 to the hills' height.
+            DarkTonic.CoreGameKit.LevelSettings.AddWorldVariable("TerrainHeight", 0f, 1f, ground.AddComponent<TerrainLevelManager>());
             ground.AddComponent<TerrainChangeManager>().Terrain = ground.AddComponent<Ferr2DT_PathTerrain>();
 
             // Prefabs.

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 
 namespace Tests
@@ -248,7 +249,49 @@ get EnemySpriteChangeManager.EnemyBulletSprite.name"));
                 float x = game.Number("EnvironmentChangeManager.BackgroundSpriteLayer1.0.transform.position.x");
                 game.Do("wait 1");
                 Assert.InRange(game.Number("EnvironmentChangeManager.BackgroundSpriteLayer1.0.transform.position.x") - x, 2.4f, 2.6f);
-                Assert.Equal(new[] { "3" }, game.Values("call TerrainLevelManager.UpdateFloatValue 3 0\nget InfiniteTerrainSystem.heightVariance"));
+            }
+        }
+
+        [Fact]
+        public void EachEndedWaveRaisesTheNextRunsHillsWhichTheTankRidesAndShellsHit()
+        {
+            using (GameRun game = GameRun.Playing())
+            {
+                const string variance = "get InfiniteTerrainSystem.heightVariance", end = "call CheatManager.KillPlayer\nwait 10\n";
+                Assert.Equal(new[] { "0", "1" }, game.Values(variance + "\n" + end + variance));
+                game.Do("call GameUIManager.OnRetryButtonPressed\nwait 2\ncall GameUIManager.MainMenuPressed\npress\nwait 0.35\nrelease");
+                // The ground's line in the world: the terrain's points rise from its height, -2.
+                Func<(float x, float y)[]> line = () =>
+                {
+                    object edge = game.Find("UnityEngine.EdgeCollider2D");
+                    Func<object, string, float> get = (p, axis) => (float)p.GetType().GetField(axis).GetValue(p);
+                    return ((Array)edge.GetType().GetProperty("points").GetValue(edge)).Cast<object>().Select(p => (get(p, "x"), get(p, "y") - 2f)).ToArray();
+                };
+                // The ground's height at x, and its normal there.
+                Func<float, float[]> ground = x =>
+                {
+                    var l = line();
+                    int i = Array.FindIndex(l, p => p.x > x);
+                    float dx = l[i].x - l[i - 1].x, dy = l[i].y - l[i - 1].y, n = MathF.Sqrt(dx * dx + dy * dy);
+                    return new[] { l[i - 1].y + dy * (x - l[i - 1].x) / dx, -dy / n, dx / n };
+                };
+                float camera = game.Number("Camera.main.transform.position.x");
+                float[] ahead = line().Where(p => p.x > camera).Select(p => p.y).ToArray();
+                Assert.InRange(ahead.Min(), -3f, -2.5f);
+                Assert.InRange(ahead.Max(), -1.5f, -1f);
+                foreach (string wait in new[] { "frame", "wait 0.5" })
+                {
+                    game.Do(wait);
+                    float[] under = ground(game.Number("GameController.player.position.x"));
+                    Assert.Equal(under[0] + 0.5f, game.Number("GameController.player.position.y"), 3);
+                    Assert.Equal(under[1], game.Number("PlatformerMotor2D.groundNormalAngle.x"), 3);
+                    Assert.Equal(under[2], game.Number("PlatformerMotor2D.groundNormalAngle.y"), 3);
+                }
+                game.Do("wait 1.2");
+                float hit = game.Number("CullByTime@FX_GroundExplosion.transform.position.y");
+                Assert.Equal(ground(game.Number("CullByTime@FX_GroundExplosion.transform.position.x"))[0], hit, 3);
+                Assert.InRange(hit, -1.8f, -1f);
+                Assert.Equal(new[] { "2" }, game.Values(end + variance));
             }
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's 2D physics: bodies move by velocity and gravity, colliders are simple bounds, contacts send Enter messages.
+// Stand-in for the Unity engine's 2D physics: bodies move by velocity and gravity, colliders are simple bounds or ground lines, contacts send Enter messages.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,10 +17,12 @@ namespace UnityEngine
         // Pairs that were touching after the last step, keyed by the two colliders' instance ids.
         static HashSet<long> touching = new HashSet<long>();
 
-        // A collider reduced to what the stand-in tests against: an axis-aligned box or a circle.
+        // A collider reduced to what the stand-in tests against: an axis-aligned box, a circle, or the
+        // ground under a line (an edge's points from left to right; center and half are their bounds).
         internal struct Shape
         {
             public bool circle;
+            public Vector2[] line;
             public Vector2 center;
             public Vector2 half;
             public float radius;
@@ -154,6 +156,13 @@ namespace UnityEngine
         internal static bool Overlap(Shape a, Shape b, out Vector2 point, out Vector2 normal)
         {
             point = Vector2.zero; normal = Vector2.up;
+            if (b.line != null) return LineAt(b.line, a.center.x, out point, out normal) && a.Min.y <= point.y;
+            if (a.line != null)
+            {
+                if (!LineAt(a.line, b.center.x, out point, out normal) || b.Min.y > point.y) return false;
+                normal = -normal;
+                return true;
+            }
             if (!a.circle && !b.circle)
             {
                 Vector2 d = a.center - b.center;
@@ -205,6 +214,21 @@ namespace UnityEngine
             return true;
         }
 
+        // The line's point at x and its normal there, pointing out of the ground; false past the line's ends.
+        static bool LineAt(Vector2[] line, float x, out Vector2 point, out Vector2 normal)
+        {
+            point = Vector2.zero; normal = Vector2.up;
+            for (int i = 1; i < line.Length; i++)
+            {
+                Vector2 a = line[i - 1], b = line[i];
+                if (x < a.x || x > b.x) continue;
+                point = Vector2.Lerp(a, b, (x - a.x) / (b.x - a.x));
+                normal = new Vector2(a.y - b.y, b.x - a.x).normalized;
+                return true;
+            }
+            return false;
+        }
+
         static bool InMask(Collider2D c, int layerMask) { return (layerMask & (1 << c.gameObject.layer)) != 0; }
 
         static bool Queryable(Collider2D c, int layerMask)
@@ -246,6 +270,12 @@ namespace UnityEngine
         static bool Cast(Shape s, Vector2 o, Vector2 dir, out float t, out Vector2 normal)
         {
             t = 0f; normal = -dir;
+            if (s.line != null)
+            {
+                Vector2 under;
+                if (LineAt(s.line, o.x, out under, out normal) && o.y < under.y) { normal = -dir; return queriesStartInColliders; }
+                return CastLine(s.line, o, dir, out t, out normal);
+            }
             if (s.circle)
             {
                 Vector2 m = o - s.center;
@@ -278,6 +308,23 @@ namespace UnityEngine
             if (t1 > tmin) { tmin = t1; n = xAxis ? new Vector2(sign, 0f) : new Vector2(0f, sign); }
             if (t2 < tmax) tmax = t2;
             return tmin <= tmax;
+        }
+
+        // Distance along a unit ray to where it first crosses the line, and the line's normal there.
+        static bool CastLine(Vector2[] line, Vector2 o, Vector2 dir, out float t, out Vector2 normal)
+        {
+            t = float.PositiveInfinity; normal = -dir;
+            for (int i = 1; i < line.Length; i++)
+            {
+                Vector2 a = line[i - 1], e = line[i] - a, d = a - o;
+                float cross = dir.x * e.y - dir.y * e.x;
+                if (cross == 0f) continue;
+                float along = (d.x * e.y - d.y * e.x) / cross, u = (d.x * dir.y - d.y * dir.x) / cross;
+                if (along < 0f || along >= t || u < 0f || u > 1f) continue;
+                t = along;
+                normal = new Vector2(-e.y, e.x).normalized;
+            }
+            return t < float.PositiveInfinity;
         }
 
         public static Collider2D[] OverlapCircleAll(Vector2 point, float radius) { return OverlapCircleAll(point, radius, DefaultRaycastLayers); }
@@ -370,6 +417,13 @@ namespace UnityEngine
         {
             Vector3 scale = transform.lossyScale;
             Vector2 center = transform.TransformPoint(offset);
+            EdgeCollider2D edge = this as EdgeCollider2D;
+            if (edge != null)
+            {
+                Vector2[] line = edge.points.Select(p => (Vector2)transform.TransformPoint(p + offset)).ToArray();
+                Vector2 min = new Vector2(line.Min(p => p.x), line.Min(p => p.y)), max = new Vector2(line.Max(p => p.x), line.Max(p => p.y));
+                return new Physics2D.Shape { line = line, center = (min + max) * 0.5f, half = (max - min) * 0.5f };
+            }
             CircleCollider2D circle = this as CircleCollider2D;
             if (circle != null)
             {
@@ -390,8 +444,8 @@ namespace UnityEngine
     public class CircleCollider2D : Collider2D { public float radius { get; set; } = 0.5f; }
     /// <summary>Taken as a unit box under the transform's scale.</summary>
     public class PolygonCollider2D : Collider2D { }
-    /// <summary>Taken as a unit box under the transform's scale.</summary>
-    public class EdgeCollider2D : Collider2D { }
+    /// <summary>Taken as the ground under its line: its points (local, from left to right) are the ground's top.</summary>
+    public class EdgeCollider2D : Collider2D { public Vector2[] points { get; set; } = { new Vector2(-0.5f, 0f), new Vector2(0.5f, 0f) }; }
 
     public class Collision2D
     {
