@@ -102,7 +102,7 @@ namespace Host
                 AchievementObj obj = row.AddComponent<AchievementObj>();
                 Set(obj, "iconAchievement", MakeUI("Icon", row.transform).AddComponent<Image>());
                 Set(obj, "textAchievement", TextOn("Text", row.transform));
-                Set(obj, "buttonCollect", MakeUI("CollectButton", row.transform).AddComponent<Button>());
+                Set(obj, "buttonCollect", MakeUI("AchievementCollectButton", row.transform).AddComponent<Button>());
                 return row;
             });
             AchievementController legacy = legacyRows.gameObject.AddComponent<AchievementController>();

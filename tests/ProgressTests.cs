@@ -124,15 +124,13 @@ namespace Tests
             using (GameRun game = Menu())
             {
                 Assert.Equal(new[] { "8", "Register an account_", "False", "False" }, game.Values("get AchievementGenerator.objList.Count\nget AchievementObj.textAchievement.text\nget AsyncCallManager.isRunningAsyncCall\nget AchievementAdapter.IsLogin"));
-                Click(GameRun.Field(game.Find("AchievementObj"), "buttonCollect"));
-                Assert.Equal(new[] { "True", "Achievement reward claimed", "False" }, game.Values("frame 4\nget AchievementAdapter.IsLogin\nget NotificationViewComponent.notificationText.text\nget AsyncCallManager.isRunningAsyncCall"));
+                Assert.Equal(new[] { "True", "Achievement reward claimed", "False" }, game.Values("call Button@AchievementCollectButton.onClick.Invoke\nframe 4\nget AchievementAdapter.IsLogin\nget NotificationViewComponent.notificationText.text\nget AsyncCallManager.isRunningAsyncCall"));
                 Assert.Equal(new[] { "Processing...", "Signed in", "Notification" }, game.Values("call NotificationViewComponent.HideView\nframe 2\ncall AchievementManager.OnLoginClick\nget NotificationViewComponent.notificationText.text\nframe 2\nget NotificationViewComponent.notificationText.text\nget StateManager.currentState"));
             }
             using (GameRun game = Menu())
             {
                 GameRun.SetStatic(game.Game, "Fentaza.GameService.TTGameService+Achievement", "succeeds", false);
-                Click(GameRun.Field(game.Find("AchievementObj"), "buttonCollect"));
-                Assert.Equal(new[] { "False", "Could not claim the reward" }, game.Values("frame 4\nget AchievementAdapter.IsLogin\nget NotificationViewComponent.notificationText.text"));
+                Assert.Equal(new[] { "False", "Could not claim the reward" }, game.Values("call Button@AchievementCollectButton.onClick.Invoke\nframe 4\nget AchievementAdapter.IsLogin\nget NotificationViewComponent.notificationText.text"));
                 Assert.DoesNotContain("Achievement reward claimed", game.Log);
             }
         }
