@@ -137,8 +137,8 @@ namespace Host
             object owner = null;
             if (members.Length > 1)
             {
-                // TYPE.MEMBER….Invoke: only a UnityEvent that public members lead to (a button's onClick.Invoke).
-                owner = Get(path.Substring(0, path.Length - methodName.Length - 1), true);
+                // TYPE.MEMBER….Invoke: only a UnityEvent that the members lead to, as get follows them (a button's onClick.Invoke).
+                owner = Get(path.Substring(0, path.Length - methodName.Length - 1));
                 if (owner == null) throw new NullReferenceException(path + " leads to null");
                 type = owner.GetType();
                 Type e = type;
@@ -177,11 +177,11 @@ namespace Host
             return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
         }
 
-        static object Get(string path, bool publicOnly = false)
+        static object Get(string path)
         {
             Type type; string objectName; string[] members;
             Split(path, out type, out objectName, out members);
-            BindingFlags any = publicOnly ? BindingFlags.Public : BindingFlags.Public | BindingFlags.NonPublic;
+            const BindingFlags any = BindingFlags.Public | BindingFlags.NonPublic;
             object value = null;
             Type current = type;
             int i = 0;
@@ -201,7 +201,7 @@ namespace Host
                 int index;
                 if (value is IList && int.TryParse(members[i], out index)) { value = ((IList)value)[index]; continue; }
                 MemberInfo m = Member(value.GetType(), members[i], any | BindingFlags.Instance);
-                if (m == null) throw new ArgumentException("no " + (publicOnly ? "public " : "") + "member " + members[i]);
+                if (m == null) throw new ArgumentException("no member " + members[i]);
                 value = Read(m, value);
             }
             return value;

@@ -16,6 +16,8 @@ namespace Host
     {
         const int GroundLayer = 8;
         const float GroundTop = -2f;
+        // The steepest ground (degrees) that the ground spawners place an enemy on.
+        const float SlopeLimit = 30f;
 
         // ---- small building helpers ----
         static SpriteRenderer Sprite(string name, Transform parent)
@@ -229,7 +231,7 @@ namespace Host
             }).transform;
         }
 
-        static void Spawner(Transform parent, string name, Vector3 at, Transform enemy, float first, float min, float max)
+        static void Spawner(Transform parent, string name, Vector3 at, Transform enemy, float first, float min, float max, float angleLimit = 0f)
         {
             EnemySpawner spawner = Make(name, parent).AddComponent<EnemySpawner>();
             spawner.transform.localPosition = at;
@@ -239,6 +241,8 @@ namespace Host
             spawner.MaxRandomDelay = max;
             spawner.raycastDistance = 30f;
             spawner.LayerToHit = 1 << GroundLayer;
+            spawner.IsLimitAngle = angleLimit > 0f;
+            spawner.AngleLimit = angleLimit;
         }
 
         // ---- the scene ----
@@ -406,10 +410,10 @@ namespace Host
             }).transform;
             Transform heli = Flyer("Enemy_Heli", GameplayTag.EnemyHeli, EnemyType.Heli, false, missile, explosion);
             Transform jet = Flyer("Enemy_Jet", GameplayTag.EnemyJet, EnemyType.Jet, true, missile, explosion);
-            Spawner(camera.transform, "SpawnWeak", new Vector3(10f, 0, 10f), weak, 2f, 3f, 6f);
-            Spawner(camera.transform, "SpawnStrong", new Vector3(11f, 0, 10f), strong, 12f, 6f, 10f);
-            Spawner(camera.transform, "SpawnTurret", new Vector3(12f, 0, 10f), turret, 18f, 8f, 14f);
-            Spawner(camera.transform, "SpawnMine", new Vector3(13f, 0, 10f), mine, 24f, 8f, 14f);
+            Spawner(camera.transform, "SpawnWeak", new Vector3(10f, 0, 10f), weak, 2f, 3f, 6f, SlopeLimit);
+            Spawner(camera.transform, "SpawnStrong", new Vector3(11f, 0, 10f), strong, 12f, 6f, 10f, SlopeLimit);
+            Spawner(camera.transform, "SpawnTurret", new Vector3(12f, 0, 10f), turret, 18f, 8f, 14f, SlopeLimit);
+            Spawner(camera.transform, "SpawnMine", new Vector3(13f, 0, 10f), mine, 24f, 8f, 14f, SlopeLimit);
             Spawner(camera.transform, "SpawnHeli", new Vector3(10f, 3.5f, 10f), heli, 5f, 8f, 14f);
             Spawner(camera.transform, "SpawnJet", new Vector3(10f, 4f, 10f), jet, 30f, 10f, 16f);
 

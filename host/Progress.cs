@@ -18,6 +18,7 @@ namespace Host
         {
             AnalyticsEventManager analytics = Make("AnalyticsEventManager", ui).AddComponent<AnalyticsEventManager>();
             Clicks(analytics, ui.Find("UIPlayButton"), ButtonName.Play, ButtonLocation.MainMenu);
+            UnityEventTools.AddPersistentListener(ui.Find("UIPlayButton").GetComponent<Button>().onClick, analytics.OnPlayButtonClickedAnalyticsEvent);
             Clicks(analytics, ui.Find("Garage/GaragePanel/BuyButton"), ButtonName.Buy, ButtonLocation.GarageScreen);
             Clicks(analytics, ui.Find("Garage/GaragePanel/ChooseButton"), ButtonName.Choose, ButtonLocation.GarageScreen);
 

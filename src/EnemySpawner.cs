@@ -54,7 +54,7 @@ public class EnemySpawner : OverridableMonoBehaviour
 					// AngleLimit the spawn is skipped for this frame and tried again on later
 					// frames.
 					RaycastHit2D ray = Physics2D.Raycast(thisTransform.position, Vector2.down, raycastDistance, LayerToHit);
-					float angle = Mathf.Abs(Mathf.Atan2(ray.normal.x, ray.normal.y) * Mathf.Deg2Rad);
+					float angle = Mathf.Abs(Mathf.Atan2(ray.normal.x, ray.normal.y) * Mathf.Rad2Deg);
 
 					if (angle > AngleLimit)
 					{

@@ -32,12 +32,6 @@ namespace Tests
                 .MakeGenericMethod(value.GetType()).Invoke(prefs, new[] { key, value });
         }
 
-        static void Click(object button)
-        {
-            object onClick = button.GetType().GetProperty("onClick").GetValue(button);
-            onClick.GetType().GetMethod("Invoke", Type.EmptyTypes).Invoke(onClick, null);
-        }
-
         static object Component(object gameObject, string type)
         {
             return gameObject.GetType().GetMethod("GetComponent", new[] { typeof(Type) }).Invoke(gameObject, new object[] { ((Assembly)gameObject.GetType().Assembly).GetType(type) });
@@ -109,11 +103,10 @@ namespace Tests
                 Assert.Contains("achievementName:collect_coin, achievementTier:1", game.Log);
                 Assert.Equal(new[] { "Collector", "( 100 / 100 )" }, game.Values("get " + Row + "textAchievementTitle.text"));
 
-                object row = ((System.Collections.IList)GameRun.Field(game.Find("IncrementAchievementController"), "incrementAchievementObj"))[8];
-                Click(GameRun.Field(row, "buttonCollect"));
                 Assert.Equal(new[] { "888889038", "True", "False", "True", "150" }, game.Values(
-                    "frame\nget GameData.Coin\ncall TouchTankPreferences.IsDataExist collect_coin_1_isclaim\nget AchievementNotif.notifObj.activeSelf\nget " + Row + "blockerButton.activeSelf\nget IncrementAchievementController.incrementAchievementModel.8.currentValue"));
+                    "call " + Row + "buttonCollect.onClick.Invoke\nframe\nget GameData.Coin\ncall TouchTankPreferences.IsDataExist collect_coin_1_isclaim\nget AchievementNotif.notifObj.activeSelf\nget " + Row + "blockerButton.activeSelf\nget IncrementAchievementController.incrementAchievementModel.8.currentValue"));
                 Assert.Equal(new[] { "Collector", "( 150 / 1000 )" }, game.Values("get " + Row + "textAchievementTitle.text"));
+                object row = ((System.Collections.IList)GameRun.Field(game.Find("IncrementAchievementController"), "incrementAchievementObj"))[8];
                 object star = Component(((System.Collections.IList)GameRun.Field(row, "starList"))[0], "UnityEngine.UI.Image");
                 Assert.Same(GameRun.Field(row, "onStar"), star.GetType().GetProperty("sprite").GetValue(star));
             }
@@ -141,7 +134,7 @@ namespace Tests
             string save = GameRun.NewSave();
             using (GameRun game = GameRun.Booted(null, save))
             {
-                game.Do("call PeriodicView.PeriodicCloseButton\ncall GameUIManager.MainMenuPressed\ncall AnalyticsEventManager.OnPlayButtonClickedAnalyticsEvent\nwait 7\ncall CheatManager.KillPlayer\nwait 12\npause true");
+                game.Do("call PeriodicView.PeriodicCloseButton\ncall Button@UIPlayButton.onClick.Invoke\nwait 7\ncall CheatManager.KillPlayer\nwait 12\npause true");
                 Assert.Contains("[TTAnalytics] userIdentifier {UTC:0, logTime:", game.Log);
                 Assert.Contains("sessionID:1, sessionCount:1, dayCount:1, eventCounter:1}", game.Log);
                 Assert.Contains("[TTAnalytics] startPlay {", game.Log);
@@ -187,19 +180,9 @@ namespace Tests
         {
             using (GameRun game = new GameRun())
             {
-                game.Do("load DemoPreferences\nframe 2");
-                object demo = game.Find("DemoPreferences");
-                object key = GameRun.Field(demo, "newKey");
-                key.GetType().GetProperty("text").SetValue(key, "my key");
-                System.Collections.IList buttons = (System.Collections.IList)GameRun.Field(demo, "menuButtons");
-                Click(Component(buttons[8], "UnityEngine.UI.Button"));
-                Assert.Equal(new[] { "{\"key 01\":10,\"key 02\":20}" }, game.Values("get DemoPreferences.result.text"));
-                Click(Component(buttons[1], "UnityEngine.UI.Button"));
-                Click(GameRun.Field(demo, "tabLoadMenu"));
-                game.Do("frame");
-                Assert.Equal(18, buttons.Count);
-                Click(Component(buttons[10], "UnityEngine.UI.Button"));
-                Assert.Equal(new[] { "52" }, game.Values("get DemoPreferences.result.text"));
+                const string Press = "call DemoPreferences.menuButtons.{0}.components.1.onClick.Invoke\n";
+                Assert.Equal(new[] { "{\"key 01\":10,\"key 02\":20}" }, game.Values("load DemoPreferences\nframe 2\ncall Text@Key.set_text mykey\n" + string.Format(Press, 8) + "get DemoPreferences.result.text"));
+                Assert.Equal(new[] { "18", "52" }, game.Values(string.Format(Press, 1) + "call Button@LoadTab.onClick.Invoke\nframe\nget DemoPreferences.menuButtons.Count\n" + string.Format(Press, 10) + "get DemoPreferences.result.text"));
             }
         }
 

@@ -81,6 +81,28 @@ namespace Tests
         }
     
         [Fact]
+        public void AGroundSpawnerWaitsOverGroundSteeperThanItsLimitAndSpawnsOverLevelGround()
+        {
+            using (GameRun game = GameRun.Playing())
+            {
+                // The ground's line held still: ridges of about 58 degrees along the whole run, then level.
+                object edge = game.Find("UnityEngine.EdgeCollider2D"), terrain = game.Find("InfiniteTerrainSystem");
+                terrain.GetType().GetProperty("enabled").SetValue(terrain, false);
+                Type vector = game.Game.GetType("UnityEngine.Vector2");
+                Action<float> ground = ridge =>
+                {
+                    Array points = Array.CreateInstance(vector, 4000);
+                    for (int i = 0; i < points.Length; i++) points.SetValue(Activator.CreateInstance(vector, i * 0.05f - 50f, i % 2 * ridge), i);
+                    edge.GetType().GetProperty("points").SetValue(edge, points);
+                };
+                ground(0.08f);
+                Assert.Equal(new[] { "null" }, game.Values("wait 3\nget EnemySpawner@SpawnWeak.currentSpawned"));
+                ground(0f);
+                Assert.Equal(new[] { "Enemy_Weak" }, game.Values("frame\nget EnemySpawner@SpawnWeak.currentSpawned.name"));
+            }
+        }
+    
+        [Fact]
         public void AShellThatHitsAnEnemyDestroysItRaisesTheMultiplierAndScores()
         {
             using (GameRun game = GameRun.Playing())
