@@ -15,14 +15,6 @@ namespace Host
     {
         static TextWriter output;
 
-        /// <summary>Runs a whole script and returns what it printed (used by the tests).</summary>
-        public static string RunScript(string script, string saveFolder)
-        {
-            StringWriter writer = new StringWriter();
-            Run(new StringReader(script), writer, saveFolder);
-            return writer.ToString();
-        }
-
         public static void Run(TextReader input, TextWriter writer, string saveFolder)
         {
             Start(writer, saveFolder);
@@ -183,7 +175,6 @@ namespace Host
             Split(path, out type, out objectName, out members);
             const BindingFlags any = BindingFlags.Public | BindingFlags.NonPublic;
             object value = null;
-            Type current = type;
             int i = 0;
             if (members.Length > 0 && Member(type, members[0], any | BindingFlags.Static) != null)
             {

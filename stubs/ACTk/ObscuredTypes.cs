@@ -12,10 +12,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             this.value = value;
         }
 
-        public int GetDecrypted()
-        {
-            return value;
-        }
 
         public static implicit operator ObscuredInt(int value)
         {
@@ -62,10 +58,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             this.value = value;
         }
 
-        public float GetDecrypted()
-        {
-            return value;
-        }
 
         public static implicit operator ObscuredFloat(float value)
         {
@@ -102,10 +94,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             this.value = value;
         }
 
-        public bool GetDecrypted()
-        {
-            return value;
-        }
 
         public static implicit operator ObscuredBool(bool value)
         {

@@ -105,13 +105,6 @@ namespace DG.Tweening
             return t;
         }
 
-        // true: runs on unscaled time, ignoring Time.timeScale.
-        public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween
-        {
-            if (t != null) t.unscaled = isIndependentUpdate;
-            return t;
-        }
-
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween
         {
             if (t != null) t.onComplete = action;

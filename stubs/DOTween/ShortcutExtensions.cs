@@ -128,10 +128,6 @@ namespace DG.Tweening
             return TweenManager.ForTarget(target, t => t.DoKill(complete));
         }
 
-        public static int DOPlayForward(this Component target)
-        {
-            return TweenManager.ForTarget(target, t => t.DoPlay(false));
-        }
     }
 
     public static class ShortcutExtensions46

@@ -38,10 +38,6 @@ namespace DarkTonic.MasterAudio
         public string GroupName;
         public string VariationName;
 
-        public bool IsPlaying
-        {
-            get { return MasterAudio.PlayingSounds.Contains(this); }
-        }
 
         public void Stop()
         {

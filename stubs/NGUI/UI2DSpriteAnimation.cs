@@ -9,7 +9,6 @@ public class UI2DSpriteAnimation : MonoBehaviour
     float time;
     bool playing;
 
-    public bool isPlaying { get { return playing; } }
 
     public void Play()
     {

@@ -20,20 +20,8 @@ namespace UniRx
             return source.Subscribe(new ActionObserver<T>(onNext, null, null));
         }
 
-        public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action<Exception> onError)
-        {
-            return source.Subscribe(new ActionObserver<T>(onNext, onError, null));
-        }
 
-        public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action onCompleted)
-        {
-            return source.Subscribe(new ActionObserver<T>(onNext, null, onCompleted));
-        }
 
-        public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext, Action<Exception> onError, Action onCompleted)
-        {
-            return source.Subscribe(new ActionObserver<T>(onNext, onError, onCompleted));
-        }
 
         /// <summary>
         /// Raises TimeoutException through OnError when no notification arrives within dueTime;

@@ -21,7 +21,6 @@ namespace UnityEngine
             return answer is T ? (T)answer : default(T);
         }
 
-        public void Call(string methodName, params object[] args) { }
 
         public T GetStatic<T>(string fieldName)
         {

@@ -7,7 +7,6 @@ namespace UnityEngine
         public TextAsset() : this("") { }
         public TextAsset(string text) { content = text; }
         public string text { get { return content; } }
-        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(content); } }
     }
 
     public class Texture : Object
@@ -25,10 +24,6 @@ namespace UnityEngine
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void Apply() { }
-        public Color GetPixel(int x, int y) { return pixels[y * width + x]; }
-        public void SetPixel(int x, int y, Color c) { pixels[y * width + x] = c; }
-        public byte[] EncodeToPNG() { return new byte[0]; }
-        public bool LoadImage(byte[] data) { return true; }
     }
 
     public class RenderTexture : Texture
@@ -39,26 +34,5 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; set; } = new Texture2D(4, 4);
-        public Rect rect { get { return new Rect(0, 0, texture.width, texture.height); } }
-        public Bounds bounds { get { return new Bounds(Vector3.zero, new Vector3(texture.width / 100f, texture.height / 100f, 0)); } }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture }; }
-    }
-
-    public class Material : Object
-    {
-        public Color color { get; set; } = Color.white;
-        public Texture mainTexture { get; set; }
-        public Vector2 mainTextureOffset { get; set; }
-    }
-
-    public class AudioClip : Object
-    {
-        public float length { get { return 1f; } }
-    }
-
-    public class Shader : Object
-    {
-        public static Shader Find(string name) { return new Shader { name = name }; }
     }
 }

@@ -17,22 +17,10 @@ namespace UnityEngine
             }
             return Runtime.StartRoutine(this, routine);
         }
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine((IEnumerator)Runtime.Send(this, methodName, new object[0]));
-        }
-        public void StopCoroutine(Coroutine c) { if (c != null) c.Stop(); }
         public void StopCoroutine(IEnumerator routine) { Runtime.StopRoutines(this, c => c.root == routine); }
-        public void StopCoroutine(string methodName) { Runtime.StopRoutines(this, c => c.methodName == methodName); }
         public void StopAllCoroutines() { Runtime.StopRoutines(this, c => true); }
 
-        public void Invoke(string methodName, float time) { Runtime.AddInvoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Runtime.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Runtime.CancelInvoke(this, null); }
-        public void CancelInvoke(string methodName) { Runtime.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return Runtime.IsInvoking(this, methodName); }
 
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
@@ -78,16 +66,12 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
     }
 
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
         internal IEnumerator root;
-        internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object waitFor;
         internal float resumeAt;

@@ -7,9 +7,6 @@ namespace UnityEngine
 {
     public static class Physics2D
     {
-        public const int DefaultRaycastLayers = ~(1 << 2);
-        public const int AllLayers = ~0;
-
         public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
         public static bool queriesStartInColliders { get; set; } = true;
         public static bool queriesHitTriggers { get; set; } = true;
@@ -238,8 +235,6 @@ namespace UnityEngine
         }
 
         // ---- queries ----
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) { return Raycast(origin, direction, Mathf.Infinity, DefaultRaycastLayers); }
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) { return Raycast(origin, direction, distance, DefaultRaycastLayers); }
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
             RaycastHit2D best = new RaycastHit2D();
@@ -328,7 +323,6 @@ namespace UnityEngine
             return t < float.PositiveInfinity;
         }
 
-        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius) { return OverlapCircleAll(point, radius, DefaultRaycastLayers); }
         public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask)
         {
             Shape circle = new Shape { circle = true, center = point, radius = radius, half = new Vector2(radius, radius) };
@@ -345,7 +339,6 @@ namespace UnityEngine
     public struct LayerMask
     {
         int mask;
-        public int value { get { return mask; } set { mask = value; } }
         public static implicit operator int(LayerMask m) { return m.mask; }
         public static implicit operator LayerMask(int v) { return new LayerMask { mask = v }; }
     }
@@ -357,8 +350,6 @@ namespace UnityEngine
         public Vector2 normal { get; set; }
         public float distance { get; set; }
         public float fraction { get; set; }
-        public Rigidbody2D rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
         public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
     }
 
@@ -386,17 +377,11 @@ namespace UnityEngine
             get { return bodyType == RigidbodyType2D.Kinematic; }
             set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
         }
-        public Vector2 position { get { return transform.position; } set { MovePosition(value); } }
         public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
         public void AddForce(Vector2 force, ForceMode2D mode)
         {
             if (bodyType != RigidbodyType2D.Dynamic) return;
             velocity += mode == ForceMode2D.Impulse ? force / mass : force / mass * Time.fixedDeltaTime;
-        }
-        public void MovePosition(Vector2 p)
-        {
-            Vector3 old = transform.position;
-            transform.position = new Vector3(p.x, p.y, old.z);
         }
     }
 
@@ -443,8 +428,6 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D { public Vector2 size { get; set; } = Vector2.one; }
     public class CircleCollider2D : Collider2D { public float radius { get; set; } = 0.5f; }
-    /// <summary>Taken as a unit box under the transform's scale.</summary>
-    public class PolygonCollider2D : Collider2D { }
     /// <summary>Taken as the ground under its line: its points (local, from left to right) are the ground's top.</summary>
     public class EdgeCollider2D : Collider2D { public Vector2[] points { get; set; } = { new Vector2(-0.5f, 0f), new Vector2(0.5f, 0f) }; }
 
@@ -453,10 +436,8 @@ namespace UnityEngine
         public Collider2D collider { get; internal set; }
         public Collider2D otherCollider { get; internal set; }
         public Rigidbody2D rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
-        public Rigidbody2D otherRigidbody { get { return otherCollider == null ? null : otherCollider.attachedRigidbody; } }
         /// <summary>The other object: its rigidbody's GameObject when it has one, else its collider's.</summary>
         public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
-        public Transform transform { get { return gameObject.transform; } }
         public ContactPoint2D[] contacts { get; internal set; }
         public Vector2 relativeVelocity { get; internal set; }
     }

@@ -4,11 +4,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
-        public Material material { get; set; } = new Material();
-        public Material sharedMaterial { get { return material; } set { material = value; } }
-        public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
         public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
     }
 
@@ -16,32 +11,16 @@ namespace UnityEngine
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
     }
-
-    public class LineRenderer : Renderer
-    {
-        public int positionCount { get; set; }
-        public void SetPosition(int index, Vector3 position) { }
-    }
-
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 
     public class Camera : Behaviour
     {
         public static Camera main { get { return Object.FindObjectsOfType<Camera>().FirstOrDefaultTagged(); } }
         public bool orthographic { get; set; } = true;
         public float orthographicSize { get; set; } = 5f;
-        public float fieldOfView { get; set; } = 60f;
         public float aspect { get { return (float)Screen.width / Screen.height; } }
-        public Color backgroundColor { get; set; }
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.SolidColor;
         public int cullingMask { get; set; } = -1;
-        public float depth { get; set; }
         public RenderTexture targetTexture { get; set; }
-        public int pixelWidth { get { return Screen.width; } }
-        public int pixelHeight { get { return Screen.height; } }
         public void Render() { }
 
         public Vector3 ViewportToWorldPoint(Vector3 v)
@@ -54,14 +33,11 @@ namespace UnityEngine
             Vector3 p = transform.position;
             return new Vector3((w.x - p.x) / (2f * orthographicSize * aspect) + 0.5f, (w.y - p.y) / (2f * orthographicSize) + 0.5f, w.z - p.z);
         }
-        public Vector3 ScreenToWorldPoint(Vector3 s) { return ViewportToWorldPoint(new Vector3(s.x / Screen.width, s.y / Screen.height, s.z)); }
         public Vector3 WorldToScreenPoint(Vector3 w)
         {
             Vector3 v = WorldToViewportPoint(w);
             return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
         }
-        public Vector3 ScreenToViewportPoint(Vector3 s) { return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
-        public Vector3 ViewportToScreenPoint(Vector3 v) { return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z); }
     }
 
     static class CameraLookup
@@ -73,26 +49,10 @@ namespace UnityEngine
         }
     }
 
-    public class AudioListener : Behaviour
-    {
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
-    }
-
     public class AudioSource : Behaviour
     {
-        public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
-        public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 }
 
@@ -111,13 +71,8 @@ namespace UnityEngine
         public float startRotation { get; set; }
         public void Play() { isPlaying = true; }
         public void Play(bool withChildren) { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
         public void Stop(bool withChildren) { isPlaying = false; }
         public void Clear() { particles.Clear(); }
-        public void Emit(int count)
-        {
-            for (int i = 0; i < count && particles.Count < maxParticles; i++) particles.Add(new Particle { position = transform.position });
-        }
         public int GetParticles(Particle[] buffer)
         {
             int n = System.Math.Min(buffer.Length, particles.Count);

@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     public static class Runtime
     {
-        class Timer { public MonoBehaviour owner; public string method; public Action action; public float at; public float repeat; }
+        class Timer { public Action action; public float at; }
         class SceneEntry { public int index; public string name; public Action build; }
 
         static readonly List<GameObject> objects = new List<GameObject>();
@@ -110,7 +110,6 @@ namespace UnityEngine
             pendingOperation = new AsyncOperation();
             return pendingOperation;
         }
-        internal static IEnumerable<string> SceneNames() { return scenes.OrderBy(s => s.index).Select(s => s.name); }
 
         static void LoadSceneNow(SceneEntry scene)
         {
@@ -230,7 +229,6 @@ namespace UnityEngine
                     if (b.awoken) Send(b, "OnDestroy", new object[0]);
                     behaviours.Remove(b);
                 }
-                timers.RemoveAll(t => t.owner == c);
                 c.destroyed = true;
             }
             go.destroyed = true;
@@ -294,30 +292,15 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.done);
         }
 
-        internal static void After(float seconds, Action action) { timers.Add(new Timer { action = action, at = Time.time + seconds, repeat = -1f }); }
-
-        internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
-        {
-            timers.Add(new Timer { owner = owner, method = method, at = Time.time + time, repeat = repeat });
-        }
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
-        {
-            timers.RemoveAll(t => ReferenceEquals(t.owner, owner) && (method == null || t.method == method));
-        }
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return timers.Any(t => ReferenceEquals(t.owner, owner) && t.method == method);
-        }
+        internal static void After(float seconds, Action action) { timers.Add(new Timer { action = action, at = Time.time + seconds }); }
 
         static void RunTimers()
         {
             foreach (Timer t in timers.ToArray())
             {
-                if (Time.time < t.at || !timers.Contains(t)) continue;
-                if (t.owner != null && !Live(t.owner)) { if (t.owner.destroyed) timers.Remove(t); continue; }
-                if (t.repeat > 0f) t.at += t.repeat; else timers.Remove(t);
-                if (t.action != null) t.action();
-                else Send(t.owner, t.method, new object[0]);
+                if (Time.time < t.at) continue;
+                timers.Remove(t);
+                t.action();
             }
         }
 

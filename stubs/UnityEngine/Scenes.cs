@@ -7,19 +7,13 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
-        public bool isLoaded { get { return true; } }
     }
-
-    public enum LoadSceneMode { Single, Additive }
 
     public static class SceneManager
     {
-        public static int sceneCountInBuildSettings { get { return Runtime.SceneNames().Count(); } }
         public static Scene GetActiveScene() { return new Scene { name = Runtime.ActiveSceneName, buildIndex = Runtime.ActiveSceneIndex }; }
         public static void LoadScene(int sceneBuildIndex) { Runtime.RequestScene(sceneBuildIndex, null); }
         public static void LoadScene(string sceneName) { Runtime.RequestScene(-1, sceneName); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadScene(sceneName); }
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return Runtime.RequestScene(sceneBuildIndex, null); }
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return Runtime.RequestScene(-1, sceneName); }
     }
 }

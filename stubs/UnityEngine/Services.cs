@@ -15,11 +15,9 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : scaledDelta; } }
         public static float unscaledDeltaTime { get { return FrameSeconds; } }
-        public static float smoothDeltaTime { get { return scaledDelta; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float timeSinceLevelLoad { get { return time; } }
         public static float realtimeSinceStartup { get { return unscaledTime; } }
         public static int frameCount { get; private set; }
 
@@ -38,7 +36,6 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
         public int tapCount { get; set; }
     }
@@ -50,23 +47,14 @@ namespace UnityEngine
         static bool touching, touchBegan, touchEnded;
         static Vector2 touchPos;
 
-        public static bool multiTouchEnabled { get; set; } = true;
-        public static Vector3 mousePosition { get { return touchPos; } }
         public static int touchCount { get { return touching || touchEnded ? 1 : 0; } }
-        public static Touch[] touches { get { return touchCount == 0 ? new Touch[0] : new[] { GetTouch(0) }; } }
         public static Touch GetTouch(int index)
         {
             TouchPhase phase = touchBegan ? TouchPhase.Began : touchEnded ? TouchPhase.Ended : TouchPhase.Stationary;
             return new Touch { fingerId = 0, position = touchPos, phase = phase, tapCount = 1 };
         }
         public static bool GetMouseButtonDown(int button) { return button == 0 && touchBegan; }
-        public static bool GetMouseButton(int button) { return button == 0 && touching; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && touchEnded; }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-        public static bool anyKeyDown { get { return down.Count > 0 || touchBegan; } }
-        public static float GetAxis(string axis) { return 0f; }
 
         // ---- what the host uses: each queued step is applied at the start of one frame ----
         public static void QueueTouchDown(float x, float y) { steps.Enqueue(() => { touching = true; touchBegan = true; touchPos = new Vector2(x, y); }); }
@@ -84,53 +72,28 @@ namespace UnityEngine
     {
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
-        public static float dpi { get { return 160f; } }
-        public static int sleepTimeout { get; set; }
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
     }
 
-    public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
-
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
     public static class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
         public static void Log(object message) { Runtime.Out.WriteLine(message); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Runtime.Out.WriteLine("Warning: " + message); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
-        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
         public static void LogError(object message) { Runtime.Out.WriteLine("Error: " + message); }
-        public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void LogException(Exception e) { Runtime.Out.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
-        public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-        public static void DrawRay(Vector3 a, Vector3 d) { }
-        public static void DrawRay(Vector3 a, Vector3 d, Color c) { }
     }
 
     public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor }
     public enum SystemLanguage { English, Japanese, Indonesian, Chinese, Korean, Unknown }
     public enum ThreadPriority { Low, BelowNormal, Normal, High }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
         public static string persistentDataPath { get { Directory.CreateDirectory(Runtime.SaveFolder); return Runtime.SaveFolder; } }
-        public static string dataPath { get { return Runtime.SaveFolder; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return true; } }
         public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
         public static int targetFrameRate { get; set; } = -1;
         public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.BelowNormal;
-        public static string version { get { return "1.0"; } }
-        public static string identifier { get { return "com.game.touchtank"; } }
-        public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
-        public static bool runInBackground { get; set; }
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
         public static void Quit() { Debug.Log("Application.Quit"); Runtime.QuitRequested = true; }
     }
@@ -149,15 +112,10 @@ namespace UnityEngine
             }
         }
         static void Set(string key, object value) { Data[key] = value; Save(); }
-        public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
-        public static int GetInt(string key, int defaultValue = 0) { object v; return Data.TryGetValue(key, out v) && (v is long || v is int) ? Convert.ToInt32(v) : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { object v; return Data.TryGetValue(key, out v) && (v is double || v is float || v is long) ? Convert.ToSingle(v) : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { object v; return Data.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
         public static bool HasKey(string key) { return Data.ContainsKey(key); }
         public static void DeleteKey(string key) { Data.Remove(key); Save(); }
-        public static void DeleteAll() { Data.Clear(); Save(); }
         public static void Save() { File.WriteAllText(FilePath, JsonConvert.SerializeObject(Data)); }
     }
 
@@ -168,7 +126,6 @@ namespace UnityEngine
         static string Folder { get { return Path.Combine(Path.GetDirectoryName(typeof(Resources).Assembly.Location), "Resources"); } }
 
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static Object Load(string path, Type type)
         {
             GameObject prefab = Runtime.Prefab(path);
@@ -209,6 +166,5 @@ namespace UnityEngine
             T one = Load<T>(path);
             return one == null ? new T[0] : new[] { one };
         }
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
     }
 }

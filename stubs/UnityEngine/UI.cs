@@ -24,9 +24,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0>
     {
         readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-        public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke(T0 arg) { foreach (UnityAction<T0> a in listeners.ToArray()) a(arg); }
     }
 }
@@ -56,40 +53,23 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public Color color { get; set; } = Color.white;
-        public RectTransform rectTransform { get { return transform as RectTransform; } }
-        public bool raycastTarget { get; set; } = true;
-        public Material material { get; set; }
     }
 
     public class MaskableGraphic : Graphic { }
 
     public class Image : MaskableGraphic
     {
-        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
-        public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite { get; set; }
-        public float fillAmount { get; set; } = 1f;
-        public Type type { get; set; }
-        public bool preserveAspect { get; set; }
-        public void SetNativeSize() { }
-    }
-
-    public class RawImage : MaskableGraphic
-    {
-        public Texture texture { get; set; }
     }
 
     public class Text : MaskableGraphic
     {
         public string text { get; set; } = "";
-        public int fontSize { get; set; } = 14;
     }
 
     public class Selectable : UIBehaviour
     {
         public bool interactable { get; set; } = true;
-        public Graphic targetGraphic { get; set; }
-        public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
     }
 
     public class Button : Selectable
@@ -97,14 +77,6 @@ namespace UnityEngine.UI
         [Serializable]
         public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-    }
-
-    public class Toggle : Selectable
-    {
-        public class ToggleEvent : UnityEvent<bool> { }
-        bool on;
-        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
-        public bool isOn { get { return on; } set { if (on != value) { on = value; onValueChanged.Invoke(value); } } }
     }
 
     public class Slider : Selectable
@@ -115,7 +87,6 @@ namespace UnityEngine.UI
         public float maxValue { get; set; } = 1f;
         public bool wholeNumbers { get; set; }
         public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-        public float normalizedValue { get { return maxValue == minValue ? 0f : (current - minValue) / (maxValue - minValue); } }
         public float value
         {
             get { return current; }
@@ -130,23 +101,9 @@ namespace UnityEngine.UI
         }
     }
 
-    public class ScrollRect : UIBehaviour
-    {
-        public RectTransform content { get; set; }
-        public Vector2 velocity { get; set; }
-        public bool horizontal { get; set; } = true;
-        public bool vertical { get; set; } = true;
-        public Vector2 normalizedPosition { get; set; }
-        public float horizontalNormalizedPosition { get; set; }
-        public float verticalNormalizedPosition { get; set; }
-    }
-
     public abstract class LayoutGroup : UIBehaviour { }
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup
     {
-        public float spacing { get; set; }
     }
     public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
-    public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
-    public class GridLayoutGroup : LayoutGroup { public Vector2 cellSize { get; set; } public Vector2 spacing { get; set; } }
 }
