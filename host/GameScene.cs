@@ -33,10 +33,7 @@ namespace Host
         /// <summary>An NGUI tweener that waits to be played (the scene's tweens start idle).</summary>
         static T Tween<T>(string name, Transform parent, bool active = true) where T : UITweener
         {
-            GameObject go = Make(name, parent, active);
-            T tween = go.AddComponent<T>();
-            tween.enabled = false;
-            return tween;
+            return Tween<T>(Make(name, parent, active));
         }
 
         static T Tween<T>(GameObject go) where T : UITweener

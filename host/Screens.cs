@@ -13,6 +13,26 @@ namespace Host
             return MakeUI(name, parent).AddComponent<Text>();
         }
 
+        /// <summary>The yes/no dialog.</summary>
+        static SelectionView Selection(Transform ui)
+        {
+            SelectionView selection = Make("SelectionView", ui).AddComponent<SelectionView>();
+            Set(selection, "viewObj", MakeUI("SelectionPopup", selection.transform, false));
+            Set(selection, "textSelection", TextOn("Text", selection.transform));
+            return selection;
+        }
+
+        /// <summary>The notice dialog.</summary>
+        static NotificationViewComponent Notification(Transform ui)
+        {
+            NotificationViewComponent notification = Make("NotificationView", ui).AddComponent<NotificationViewComponent>();
+            notification.viewObj = MakeUI("NotificationPopup", notification.transform, false);
+            notification.notificationText = TextOn("Text", notification.viewObj.transform);
+            notification.buttonBack = MakeUI("Back", notification.viewObj.transform).AddComponent<Button>();
+            notification.textTapToContinue = TextOn("TapToContinue", notification.viewObj.transform);
+            return notification;
+        }
+
         static void ResultScreen(GameObject screen)
         {
             Transform at = screen.transform;
@@ -54,15 +74,8 @@ namespace Host
             Make("BackButton", ui).AddComponent<BackButtonComponent>();
             ExitView exit = Make("ExitView", ui).AddComponent<ExitView>();
             Set(exit, "viewObj", MakeUI("ExitPopup", exit.transform, false));
-            SelectionView selection = Make("SelectionView", ui).AddComponent<SelectionView>();
-            Set(selection, "viewObj", MakeUI("SelectionPopup", selection.transform, false));
-            Set(selection, "textSelection", TextOn("Text", selection.transform));
-
-            NotificationViewComponent notification = Make("NotificationView", ui).AddComponent<NotificationViewComponent>();
-            notification.viewObj = MakeUI("NotificationPopup", notification.transform, false);
-            notification.notificationText = TextOn("Text", notification.viewObj.transform);
-            notification.buttonBack = MakeUI("Back", notification.viewObj.transform).AddComponent<Button>();
-            notification.textTapToContinue = TextOn("TapToContinue", notification.viewObj.transform);
+            Selection(ui);
+            NotificationViewComponent notification = Notification(ui);
 
             GameObject rate = Make("RateUs", ui);
             RateUsView rateView = MakeUI("RateUsView", rate.transform, false).AddComponent<RateUsView>();

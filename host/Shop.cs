@@ -97,16 +97,9 @@ namespace Host
             Make("MasterAudio").AddComponent<MasterAudio>();
 
             GameObject ui = Make("UI Root");
-            SelectionView selection = Make("SelectionView", ui.transform).AddComponent<SelectionView>();
-            Set(selection, "viewObj", MakeUI("SelectionPopup", selection.transform, false));
-            Set(selection, "textSelection", TextOn("Text", selection.transform));
+            Selection(ui.transform);
             // The notices of the sharing buttons and the achievements a draw counts.
-            NotificationViewComponent notification = Make("NotificationView", ui.transform).AddComponent<NotificationViewComponent>();
-            notification.viewObj = MakeUI("NotificationPopup", notification.transform, false);
-            notification.notificationText = TextOn("Text", notification.viewObj.transform);
-            notification.buttonBack = MakeUI("Back", notification.viewObj.transform).AddComponent<Button>();
-            notification.textTapToContinue = TextOn("TapToContinue", notification.viewObj.transform);
-            AchievementParts(MakeUI("UIGame", ui.transform).transform, notification);
+            AchievementParts(MakeUI("UIGame", ui.transform).transform, Notification(ui.transform));
 
             GachaManager manager = Make("GachaManager", ui.transform).AddComponent<GachaManager>();
             manager.TankName = Label("TankName", manager.transform);
