@@ -14,6 +14,7 @@ namespace Host
     public static class CommandRunner
     {
         static TextWriter output;
+        static readonly Type[] types = typeof(GameData).Assembly.GetTypes();
 
         public static void Run(TextReader input, TextWriter writer, string saveFolder)
         {
@@ -88,13 +89,6 @@ namespace Host
         }
 
         // ---- finding types, objects and members ----
-        static Type FindType(string name)
-        {
-            Type type = typeof(GameData).Assembly.GetTypes().FirstOrDefault(t => t.FullName == name || t.Name == name);
-            if (type == null) throw new ArgumentException("no type " + name);
-            return type;
-        }
-
         /// <summary>"TYPE" or "TYPE@OBJECT": the first active object holding TYPE (on the GameObject OBJECT).</summary>
         static object FindTarget(Type type, string objectName)
         {
@@ -109,15 +103,15 @@ namespace Host
             objectName = at >= 0 ? parts[0].Substring(at + 1) : null;
             string typeName = at >= 0 ? parts[0].Substring(0, at) : parts[0];
             int skip = 1;
-            Type found = typeof(GameData).Assembly.GetTypes().FirstOrDefault(t => t.Name == typeName || t.FullName == typeName);
+            Type found = types.FirstOrDefault(t => t.Name == typeName || t.FullName == typeName);
             // A namespaced type name: take the longest dotted prefix that names a type.
             for (int n = parts.Length - 1; found == null && n > 1; n--)
             {
                 string full = string.Join(".", parts.Take(n));
-                found = typeof(GameData).Assembly.GetTypes().FirstOrDefault(t => t.FullName == full);
+                found = types.FirstOrDefault(t => t.FullName == full);
                 skip = n;
             }
-            type = found ?? FindType(typeName);
+            type = found ?? throw new ArgumentException("no type " + typeName);
             members = parts.Skip(skip).ToArray();
         }
 
@@ -176,9 +170,10 @@ namespace Host
             const BindingFlags any = BindingFlags.Public | BindingFlags.NonPublic;
             object value = null;
             int i = 0;
-            if (members.Length > 0 && Member(type, members[0], any | BindingFlags.Static) != null)
+            MemberInfo first = members.Length > 0 ? Member(type, members[0], any | BindingFlags.Static) : null;
+            if (first != null)
             {
-                value = Read(Member(type, members[0], any | BindingFlags.Static), null);
+                value = Read(first, null);
                 i = 1;
             }
             else
