@@ -19,8 +19,7 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        Color[] pixels;
-        public Texture2D(int width, int height) { this.width = width; this.height = height; pixels = new Color[width * height]; }
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void Apply() { }

@@ -42,27 +42,6 @@ namespace UnityEngine
         public virtual void Reset() { }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float until;
-        public WaitForSecondsRealtime(float time) { until = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return !predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
-    }
-
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
@@ -81,12 +60,12 @@ namespace UnityEngine
 
         internal void Stop() { done = true; }
 
-        // Runs the routine until it yields something to wait for; true while it goes on.
-        internal bool Step(bool endOfFrame)
+        // Runs the routine until it yields something to wait for.
+        internal void Step(bool endOfFrame)
         {
             while (!done)
             {
-                if (waitFor != null && !Ready(endOfFrame)) return true;
+                if (waitFor != null && !Ready(endOfFrame)) return;
                 waitFor = null;
                 if (stack.Count == 0) { done = true; break; }
                 IEnumerator e = stack.Peek();
@@ -95,16 +74,15 @@ namespace UnityEngine
                 catch (Exception ex) { Debug.LogException(ex); done = true; break; }
                 if (!more) { stack.Pop(); continue; }
                 object y = e.Current;
-                if (y == null) { waitFor = Runtime.NextFrame; yieldFrame = Time.frameCount; return true; }
+                if (y == null) { waitFor = Runtime.NextFrame; yieldFrame = Time.frameCount; return; }
                 if (y is CustomYieldInstruction) { waitFor = y; continue; }
                 if (y is IEnumerator) { stack.Push((IEnumerator)y); continue; }
-                if (y is WaitForSeconds) { resumeAt = Time.time + ((WaitForSeconds)y).seconds; waitFor = y; return true; }
+                if (y is WaitForSeconds) { resumeAt = Time.time + ((WaitForSeconds)y).seconds; waitFor = y; return; }
                 waitFor = y;
                 yieldFrame = Time.frameCount;
                 yieldedInEof = endOfFrame;
-                if (y is WaitForEndOfFrame || y is WaitForFixedUpdate) return true;
+                if (y is WaitForEndOfFrame || y is WaitForFixedUpdate) return;
             }
-            return false;
         }
 
         bool Ready(bool endOfFrame)
@@ -113,7 +91,6 @@ namespace UnityEngine
             if (waitFor is CustomYieldInstruction) return !((CustomYieldInstruction)waitFor).keepWaiting;
             if (waitFor is WaitForSeconds) return !endOfFrame && Time.time >= resumeAt;
             if (waitFor is WaitForEndOfFrame) return endOfFrame && (Time.frameCount > yieldFrame || !yieldedInEof);
-            if (waitFor is WaitForFixedUpdate) return !endOfFrame;
             if (waitFor is Coroutine) return ((Coroutine)waitFor).done;
             if (waitFor is AsyncOperation) return ((AsyncOperation)waitFor).isDone;
             return !endOfFrame;

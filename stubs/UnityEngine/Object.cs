@@ -103,14 +103,6 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
         {
-            if (type == typeof(RectTransform) && !(tr is RectTransform))
-            {
-                RectTransform rt = new RectTransform();
-                rt.CopyFrom(tr);
-                components[components.IndexOf(tr)] = rt;
-                tr = rt;
-                return rt;
-            }
             Component c = (Component)Activator.CreateInstance(type, true);
             c.Attach(this);
             components.Add(c);
@@ -202,16 +194,6 @@ namespace UnityEngine
         public Quaternion localRotation { get; set; } = Quaternion.identity;
         public Vector3 localScale { get; set; } = Vector3.one;
 
-        internal void CopyFrom(Transform t)
-        {
-            Attach(t.gameObject);
-            parentTr = t.parentTr;
-            if (parentTr != null) parentTr.children[parentTr.children.IndexOf(t)] = this;
-            children.AddRange(t.children);
-            foreach (Transform c in children) c.parentTr = this;
-            localPosition = t.localPosition; localRotation = t.localRotation; localScale = t.localScale;
-        }
-
         public Transform parent { get { return parentTr; } set { SetParent(value, true); } }
         public Transform root { get { Transform t = this; while (t.parentTr != null) t = t.parentTr; return t; } }
         public int childCount { get { return children.Count; } }
@@ -283,8 +265,5 @@ namespace UnityEngine
     {
         public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
         public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
-        public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
     }
 }

@@ -8,8 +8,6 @@ namespace UnityEngine
     public static class Physics2D
     {
         public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
-        public static bool queriesStartInColliders { get; set; } = true;
-        public static bool queriesHitTriggers { get; set; } = true;
 
         // Pairs that were touching after the last step, keyed by the two colliders' instance ids.
         static HashSet<long> touching = new HashSet<long>();
@@ -112,7 +110,7 @@ namespace UnityEngine
 
         static bool Live(Collider2D c)
         {
-            if (c.destroyed || !c.enabled || c.gameObject.isAsset || !c.gameObject.activeInHierarchy) return false;
+            if (!Runtime.Live(c)) return false;
             Rigidbody2D body = c.attachedRigidbody;
             return body == null || body.simulated;
         }
@@ -129,14 +127,9 @@ namespace UnityEngine
                 object arg = other;
                 if (!trigger)
                 {
-                    Rigidbody2D otherBody = other.attachedRigidbody;
-                    Vector2 ownVelocity = body == null ? Vector2.zero : body.velocity;
-                    Vector2 otherVelocity = otherBody == null ? Vector2.zero : otherBody.velocity;
                     arg = new Collision2D
                     {
                         collider = other,
-                        otherCollider = own,
-                        relativeVelocity = otherVelocity - ownVelocity,
                         contacts = new[] { new ContactPoint2D { point = point, normal = normal, collider = other, otherCollider = own } }
                     };
                 }
@@ -229,11 +222,6 @@ namespace UnityEngine
 
         static bool InMask(Collider2D c, int layerMask) { return (layerMask & (1 << c.gameObject.layer)) != 0; }
 
-        static bool Queryable(Collider2D c, int layerMask)
-        {
-            return InMask(c, layerMask) && (queriesHitTriggers || !c.isTrigger);
-        }
-
         // ---- queries ----
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
@@ -244,7 +232,7 @@ namespace UnityEngine
             float bestT = float.PositiveInfinity;
             foreach (Collider2D c in LiveColliders())
             {
-                if (!Queryable(c, layerMask)) continue;
+                if (!InMask(c, layerMask)) continue;
                 Shape s = c.Shape();
                 float t; Vector2 normal;
                 if (!Cast(s, origin, dir, out t, out normal)) continue;
@@ -255,8 +243,7 @@ namespace UnityEngine
                     collider = c,
                     point = origin + dir * t,
                     normal = normal,
-                    distance = t,
-                    fraction = float.IsInfinity(distance) || distance == 0f ? 0f : t / distance
+                    distance = t
                 };
             }
             return best;
@@ -269,14 +256,14 @@ namespace UnityEngine
             if (s.line != null)
             {
                 Vector2 under;
-                if (LineAt(s.line, o.x, out under, out normal) && o.y < under.y) { normal = -dir; return queriesStartInColliders; }
+                if (LineAt(s.line, o.x, out under, out normal) && o.y < under.y) { normal = -dir; return true; }
                 return CastLine(s.line, o, dir, out t, out normal);
             }
             if (s.circle)
             {
                 Vector2 m = o - s.center;
                 float c = Vector2.Dot(m, m) - s.radius * s.radius;
-                if (c <= 0f) return queriesStartInColliders;
+                if (c <= 0f) return true;
                 float b = Vector2.Dot(m, dir);
                 float disc = b * b - c;
                 if (b > 0f || disc < 0f) return false;
@@ -285,7 +272,7 @@ namespace UnityEngine
                 return true;
             }
             Vector2 min = s.Min, max = s.Max;
-            if (o.x >= min.x && o.x <= max.x && o.y >= min.y && o.y <= max.y) return queriesStartInColliders;
+            if (o.x >= min.x && o.x <= max.x && o.y >= min.y && o.y <= max.y) return true;
             float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
             Vector2 n = Vector2.zero;
             if (!Slab(o.x, dir.x, min.x, max.x, ref tmin, ref tmax, ref n, true)) return false;
@@ -330,7 +317,7 @@ namespace UnityEngine
             foreach (Collider2D c in LiveColliders())
             {
                 Vector2 p, n;
-                if (Queryable(c, layerMask) && Overlap(circle, c.Shape(), out p, out n)) found.Add(c);
+                if (InMask(c, layerMask) && Overlap(circle, c.Shape(), out p, out n)) found.Add(c);
             }
             return found.ToArray();
         }
@@ -349,7 +336,6 @@ namespace UnityEngine
         public Vector2 point { get; set; }
         public Vector2 normal { get; set; }
         public float distance { get; set; }
-        public float fraction { get; set; }
         public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
     }
 
@@ -434,12 +420,10 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider { get; internal set; }
-        public Collider2D otherCollider { get; internal set; }
         public Rigidbody2D rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
         /// <summary>The other object: its rigidbody's GameObject when it has one, else its collider's.</summary>
         public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
         public ContactPoint2D[] contacts { get; internal set; }
-        public Vector2 relativeVelocity { get; internal set; }
     }
 
 }

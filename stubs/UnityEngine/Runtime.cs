@@ -129,7 +129,7 @@ namespace UnityEngine
         // ---- registry and lifecycle ----
         internal static void Register(GameObject go) { objects.Add(go); }
 
-        static bool Live(Behaviour b) { return !b.destroyed && b.enabled && !b.gameObject.isAsset && b.gameObject.activeInHierarchy; }
+        internal static bool Live(Behaviour b) { return !b.destroyed && b.enabled && !b.gameObject.isAsset && b.gameObject.activeInHierarchy; }
 
         static void Each(string message)
         {
@@ -168,7 +168,7 @@ namespace UnityEngine
             foreach (Behaviour b in go.components.OfType<Behaviour>().ToArray())
             {
                 StopRoutines(b as MonoBehaviour, c => true);
-                if (b.enableCalled) { b.enableCalled = false; Send(b, "OnDisable", new object[0]); }
+                Disable(b);
             }
             foreach (Transform child in go.transform.children.ToArray()) Sleep(child.gameObject);
         }
@@ -185,7 +185,12 @@ namespace UnityEngine
         {
             if (suspended > 0 || b.gameObject.isAsset || !b.gameObject.activeInHierarchy) return;
             if (b.enabled) WakeOne(b);
-            else if (b.enableCalled) { b.enableCalled = false; Send(b, "OnDisable", new object[0]); }
+            else Disable(b);
+        }
+
+        static void Disable(Behaviour b)
+        {
+            if (b.enableCalled) { b.enableCalled = false; Send(b, "OnDisable", new object[0]); }
         }
 
         internal static void QueueDestroy(Object o) { if (!destroyQueue.Contains(o)) destroyQueue.Add(o); }
@@ -209,9 +214,8 @@ namespace UnityEngine
                 if (b != null)
                 {
                     StopRoutines(b as MonoBehaviour, x => true);
-                    if (b.enableCalled) { b.enableCalled = false; Send(b, "OnDisable", new object[0]); }
-                    if (b.awoken) Send(b, "OnDestroy", new object[0]);
-                    behaviours.Remove(b);
+                    Disable(b);
+                    Drop(b);
                 }
                 c.gameObject.components.Remove(c);
             }
@@ -224,15 +228,17 @@ namespace UnityEngine
             foreach (Component c in go.components.ToArray())
             {
                 Behaviour b = c as Behaviour;
-                if (b != null)
-                {
-                    if (b.awoken) Send(b, "OnDestroy", new object[0]);
-                    behaviours.Remove(b);
-                }
+                if (b != null) Drop(b);
                 c.destroyed = true;
             }
             go.destroyed = true;
             objects.Remove(go);
+        }
+
+        static void Drop(Behaviour b)
+        {
+            if (b.awoken) Send(b, "OnDestroy", new object[0]);
+            behaviours.Remove(b);
         }
 
         internal static IEnumerable<Object> FindObjects(Type type)
@@ -350,7 +356,7 @@ namespace UnityEngine
             if (src.transform is RectTransform)
             {
                 RectTransform a = (RectTransform)src.transform, b = (RectTransform)go.transform;
-                b.sizeDelta = a.sizeDelta; b.anchorMin = a.anchorMin; b.anchorMax = a.anchorMax; b.pivot = a.pivot;
+                b.sizeDelta = a.sizeDelta;
             }
             foreach (Component c in src.components.ToArray())
             {

@@ -43,7 +43,7 @@ namespace UnityEngine
     public static class Input
     {
         static readonly Queue<Action> steps = new Queue<Action>();
-        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
         static bool touching, touchBegan, touchEnded;
         static Vector2 touchPos;
 
@@ -59,13 +59,13 @@ namespace UnityEngine
         // ---- what the host uses: each queued step is applied at the start of one frame ----
         public static void QueueTouchDown(float x, float y) { steps.Enqueue(() => { touching = true; touchBegan = true; touchPos = new Vector2(x, y); }); }
         public static void QueueTouchUp() { steps.Enqueue(() => { touching = false; touchEnded = true; }); }
-        public static void QueueKey(KeyCode key) { steps.Enqueue(() => { down.Add(key); held.Add(key); }); steps.Enqueue(() => { held.Remove(key); up.Add(key); }); }
+        public static void QueueKey(KeyCode key) { steps.Enqueue(() => { down.Add(key); }); steps.Enqueue(() => { }); }
 
         internal static void BeginFrame()
         {
             if (steps.Count > 0) steps.Dequeue()();
         }
-        internal static void EndFrame() { down.Clear(); up.Clear(); touchBegan = false; touchEnded = false; }
+        internal static void EndFrame() { down.Clear(); touchBegan = false; touchEnded = false; }
     }
 
     public static class Screen
@@ -131,10 +131,12 @@ namespace UnityEngine
             GameObject prefab = Runtime.Prefab(path);
             if (prefab != null && type.IsAssignableFrom(typeof(GameObject))) return prefab;
             if (prefab != null && typeof(Component).IsAssignableFrom(type)) return prefab.GetComponent(type);
-            string dir = Path.GetDirectoryName(Path.Combine(Folder, path));
-            string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
-            if (file != null && type.IsAssignableFrom(typeof(TextAsset)))
-                return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
+            if (type.IsAssignableFrom(typeof(TextAsset)))
+            {
+                string dir = Path.GetDirectoryName(Path.Combine(Folder, path));
+                string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
+                if (file != null) return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
+            }
             return Art(path, type);
         }
 

@@ -23,8 +23,7 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent<T0>
     {
-        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-        public void Invoke(T0 arg) { foreach (UnityAction<T0> a in listeners.ToArray()) a(arg); }
+        public void Invoke(T0 arg) { }
     }
 }
 
@@ -81,12 +80,10 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public class SliderEvent : UnityEvent<float> { }
         float current;
         public float minValue { get; set; }
         public float maxValue { get; set; } = 1f;
         public bool wholeNumbers { get; set; }
-        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
         public float value
         {
             get { return current; }
@@ -96,7 +93,6 @@ namespace UnityEngine.UI
                 if (wholeNumbers) v = Mathf.Round(v);
                 if (v == current) return;
                 current = v;
-                onValueChanged.Invoke(v);
             }
         }
     }
