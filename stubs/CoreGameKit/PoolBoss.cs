@@ -31,7 +31,6 @@ namespace DarkTonic.CoreGameKit
 
         private class Pool
         {
-            public Transform Prefab;
             public readonly List<Transform> Instances = new List<Transform>();
             public readonly List<Transform> Free = new List<Transform>();
         }
@@ -51,7 +50,6 @@ namespace DarkTonic.CoreGameKit
             if (!poolsByPrefab.TryGetValue(transToSpawn, out pool))
             {
                 pool = new Pool();
-                pool.Prefab = transToSpawn;
                 poolsByPrefab[transToSpawn] = pool;
             }
             RemoveDestroyed(pool);

@@ -28,15 +28,12 @@ namespace DG.Tweening
     {
         public static LogBehaviour logBehaviour = LogBehaviour.Default;
         public static bool useSafeMode = true;
-        internal static int tweenersCapacity = 200, sequencesCapacity = 50;
 
         sealed class Settings : IDOTweenInit
         {
-            // Capacity is only a starting size: tweens beyond it are still made.
+            // Capacity is not kept: tweens are made as needed.
             public IDOTweenInit SetCapacity(int tweeners, int sequences)
             {
-                tweenersCapacity = tweeners;
-                sequencesCapacity = sequences;
                 return this;
             }
         }

@@ -12,8 +12,8 @@ namespace DG.Tweening
         internal int loops = 1;
         internal LoopType loopType = LoopType.Restart;
         internal Ease ease = Ease.OutQuad;
-        internal bool speedBased, relative, unscaled, isBackwards, autoKill = true;
-        internal bool active = true, playing = true, started, isComplete, playPending = true, hasTarget;
+        internal bool speedBased, relative, isBackwards, autoKill = true;
+        internal bool active = true, playing = true, started, isComplete, playPending = true;
         internal UnityEngine.Object target;
         internal Sequence parent;
         internal TweenCallback onComplete, onUpdate, onPlay, onRewind;
@@ -22,7 +22,7 @@ namespace DG.Tweening
 
         internal abstract void Startup();
         internal abstract void Apply(float eased);
-        internal virtual bool TargetLost() { return hasTarget && target == null; }
+        internal virtual bool TargetLost() { return !ReferenceEquals(target, null) && target == null; }
 
         internal static void Fire(TweenCallback c) { if (c != null) c(); }
 
@@ -158,7 +158,6 @@ namespace DG.Tweening
         internal Tweener Register(UnityEngine.Object target, float duration)
         {
             this.target = target;
-            hasTarget = !ReferenceEquals(target, null);
             this.duration = duration;
             TweenManager.Add(this);
             return this;
@@ -364,7 +363,7 @@ namespace DG.Tweening
                 if (t.TargetLost()) { t.DoKill(false); continue; }
                 try
                 {
-                    t.Advance(t.unscaled ? Time.unscaledDeltaTime : Time.deltaTime);
+                    t.Advance(Time.deltaTime);
                 }
                 catch (Exception e)
                 {

@@ -6,11 +6,6 @@ namespace Fentaza.GameService
     public static class TTLeaderboard
     {
         /// <summary>
-        /// The id of the board open now, or null.
-        /// </summary>
-        internal static string openBoard;
-
-        /// <summary>
         /// Opens the board on a later frame when the local user is signed in; otherwise the result
         /// is a failure and nothing opens.
         /// </summary>
@@ -19,10 +14,6 @@ namespace Fentaza.GameService
             SdkCallbacks.Later(() =>
             {
                 bool success = UnityEngine.Social.localUser.authenticated;
-                if (success)
-                {
-                    openBoard = leaderboardId;
-                }
                 Debug.Log("[TTLeaderboard] " + leaderboardId + (success ? " shown" : " not shown: not signed in"));
                 if (callback != null)
                 {

@@ -43,6 +43,10 @@ namespace Fentaza
 
         private void Update()
         {
+            if (pending.Count == 0)
+            {
+                return;
+            }
             int now = Time.frameCount;
             List<Action> due = new List<Action>();
             for (int i = 0; i < pending.Count; i++)

@@ -134,7 +134,6 @@ namespace Fentaza.Ads
             internal static CacheResultState cacheState = CacheResultState.Success;
 
             private static bool ready;
-            private static bool shown;
 
             public static bool IsBannerReady
             {
@@ -155,7 +154,6 @@ namespace Fentaza.Ads
                 {
                     bool success = ready || cacheState == CacheResultState.Success;
                     ready = success;
-                    shown = success;
                     Debug.Log("[TTAds] banner " + (success ? "shown" : "failed"));
                     Report(callback, success);
                 });
@@ -164,7 +162,6 @@ namespace Fentaza.Ads
             public static void Destroy()
             {
                 ready = false;
-                shown = false;
                 Debug.Log("[TTAds] banner destroyed");
             }
         }

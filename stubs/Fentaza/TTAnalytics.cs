@@ -63,32 +63,26 @@ namespace Fentaza.Analytics
 
             public static void GetAmazonCognitoId(Action<string> callback)
             {
-                if (cognitoId == null)
-                {
-                    cognitoId = Guid.NewGuid().ToString();
-                }
-                string id = cognitoId;
-                SdkCallbacks.Later(() =>
-                {
-                    if (callback != null)
-                    {
-                        callback(id);
-                    }
-                });
+                Answer(ref cognitoId, callback);
             }
 
             public static void GetAmazonSessionId(Action<string> callback)
             {
-                if (sessionId == null)
+                Answer(ref sessionId, callback);
+            }
+
+            private static void Answer(ref string id, Action<string> callback)
+            {
+                if (id == null)
                 {
-                    sessionId = Guid.NewGuid().ToString();
+                    id = Guid.NewGuid().ToString();
                 }
-                string id = sessionId;
+                string answer = id;
                 SdkCallbacks.Later(() =>
                 {
                     if (callback != null)
                     {
-                        callback(id);
+                        callback(answer);
                     }
                 });
             }

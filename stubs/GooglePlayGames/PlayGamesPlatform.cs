@@ -3,14 +3,8 @@ namespace GooglePlayGames
 {
     public class PlayGamesPlatform
     {
-        /// <summary>
-        /// True once Activate has made Play Games the active Social platform.
-        /// </summary>
-        internal static bool activated;
-
         public static void Activate()
         {
-            activated = true;
         }
     }
 }

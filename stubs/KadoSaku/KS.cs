@@ -116,9 +116,6 @@ namespace KadoSaku6.Api
 
         public static class User
         {
-            internal static string userId;
-            internal static string userSessionId;
-
             /// <summary>
             /// The user's KadoSaku points, by the placement or achievement id that earned them.
             /// </summary>
@@ -150,12 +147,10 @@ namespace KadoSaku6.Api
 
             public static void UpdateUserId(string id)
             {
-                userId = id;
             }
 
             public static void UpdateUserSessionId(string sessionId)
             {
-                userSessionId = sessionId;
             }
         }
     }

@@ -17,11 +17,8 @@ namespace UniRx
 
         public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext)
         {
-            return source.Subscribe(new ActionObserver<T>(onNext, null, null));
+            return source.Subscribe(new ActionObserver<T>(onNext));
         }
-
-
-
 
         /// <summary>
         /// Raises TimeoutException through OnError when no notification arrives within dueTime;
@@ -146,15 +143,11 @@ namespace UniRx
     class ActionObserver<T> : IObserver<T>
     {
         readonly Action<T> onNext;
-        readonly Action<Exception> onError;
-        readonly Action onCompleted;
         bool stopped;
 
-        public ActionObserver(Action<T> onNext, Action<Exception> onError, Action onCompleted)
+        public ActionObserver(Action<T> onNext)
         {
             this.onNext = onNext;
-            this.onError = onError;
-            this.onCompleted = onCompleted;
         }
 
         public void OnNext(T value)
@@ -168,10 +161,8 @@ namespace UniRx
             if (stopped)
                 return;
             stopped = true;
-            // Without an error handler the error is thrown, as UniRx does.
-            if (onError == null)
-                ExceptionDispatchInfo.Capture(error).Throw();
-            onError(error);
+            // There is no error handler, so the error is thrown, as UniRx does.
+            ExceptionDispatchInfo.Capture(error).Throw();
         }
 
         public void OnCompleted()
@@ -179,8 +170,6 @@ namespace UniRx
             if (stopped)
                 return;
             stopped = true;
-            if (onCompleted != null)
-                onCompleted();
         }
     }
 
