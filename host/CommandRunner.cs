@@ -127,9 +127,7 @@ namespace Host
                 owner = Get(path.Substring(0, path.Length - methodName.Length - 1));
                 if (owner == null) throw new NullReferenceException(path + " leads to null");
                 type = owner.GetType();
-                Type e = type;
-                while (e != null && e != typeof(UnityEvent) && !(e.IsGenericType && e.GetGenericTypeDefinition() == typeof(UnityEvent<>))) e = e.BaseType;
-                if (methodName != "Invoke" || e == null) throw new ArgumentException("refused: " + path + " is not a UnityEvent's Invoke");
+                if (methodName != "Invoke" || !(owner is UnityEvent)) throw new ArgumentException("refused: " + path + " is not a UnityEvent's Invoke");
             }
             // The first overload (fewest parameters first) whose parameters take the arguments.
             MethodInfo method = null;

@@ -59,6 +59,7 @@ namespace UnityEngine
         // ---- what the host uses: each queued step is applied at the start of one frame ----
         public static void QueueTouchDown(float x, float y) { steps.Enqueue(() => { touching = true; touchBegan = true; touchPos = new Vector2(x, y); }); }
         public static void QueueTouchUp() { steps.Enqueue(() => { touching = false; touchEnded = true; }); }
+        // A key is down for one frame; the next frame is its release, when nothing reads it.
         public static void QueueKey(KeyCode key) { steps.Enqueue(() => { down.Add(key); }); steps.Enqueue(() => { }); }
 
         internal static void BeginFrame()

@@ -19,12 +19,6 @@ namespace UnityEngine.Events
         public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke() { foreach (UnityAction a in persistent.Concat(listeners).ToArray()) a(); }
     }
-
-    [Serializable]
-    public class UnityEvent<T0>
-    {
-        public void Invoke(T0 arg) { }
-    }
 }
 
 namespace UnityEditor.Events
