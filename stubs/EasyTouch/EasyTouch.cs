@@ -5,8 +5,6 @@ namespace HedgehogTeam.EasyTouch
 {
     public class Gesture
     {
-        public int fingerIndex;
-        public Vector2 position;
     }
 
     public class EasyTouch : MonoBehaviour
@@ -25,7 +23,7 @@ namespace HedgehogTeam.EasyTouch
             for (int i = 0; i < Input.touchCount; i++)
             {
                 Touch touch = Input.GetTouch(i);
-                Gesture gesture = new Gesture { fingerIndex = touch.fingerId, position = touch.position };
+                Gesture gesture = new Gesture();
                 if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
                 {
                     if (On_TouchUp != null) On_TouchUp(gesture);

@@ -11,10 +11,6 @@ namespace DarkTonic.MasterAudio
     {
         public string GroupName;
         public string VariationName;
-        public float Volume;
-        public float? Pitch;
-        public float Delay;
-        public float Time;
 
         public override string ToString() { return GroupName + "/" + VariationName; }
     }
@@ -115,10 +111,6 @@ namespace DarkTonic.MasterAudio
             PlayedSound played = new PlayedSound();
             played.GroupName = sType;
             played.VariationName = variationName;
-            played.Volume = volumePercentage;
-            played.Pitch = pitch;
-            played.Delay = delaySoundTime;
-            played.Time = UnityEngine.Time.time;
             PlayedSounds.Add(played);
 
             PlaySoundResult result = new PlaySoundResult();

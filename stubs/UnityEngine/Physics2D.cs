@@ -84,9 +84,9 @@ namespace UnityEngine
                 Vector2 point, normal;
                 Overlap(shapes[pair[0]], shapes[pair[1]], out point, out normal);
                 bool trigger = a.isTrigger || b.isTrigger;
-                Deliver(a, b, trigger, point, normal);
+                Deliver(a, b, trigger, point);
                 // No message reaches a side that the first side's message put away.
-                if (b.gameObject.activeInHierarchy) Deliver(b, a, trigger, point, -normal);
+                if (b.gameObject.activeInHierarchy) Deliver(b, a, trigger, point);
             }
         }
 
@@ -116,7 +116,7 @@ namespace UnityEngine
         }
 
         // Sends the Enter message to the collider's GameObject and, if different, its rigidbody's.
-        static void Deliver(Collider2D own, Collider2D other, bool trigger, Vector2 point, Vector2 normal)
+        static void Deliver(Collider2D own, Collider2D other, bool trigger, Vector2 point)
         {
             List<GameObject> receivers = new List<GameObject> { own.gameObject };
             Rigidbody2D body = own.attachedRigidbody;
@@ -130,7 +130,7 @@ namespace UnityEngine
                     arg = new Collision2D
                     {
                         collider = other,
-                        contacts = new[] { new ContactPoint2D { point = point, normal = normal, collider = other, otherCollider = own } }
+                        contacts = new[] { new ContactPoint2D { point = point } }
                     };
                 }
                 // Unity delivers contact messages to disabled behaviours too.
@@ -242,8 +242,7 @@ namespace UnityEngine
                 {
                     collider = c,
                     point = origin + dir * t,
-                    normal = normal,
-                    distance = t
+                    normal = normal
                 };
             }
             return best;
@@ -335,16 +334,12 @@ namespace UnityEngine
         public Collider2D collider { get; set; }
         public Vector2 point { get; set; }
         public Vector2 normal { get; set; }
-        public float distance { get; set; }
         public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
     }
 
     public struct ContactPoint2D
     {
         public Vector2 point { get; set; }
-        public Vector2 normal { get; set; }
-        public Collider2D collider { get; set; }
-        public Collider2D otherCollider { get; set; }
     }
 
     public enum RigidbodyType2D { Dynamic, Kinematic, Static }

@@ -36,7 +36,6 @@ namespace UnityEngine
         /// <summary>The save folder (PlayerPrefs, ObscuredPrefs, ES2): GAME_SAVE_DIR, else save/ here.</summary>
         public static string SaveFolder = Environment.GetEnvironmentVariable("GAME_SAVE_DIR") ?? Path.Combine(Directory.GetCurrentDirectory(), "save");
         public static bool QuitRequested { get; set; }
-        internal static int ActiveSceneIndex = -1;
         internal static string ActiveSceneName = "";
         internal static bool MakingAsset { get { return assetDepth > 0; } }
 
@@ -115,7 +114,6 @@ namespace UnityEngine
         {
             foreach (GameObject go in objects.ToArray())
                 if (!go.destroyed && go.transform.parent == null && !go.dontDestroy && !go.isAsset) DestroyNow(go);
-            ActiveSceneIndex = scene.index;
             ActiveSceneName = scene.name;
             int first = objects.Count;
             suspended++;

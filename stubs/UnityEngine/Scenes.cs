@@ -6,12 +6,11 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
     }
 
     public static class SceneManager
     {
-        public static Scene GetActiveScene() { return new Scene { name = Runtime.ActiveSceneName, buildIndex = Runtime.ActiveSceneIndex }; }
+        public static Scene GetActiveScene() { return new Scene { name = Runtime.ActiveSceneName }; }
         public static void LoadScene(int sceneBuildIndex) { Runtime.RequestScene(sceneBuildIndex, null); }
         public static void LoadScene(string sceneName) { Runtime.RequestScene(-1, sceneName); }
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return Runtime.RequestScene(sceneBuildIndex, null); }

@@ -37,7 +37,6 @@ namespace UnityEngine
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public static class Input
@@ -51,7 +50,7 @@ namespace UnityEngine
         public static Touch GetTouch(int index)
         {
             TouchPhase phase = touchBegan ? TouchPhase.Began : touchEnded ? TouchPhase.Ended : TouchPhase.Stationary;
-            return new Touch { fingerId = 0, position = touchPos, phase = phase, tapCount = 1 };
+            return new Touch { fingerId = 0, position = touchPos, phase = phase };
         }
         public static bool GetMouseButtonDown(int button) { return button == 0 && touchBegan; }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
