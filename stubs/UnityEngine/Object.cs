@@ -257,6 +257,7 @@ namespace UnityEngine
             return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
         }
         public void Translate(Vector3 d) { localPosition += localRotation * d; }
+        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
         public void Rotate(Vector3 e) { localRotation = localRotation * Quaternion.Euler(e); }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
     }
