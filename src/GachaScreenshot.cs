@@ -77,7 +77,11 @@ public class GachaScreenshot : MonoBehaviour {
    
 		yield return new WaitForEndOfFrame();    
         // Reads the pixels through ScreenShotSystem's copy of the method; the copy in this class
-        // is never called here.
+        // is never called here. The last gacha's screenshot is released before it is replaced.
+        if (PostImage != null)
+        {
+            Destroy(PostImage);
+        }
         PostImage = ScreenShotSystem.GetRenderTexturePixel(screenshotRenderTexture);
 	}
 	

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Fentaza.Analytics;
 using PelraNex.Utils;
 using UnityEngine;
@@ -129,7 +130,7 @@ public class KadoSakuDailyReward : MonoBehaviour {
     private DateTime getDateLastTriggerKadosaku(){
         // With no stored date, the default is now, so on first run the countdown is close to
         // 23:59.
-        return Convert.ToDateTime(ES2Load("date_last_trigger_kadosaku", DateTime.Now.ToString()));
+        return Convert.ToDateTime(ES2Load("date_last_trigger_kadosaku", DateTime.Now.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
     }
 
     private void setTriggerCountForToday(int currentDailyClaim){
@@ -137,7 +138,7 @@ public class KadoSakuDailyReward : MonoBehaviour {
     }
 
     private void saveAndUpdateDateLastTriggerKadosaku(){
-        ES2Save(DateTime.Now.ToString(), "date_last_trigger_kadosaku");
+        ES2Save(DateTime.Now.ToString(CultureInfo.InvariantCulture), "date_last_trigger_kadosaku");
     }
 
     private T ES2Load<T>(string id, T defaultValue){

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using KadoSaku6.Api;
 using Fentaza.Analytics;
 using UnityEngine;
@@ -108,7 +109,7 @@ public class KadoSakuGameListener : MonoBehaviour
     {
         // With no saved date this returns now, so the difference is zero and the saved count is
         // kept.
-        return Convert.ToDateTime(ES2Load("date_last_trigger_kadosaku", DateTime.Now.ToString()));
+        return Convert.ToDateTime(ES2Load("date_last_trigger_kadosaku", DateTime.Now.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
     }
 
     private void saveCurrentDailyClaim()
@@ -118,7 +119,7 @@ public class KadoSakuGameListener : MonoBehaviour
 
     private void saveAndUpdateDateLastTriggerKadosaku()
     {
-        ES2.Save(DateTime.Now.ToString(), "date_last_trigger_kadosaku");
+        ES2.Save(DateTime.Now.ToString(CultureInfo.InvariantCulture), "date_last_trigger_kadosaku");
     }
 
     /// <summary>

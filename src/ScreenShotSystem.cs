@@ -97,6 +97,11 @@ public class ScreenShotSystem : MonoBehaviour {
 		yield return new WaitForEndOfFrame();    
         // The frame is shown only for the render and hidden again before the pixels are read.
         ScreenshotFrame.SetActive(false);
+        // The last game's screenshot is released before it is replaced.
+        if (PostImage != null)
+        {
+            Destroy(PostImage);
+        }
         PostImage = GetRenderTexturePixel(screenshotRenderTexture);
 	}
     

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using Xunit;
 
@@ -92,6 +93,12 @@ namespace Tests
                 Assert.Equal(new[] { "False", "True" }, game.Values("get AdsManager.IsInterstitiaReady\ncall AdsManager.CacheAds Interstitial\nframe 2\nget AdsManager.IsInterstitiaReady"));
                 Assert.Equal(new[] { "False", "True" }, game.Values("call AdsManager.ShowInterstitialAds\nget AdsManager.IsInterstitiaReady\nframe 3\nget AdsManager.IsInterstitiaReady"));
                 Assert.Contains("[TTAds] interstitial closed", game.Log);
+                // A caller's close callback is told when the ad closes.
+                bool closed = false;
+                game.Do("call AdsManager.CacheAds Interstitial\nframe 2");
+                game.Call("AdsManager", "ShowInterstitialAds", (Action)(() => closed = true), null);
+                game.Do("frame 3");
+                Assert.True(closed);
 
                 Assert.Equal(new[] { "True", "False" }, game.Values("call AdsManager.ShowBannerAds\nframe 2\nget AdsManager.isBannerReady\ncall AdsManager.DestroyBannerAds\nget AdsManager.isBannerReady"));
                 // A banner that finishes loading after a destroy request is destroyed again.
@@ -128,7 +135,7 @@ namespace Tests
         {
             string save = GameRun.NewSave();
             Es2(save, "last_daily_claim", "2");
-            Es2(save, "date_last_trigger_kadosaku", Newtonsoft.Json.JsonConvert.SerializeObject(DateTime.Now.ToString()));
+            Es2(save, "date_last_trigger_kadosaku", Newtonsoft.Json.JsonConvert.SerializeObject(DateTime.Now.ToString(CultureInfo.InvariantCulture)));
             using (GameRun game = new GameRun(null, save))
             {
                 game.Do("wait 7");
@@ -150,20 +157,28 @@ namespace Tests
         {
             string save = GameRun.NewSave();
             Es2(save, "kadosaku_daily_reward_last_daily_claim", "1");
-            Es2(save, "kadosaku_daily_reward_date_last_trigger_kadosaku", Newtonsoft.Json.JsonConvert.SerializeObject(DateTime.Now.AddHours(-53).ToString()));
-            using (GameRun game = new GameRun(null, save))
+            Es2(save, "kadosaku_daily_reward_date_last_trigger_kadosaku", Newtonsoft.Json.JsonConvert.SerializeObject(DateTime.Now.AddHours(-53).ToString(CultureInfo.InvariantCulture)));
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
             {
-                Assert.Equal(new[] { "True", "True", "True" }, game.Values("wait 7\nget KadoSakuDailyReward.menuDailyRewardButton.interactable\nget KadoSakuDailyReward.menuDailyRewardExclamation.activeSelf\nget KadoSakuRewardButton.exclamation.activeSelf"));
-                Assert.Equal(new[] { "False", "23:59", "False" }, game.Values("call KadoSakuDailyReward.ShowDailyReward\nframe 3\nget KadoSakuDailyReward.menuDailyRewardButton.interactable\nget KadoSakuDailyReward.menuDailyRewardText.text\nget KadoSakuDailyReward.menuDailyRewardExclamation.activeSelf"));
-                Assert.Equal(new[] { "dailyReward/KS_REQUEST/ON_REQUEST", "dailyReward/KS_FEEDBACK/SUCCESS_GIVEREWARD" }, KadosakuEvents(game));
-                Assert.Equal("1", Es2(save, "kadosaku_daily_reward_last_daily_claim"));
+                CultureInfo.CurrentCulture = new CultureInfo("en-GB");
+                using (GameRun game = new GameRun(null, save))
+                {
+                    Assert.Equal(new[] { "True", "True", "True" }, game.Values("wait 7\nget KadoSakuDailyReward.menuDailyRewardButton.interactable\nget KadoSakuDailyReward.menuDailyRewardExclamation.activeSelf\nget KadoSakuRewardButton.exclamation.activeSelf"));
+                    Assert.Equal(new[] { "False", "23:59", "False" }, game.Values("call KadoSakuDailyReward.ShowDailyReward\nframe 3\nget KadoSakuDailyReward.menuDailyRewardButton.interactable\nget KadoSakuDailyReward.menuDailyRewardText.text\nget KadoSakuDailyReward.menuDailyRewardExclamation.activeSelf"));
+                    Assert.Equal(new[] { "dailyReward/KS_REQUEST/ON_REQUEST", "dailyReward/KS_FEEDBACK/SUCCESS_GIVEREWARD" }, KadosakuEvents(game));
+                    Assert.Equal("1", Es2(save, "kadosaku_daily_reward_last_daily_claim"));
 
-                Assert.Equal(new[] { "False", "False" }, game.Values("call KadoSakuRewardButton.RewardButtonClick\nget KadoSakuRewardButton.exclamation.activeSelf\nget GameData.isKadoSakuExclamationActive"));
+                    Assert.Equal(new[] { "False", "False" }, game.Values("call KadoSakuRewardButton.RewardButtonClick\nget KadoSakuRewardButton.exclamation.activeSelf\nget GameData.isKadoSakuExclamationActive"));
+                }
+                // The next start, on a device set to another region, reads the claim's date the same.
+                CultureInfo.CurrentCulture = new CultureInfo("en-US");
+                using (GameRun game = new GameRun(null, save))
+                {
+                    Assert.Equal(new[] { "False", "True", "23:59" }, game.Values("wait 7\nget KadoSakuDailyReward.menuDailyRewardButton.interactable\nget KadoSakuDailyReward.menuDailyRewardText.gameObject.activeSelf\nget KadoSakuDailyReward.menuDailyRewardText.text"));
+                }
             }
-            using (GameRun game = new GameRun(null, save))
-            {
-                Assert.Equal(new[] { "False", "True", "23:59" }, game.Values("wait 7\nget KadoSakuDailyReward.menuDailyRewardButton.interactable\nget KadoSakuDailyReward.menuDailyRewardText.gameObject.activeSelf\nget KadoSakuDailyReward.menuDailyRewardText.text"));
-            }
+            finally { CultureInfo.CurrentCulture = culture; }
         }
 
         [Fact]
@@ -192,6 +207,13 @@ namespace Tests
                 game.Do("call CheatManager.AddScore\ncall CheatManager.KillPlayer\nwait 7.1");
                 Assert.Null(game.Static("ScreenShotSystem", "PostImage"));
                 Assert.Equal(new[] { "600", "400", "1000", "False" }, game.Values("wait 2.1\nget ScreenShotSystem.PostImage.width\nget ScreenShotSystem.PostImage.height\nget ScreenShotSystem.resultTextToShare.text\nget ScreenShotSystem.ScreenshotFrame.activeSelf"));
+                // The next end's screenshot replaces the last one, which is released.
+                object first = game.Static("ScreenShotSystem", "PostImage");
+                game.Do("call GameUIManager.OnRetryButtonPressed\nwait 2");
+                Play(game);
+                game.Do("call CheatManager.KillPlayer\nwait 7.1\nwait 2.1");
+                Assert.NotSame(first, game.Static("ScreenShotSystem", "PostImage"));
+                Assert.True((bool)GameRun.Field(first, "destroyed"));
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace PelraNex.Utils
 {
@@ -18,7 +19,7 @@ namespace PelraNex.Utils
 		public static DateTime GetDataTime (string identifer, DateTime defaultTime)
 		{
 			if (ES2.Exists (identifer))
-				return Convert.ToDateTime (ES2.Load<string> (identifer));
+				return Convert.ToDateTime (ES2.Load<string> (identifer), CultureInfo.InvariantCulture);
 
 			return defaultTime;
 		}

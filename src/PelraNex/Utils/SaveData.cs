@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 namespace PelraNex.Utils
@@ -15,8 +16,8 @@ namespace PelraNex.Utils
 
 		public static void SetDataTime (string identifier, DateTime data)
 		{
-			// Uses current-culture formatting, which GetDataTime must parse with the same culture.
-			ES2.Save<string> (Convert.ToString (data), identifier);
+			// Uses invariant-culture formatting, which GetDataTime parses whatever the device's culture.
+			ES2.Save<string> (Convert.ToString (data, CultureInfo.InvariantCulture), identifier);
 		}
 	}
 }
