@@ -31,6 +31,8 @@ public class AchievementNotificationListener : MonoBehaviour
 		AchievementTitle.text = incrementAchievementModel.getTitle;	
 		// The condition value fills {0} in the description format string.
 		AchievementDesc.text = string.Format(incrementAchievementModel.getDescription, achievementCondition.getCondition.ToString());	
+		// A banner still showing is cut short, so its reverse and hide do not run over this one.
+		StopAllCoroutines();
 		StartCoroutine(ToggleAchievement());	
 	}
 

@@ -47,9 +47,11 @@ public class AchievementTriggerController {
 
     static IPromise<AchievementClaimType> doClaim(string achievementId) {
         Promise<AchievementClaimType> promise = new Promise<AchievementClaimType>();
-        // Only the success callback is passed, so timeout leaves this promise unresolved.
+        // A timeout rejects the promise, so the claim reports FAILED.
         AchievementAdapter.TriggerAchievement(achievementId, achievementClaimType => {
             promise.Resolve(achievementClaimType);
+        }, () => {
+            promise.Reject(new Exception("achievement trigger timed out"));
         });
 
         return promise;
@@ -62,6 +64,10 @@ public class AchievementTriggerController {
         AchievementAdapter.TriggerAchievement(achievementId, triggerDone => {
             if (claimDone != null) {
                 claimDone(triggerDone);
+            }
+        }, () => {
+            if (claimDone != null) {
+                claimDone(AchievementClaimType.FAILED);
             }
         });
     }

@@ -10,6 +10,8 @@ public class InGameAchievementNotif : MonoBehaviour
 	private Text achievementTitle;
 	[SerializeField]
 	private Text achievementDescription;
+
+	private Sequence sequence;
 	
     void OnEnable ()
     {
@@ -46,7 +48,9 @@ public class InGameAchievementNotif : MonoBehaviour
 
 		// Slides in over 0.5 s, waits 2.5 s, slides back up over 0.5 s, then hides, so each pop-up
 		// lasts about 3.5 s.
-		Sequence sequence = DOTween.Sequence();
+		// The last pop-up's sequence is killed, so its slide-out and hide do not run over this one.
+		sequence.Kill();
+		sequence = DOTween.Sequence();
 		sequence.Append(notifObj.DOAnchorPos(new Vector2(notifObj.anchoredPosition.x, 0), .5f).SetEase(Ease.OutCirc))
 		.OnPlay(() => { AudioManager.PlaySFX(AudioName.SFX_Achievement); })
 		.Append(notifObj.DOAnchorPos(new Vector2(notifObj.anchoredPosition.x, 500), .5f).SetEase(Ease.OutCirc).SetDelay(2.5f)

@@ -125,6 +125,10 @@ namespace Tests
                 GameRun.SetStatic(game.Game, "Fentaza.GameService.TTGameService+Achievement", "succeeds", false);
                 Assert.Equal(new[] { "False", "Could not claim the reward" }, game.Values("call Button@AchievementCollectButton.onClick.Invoke\nframe 4\nget AchievementAdapter.IsLogin\nget NotificationViewComponent.notificationText.text"));
                 Assert.DoesNotContain("Achievement reward claimed", game.Log);
+                // Signed in, a trigger that the service never answers ends by the queue's timeout as a failed claim.
+                GameRun.SetStatic(game.Game, "Fentaza.GameService.TTGameService+Achievement", "succeeds", true);
+                GameRun.SetStatic(game.Game, "Fentaza.GameService.TTGameService+Achievement", "answers", false);
+                Assert.Equal(new[] { "True", "Signed in", "Could not claim the reward" }, game.Values("call NotificationViewComponent.HideView\ncall AchievementManager.OnLoginClick\nframe 2\ncall Button@AchievementCollectButton.onClick.Invoke\nframe 2\nget AchievementAdapter.IsLogin\nget NotificationViewComponent.notificationText.text\nwait 11\nget NotificationViewComponent.notificationText.text"));
             }
         }
 

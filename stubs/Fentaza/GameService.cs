@@ -12,6 +12,11 @@ namespace Fentaza.GameService
             /// </summary>
             internal static bool succeeds = true;
 
+            /// <summary>
+            /// Whether TriggerAchievement reports back at all; a test may turn it off to try a trigger that times out.
+            /// </summary>
+            internal static bool answers = true;
+
             private static bool authenticated;
 
             public static bool IsAuthenticated
@@ -47,6 +52,10 @@ namespace Fentaza.GameService
 
             public static void TriggerAchievement(string achievementId, GameServiceDelegate<AchievementResult> callback)
             {
+                if (!answers)
+                {
+                    return;
+                }
                 SdkCallbacks.Later(() =>
                 {
                     if (callback != null)
