@@ -90,6 +90,7 @@ public class AudioManager : MonoBehaviour
 	{
 		//stop the bgm
 		MasterAudio.StopAllOfSound(GameData.stringAudioTypeFromEnum[0]);
+		currentBGM = null;
 
 		//play the bgm
 		string audioname = name + GameData.stringAudioTypeFromEnum[0];
@@ -157,7 +158,8 @@ public class AudioManager : MonoBehaviour
 			return;
 		}
 
-		// The result is kept so ToggleMusic can tell whether any music has been started yet.
+		// The result is kept so ToggleMusic can tell whether the current environment's music has
+		// been started.
 		currentBGM = MasterAudio.PlaySound(GameData.stringAudioTypeFromEnum[0], 1, 1, 0f, audioName);
 	}
 
@@ -167,8 +169,8 @@ public class AudioManager : MonoBehaviour
 		{
 			setMusic(true);
 
-			// Music skipped while muted never set currentBGM, so turning music on starts the
-			// current environment track.
+			// Music skipped while muted (or stopped by an environment change) leaves currentBGM
+			// null, so turning music on starts the current environment track.
 			if (currentBGM == null)
 			{
 				string audioname = GameData.currentEnvironment + GameData.stringAudioTypeFromEnum[0];

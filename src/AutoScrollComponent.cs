@@ -31,8 +31,8 @@ public class AutoScrollComponent : OverridableMonoBehaviour
         {
             return;
         }
-        // The reset test reads y even when scrolling horizontally.
-        if (Input.GetKeyDown(KeyCode.A) || rectTransform.anchoredPosition.y >= targetMove)
+        // The reset test reads the axis being scrolled.
+        if (Input.GetKeyDown(KeyCode.A) || (scrollType == ScrollType.HORIZONTAL ? rectTransform.anchoredPosition.x : rectTransform.anchoredPosition.y) >= targetMove)
         {
             if (isLoop)
             {

@@ -12,5 +12,6 @@ public class PeriodicAnimationView : MonoBehaviour {
 		ShortcutExtensions46.DOSizeDelta( GetComponent<RectTransform>(), temp, 0.5f );
     }
 	void OnDisable(){
+		GetComponent<RectTransform>().DOKill(true);
     }
 }

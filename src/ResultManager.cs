@@ -254,7 +254,7 @@ public class ResultManager : MonoBehaviour
 		
 		yield return new WaitForSeconds(2f);
 
-		prizeBoxSequence
+		DOTween.Sequence()
 			.Append(PrizeBox.DOScaleX(0.1f, 0.1f))
 			.Append(PrizeBox.DOScaleY(0,0.1f).SetDelay(0.05f));
 
@@ -429,7 +429,7 @@ public class ResultManager : MonoBehaviour
 				GachaOffText = " コイン必要です。";
 			}
 
-			GachaButtonOff.GetComponentInChildren<UILabel>().text = (1000 - (int)GameData.Coin).ToString() + GachaOffText;
+			GachaButtonOff.GetComponentInChildren<UILabel>().text = (GameData.GachaPrice - (int)GameData.Coin).ToString() + GachaOffText;
 
 		}
 		

@@ -50,6 +50,8 @@ public abstract class ScrollRectSnap<T> : OverridableMonoBehaviour where T : Mon
 
     private bool isDragging;
 
+    private IEnumerator endDrag;
+
     private bool isGoToObject;
 
     private int targetGoToObject;
@@ -214,12 +216,18 @@ public abstract class ScrollRectSnap<T> : OverridableMonoBehaviour where T : Mon
 
     public void StartDrag()
     {
+        // A release still waiting out its delay must not end this new drag.
+        if (endDrag != null)
+        {
+            StopCoroutine(endDrag);
+        }
         isDragging = true;
     }
 
     public void EndDrag()
     {
-        StartCoroutine(_endDrag());
+        endDrag = _endDrag();
+        StartCoroutine(endDrag);
     }
 
     /// <summary>

@@ -21,6 +21,7 @@ public class LeftHideUI : IHideView
 
     public void HideView()
     {
+        UIObj.GetComponent<RectTransform>().DOKill();
         UIObj.GetComponent<RectTransform>().DOAnchorPos(new Vector2(-1500, 0), delayTime).SetEase(Ease.OutCirc).OnComplete(() =>
         {
 
@@ -48,6 +49,7 @@ public class LeftShowUI : IShowView
         // Starts from x = -1000, while the hide slides out to -1500, so the entry distance is
         // shorter than the exit.
         UIObj.GetComponent<RectTransform>().anchoredPosition = new Vector2(-1000, 0);
+        UIObj.GetComponent<RectTransform>().DOKill();
         UIObj.GetComponent<RectTransform>().DOAnchorPos(new Vector2(0, 0), delayTime).SetEase(Ease.OutCirc).OnComplete(() =>
         {
             if (onComplete != null)

@@ -142,6 +142,7 @@ public class StateManager : OverridableMonoBehaviour
         if (id == 4)
         {
             viewUIList.Clear();
+            setCurrentState(viewUIList);
         }
     }
     public override void UpdateMe()

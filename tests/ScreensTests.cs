@@ -108,6 +108,7 @@ get ResultManager.VideoAdsButton.activeSelf"));
                 game.Do("wait 7");
                 Assert.Equal(new[] { "BGM", "False" }, game.Values("call DarkTonic.MasterAudio.MasterAudio.GrabGroup BGM\nget AudioManager.BGMDisabledObj.activeSelf"));
                 Assert.Equal(new[] { "BGM (muted)", "True", "False", "True" }, game.Values("call SoundObj@BGMButton.OnChangeSoundClick\ncall DarkTonic.MasterAudio.MasterAudio.GrabGroup BGM\nget AudioManager.BGMDisabledObj.activeSelf\nget AudioManager.isBgmActive\nget SoundObj@BGMButton.imageSprite.gameObject.activeSelf"));
+                Assert.Contains("BGM/Stage2BGM", game.Values("call GameplayEventsManager.ChangeEnvironment Stage2\ncall SoundObj@BGMButton.OnChangeSoundClick\nget DarkTonic.MasterAudio.MasterAudio.PlayingSounds\ncall SoundObj@BGMButton.OnChangeSoundClick")[0]);
                 Assert.Equal(new[] { "SFX (muted)", "True" }, game.Values("call SoundObj@SFXButton.OnChangeSoundClick\ncall DarkTonic.MasterAudio.MasterAudio.GrabGroup SFX\nget AudioManager.SFXDisabledObj.activeSelf"));
                 Assert.Equal(new[] { "SFX", "False" }, game.Values("call SoundObj@SFXButton.OnChangeSoundClick\ncall DarkTonic.MasterAudio.MasterAudio.GrabGroup SFX\nget AudioManager.SFXDisabledObj.activeSelf"));
                 game.Do("call GameplayEventsManager.PlayerGetPowerUp Coin\ncall GameplayEventsManager.PlayerGetPowerUp Spread");
@@ -147,6 +148,8 @@ get ResultManager.VideoAdsButton.activeSelf"));
                 Assert.Equal(y + 20f, game.Number("AutoScrollComponent@CreditsVERTICAL.rectTransform.anchoredPosition.y"), 3);
                 Assert.Equal(x + 20f, game.Number("AutoScrollComponent@CreditsHORIZONTAL.rectTransform.anchoredPosition.x"), 3);
                 Assert.Equal(0f, game.Number("AutoScrollComponent@CreditsVERTICAL.rectTransform.anchoredPosition.x"), 3);
+                game.Do("frame 1000");
+                Assert.InRange(game.Number("AutoScrollComponent@CreditsHORIZONTAL.rectTransform.anchoredPosition.x"), 0f, 2000f);
             }
         }
     
