@@ -27,10 +27,9 @@ public class EnemySpriteChanger : MonoBehaviour {
     {
         Sprite[] sprites = EnemySpriteChangeManager.getSprite(type);
         for(int i=0; i < BodySprite.Length; i++){
-            // A renderer past the end of the array reuses the sprite before it; with one sprite
-            // and three renderers, index 2 reads sprites[1] and goes out of range.
+            // A renderer past the end of the array reuses the last sprite.
             if(sprites.Length < i+1){
-                 BodySprite[i].sprite = sprites[i - 1];
+                 BodySprite[i].sprite = sprites[sprites.Length - 1];
             }else{
                 BodySprite[i].sprite = sprites[i];
 			}

@@ -33,14 +33,14 @@ public class FX_DamageHUDAnimation : MonoBehaviour {
 	
 	/// <summary>
 	/// Rises 1.5 units over 1 s, then fades to transparent white after a further delay. The object
-	/// returns to the pool 2 s after enabling.
+	/// returns to the pool once the sequence has ended, 2.5 s after enabling.
 	/// </summary>
 	IEnumerator StartAnimation() {
 		Sequence thisSequence = DOTween.Sequence();
 		thisSequence.Append(thisTransform.DOLocalMoveY( 1.5f, 1.0f ).SetRelative() );
 		thisSequence.Append(DOTween.To(() => DamageText.color, (Color col) => DamageText.color = col, new Color(1f, 1f, 1f, 0f), 0.5f).SetDelay( 1f ) );
 		
-		yield return new WaitForSeconds(2f);
+		yield return thisSequence.WaitForCompletion();
 		PoolBoss.Despawn(thisTransform);
 	}
 }

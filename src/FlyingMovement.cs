@@ -30,6 +30,7 @@ public class FlyingMovement : MonoBehaviour {
 
     void SetVariable() {
         moveTime = 0;
+        canShoot = true;
 
         if (isLooping) {
             // Viewport x runs 0 to 1, so offsetX 0.1 gives StartX 0.9 and EndX 0.1, keeping turns
@@ -52,8 +53,8 @@ public class FlyingMovement : MonoBehaviour {
             // only creep toward it.
             if (Vector2.Distance(pos, thisTransform.position) < 1) {
                 moveTime = 0;
-                // Shooting is re-armed only on the pass toward EndX, so the missile fires at most
-                // once per round trip.
+                // Besides each enable, shooting is re-armed only on the pass toward EndX, so the
+                // missile fires at most once per round trip.
                 if(TargetX == EndX) {
                     canShoot = false;
                     TargetX = StartX;

@@ -104,7 +104,7 @@ public class PlayerInputController : OverridableMonoBehaviour
             thisTankSFX = AudioManager.PlaySFX(AudioName.Movement_Turret);
             // Speed-based, so rotateSpeed is degrees per second; with 5 to 80 degrees at 80, one
             // swing takes about 0.94 s, then it yoyos until fired.
-            cannonTween = playerWeaponTransform.DORotate(new Vector3(0, 0, maxAngle), rotateSpeed)
+            cannonTween = playerWeaponTransform.DOLocalRotate(new Vector3(0, 0, maxAngle), rotateSpeed)
                                 .SetLoops(-1, LoopType.Yoyo)
                                 .SetEase(Ease.Linear)
                                 .SetSpeedBased();

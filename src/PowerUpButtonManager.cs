@@ -98,6 +98,8 @@ public class PowerUpButtonManager : MonoBehaviour {
 
     void ButtonPressed(GameObject go, bool state)
     {
+        if (state == false)
+            startAim = false;
         if (GameController.currentGameState != GameplayState.Play)
         {
             return;

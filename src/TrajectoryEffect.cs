@@ -58,11 +58,11 @@ public class TrajectoryEffect : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Clearing isAiming is what stops a running blink from enabling further sprites.
+	/// Stops a running blink, so it enables no further sprites.
 	/// </summary>
 	public void StopTrajectory(){	
 		isAiming = false;
-		StopCoroutine(BlinkingTrajectory());
+		StopAllCoroutines();
 		SetSpriteActiveStatus(false);
 	}
 }

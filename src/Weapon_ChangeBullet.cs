@@ -46,8 +46,8 @@ public class Weapon_ChangeBullet : MonoBehaviour {
                 thisWeapon.bullet = NormalBullet;
                 break;
         }
-        // Each power-up starts its own restore coroutine, so an earlier one can restore the normal
-        // shell early during a later power-up.
+        // A later power-up stops the pending restore and starts its own.
+        StopAllCoroutines();
         StartCoroutine(setBackToDefault());
     }
 

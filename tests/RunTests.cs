@@ -76,6 +76,9 @@ namespace Tests
                 Assert.Equal(new[] { "EnemyBullet" }, game.Values("wait 0.1\nget Bullet@Bullet_Enemy.tag"));
                 Assert.Equal(new[] { "Missile" }, game.Values("wait 2.1\nget Bullet@Bullet_Missile.ThisBulletType"));
                 Assert.True(game.Number("Bullet@Bullet_Missile.thisRigidbody.velocity.x") < 0f);
+                game.Do("call Enemy_Health@Enemy_Heli.AddDamage 9\nwait 1");
+                game.SpawnAhead("SpawnHeli", 8f, 3f);
+                Assert.Equal(new[] { "Missile" }, game.Values("frame 2\nget Bullet@Bullet_Missile.ThisBulletType"));
                 Assert.DoesNotContain("Exception: NullReference", game.Log);
             }
         }
@@ -204,8 +207,16 @@ namespace Tests
             {
                 Array pickUps = (Array)GameRun.Field(game.Find("GameCollisionManager"), "PowerUpPrefabs");
                 game.SpawnAhead(pickUps.GetValue(1), 4f, 0f);
+                game.Do("wait 1\npress\nwait 0.3\nrelease\nframe\ncall UIEventListener@PowerUpBulletButton.OnPress true\nframe\ncall UIEventListener@PowerUpBulletButton.OnPress false\nwait 2");
+                Assert.Equal(new[] { "False", "5" }, game.Values("get PlayerInputController.isAim\nget CharMovement.CurrentMoveSpeed"));
                 Assert.Equal(new[] { "Button_Shotgun", "Bullet_Shotgun" }, game.Values("wait 1\nget PowerUpButtonManager.PowerUpButtonSprite.spriteName\ncall UIEventListener@PowerUpBulletButton.OnPress true\nwait 0.3\ncall UIEventListener@PowerUpBulletButton.OnPress false\nframe\nget Bullet_Shotgun.name"));
                 Assert.DoesNotContain("Exception: NullReference", game.Log);
+            }
+            using (GameRun game = GameRun.Playing())
+            {
+                game.Do("call GameplayEventsManager.PlayerGetPowerUp Coin\nwait 2.2");
+                Assert.InRange(game.Number("FX_DamageHUDAnimation.DamageText.color.a"), 0.1f, 0.9f);
+                Assert.StartsWith("Exception", game.Values("wait 0.4\nget FX_DamageHUDAnimation.name")[0]);
             }
         }
     
