@@ -39,9 +39,6 @@ public class Weapon : MonoBehaviour {
     float getAnglePower()
     {   
         float angle;
-        // One degree in radians, so the force is the angle in radians times ForcePower; 30 degrees
-        // with ForcePower 20 gives about 10.5.
-        const float degToRadInc = 0.017453292f;
         
         // Uses world angles when the parent is tilted past 180 degrees and local angles otherwise,
         // and mirrors angles above 180 (350 becomes 10).
@@ -61,7 +58,9 @@ public class Weapon : MonoBehaviour {
             angle = thisTransform.localEulerAngles.z;
         }
 
-        return (degToRadInc * angle) * ForcePower;
+        // The force is the angle in radians times ForcePower; 30 degrees with ForcePower 20 gives
+        // about 10.5.
+        return (Mathf.Deg2Rad * angle) * ForcePower;
     }
 
 
