@@ -88,6 +88,6 @@ public class FlyingMovement : MonoBehaviour {
 
     float getWorldPos() {
         // Viewport y of 1 is ignored; only the world x of the target edge is used.
-        return ((Vector2)Camera.main.ViewportToWorldPoint(new Vector2(TargetX, 1))).x;
+        return Camera.main.ViewportToWorldPoint(new Vector2(TargetX, 1)).x;
     }
 }

@@ -84,7 +84,7 @@ public class GameController : OverridableMonoBehaviour
 		{
 				while (true) {
 						if (currentGameState == GameplayState.Play) {
-								GameplayEventsManager.UpdateDistance ((int)GameData.TotalDistance);
+								GameplayEventsManager.UpdateDistance (GameData.TotalDistance);
 						}
 						yield return new WaitForSeconds (5f);
 				}

@@ -30,7 +30,7 @@ public class GroundRaycast : MonoBehaviour {
     }
 
     void RaycastingPosition() {
-        RaycastHit2D hit2d = Physics2D.Raycast(thisTransform.position, Vector2.down, raycastDistance, (int)LayerToHit);
+        RaycastHit2D hit2d = Physics2D.Raycast(thisTransform.position, Vector2.down, raycastDistance, LayerToHit);
         if (hit2d) {
             // Stops further rays so the object stays where it first landed until re-enabled.
             canShootRay = false;

@@ -38,7 +38,7 @@ public class PlayerChangeManager : MonoBehaviour {
         if (!tank)
             tank = Resources.Load<GameObject>(GamePath.PlayerTankPath + GameData.defaultTankId);
 
-        currentTank = Instantiate(tank, playerSpawnPosition.position , Quaternion.identity) as GameObject;
+        currentTank = Instantiate(tank, playerSpawnPosition.position , Quaternion.identity);
 
         // The last tank id changes only when the id really changes, so spawning the same tank
         // again keeps the earlier value.

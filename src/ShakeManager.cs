@@ -11,7 +11,7 @@ public class ShakeManager : MonoBehaviour
 	{
 		// Static handle, so only one CameraShake in the scene is expected; the last one awoken
 		// wins.
-		_camShake = GetComponent<CameraShake>() as CameraShake;
+		_camShake = GetComponent<CameraShake>();
 	}
 	
 	public static void ShakeCamera()

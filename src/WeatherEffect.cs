@@ -18,7 +18,7 @@ public class WeatherEffect : MonoBehaviour {
 		}
 		
 		GameObject prefab = Resources.Load<GameObject>(GamePath.EnvironmentFxPath + GameData.currentEnvironment);
-		currentEnvFX = Instantiate(prefab, thisTransform.position, Quaternion.identity) as GameObject;
+		currentEnvFX = Instantiate(prefab, thisTransform.position, Quaternion.identity);
 		currentEnvFX.transform.parent = thisTransform;
 		currentEnvFX.transform.localScale = Vector3.one;
 	}
