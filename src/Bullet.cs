@@ -93,9 +93,9 @@ public class Bullet : MonoBehaviour
 
     void OnCollisionEnter2D(Collision2D col)
     {
-        GameObject thisObject = col.gameObject;
+        GameObject collisionObject = col.gameObject;
 
-        if(thisObject.CompareTag(GameplayTag.Terrain))
+        if(collisionObject.CompareTag(GameplayTag.Terrain))
         {
             // The ground explosion goes at the first contact point, not at the bullet's centre.
             PoolBoss.SpawnInPool(GroundExplosion, col.contacts[0].point, Quaternion.identity); 
@@ -104,7 +104,7 @@ public class Bullet : MonoBehaviour
             // nothing.
             if(thisGameObject.CompareTag(GameplayTag.PlayerBullet))
             {
-                GameplayEventsManager.BulletCollideWith(thisObject.tag, IsLongShot, thisTransform);
+                GameplayEventsManager.BulletCollideWith(collisionObject.tag, IsLongShot, thisTransform);
             }
         }
         else
@@ -115,39 +115,39 @@ public class Bullet : MonoBehaviour
             // nothing.
             if(thisGameObject.CompareTag(GameplayTag.PlayerBullet))
             {
-                if(thisObject.CompareTag(GameplayTag.EnemyBullet))
+                if(collisionObject.CompareTag(GameplayTag.EnemyBullet))
                 {
-                    GameplayEventsManager.BulletCollideWith(thisObject.tag, IsLongShot, thisTransform, GameData.Enemy_Bullet_Score);
+                    GameplayEventsManager.BulletCollideWith(collisionObject.tag, IsLongShot, thisTransform, GameData.Enemy_Bullet_Score);
                 }
-                else if(thisObject.CompareTag(GameplayTag.EnemyWeak))
+                else if(collisionObject.CompareTag(GameplayTag.EnemyWeak))
                 {
-                    GameplayEventsManager.BulletCollideWith(thisObject.tag, IsLongShot, thisTransform, GameData.Enemy_Weak_Score);
+                    GameplayEventsManager.BulletCollideWith(collisionObject.tag, IsLongShot, thisTransform, GameData.Enemy_Weak_Score);
                 }
-                else if(thisObject.CompareTag(GameplayTag.EnemyStrong))
+                else if(collisionObject.CompareTag(GameplayTag.EnemyStrong))
                 {
-                    GameplayEventsManager.BulletCollideWith(thisObject.tag, IsLongShot, thisTransform, GameData.Enemy_Strong_Score);
+                    GameplayEventsManager.BulletCollideWith(collisionObject.tag, IsLongShot, thisTransform, GameData.Enemy_Strong_Score);
                 }
-                else if(thisObject.CompareTag(GameplayTag.EnemyJet))
+                else if(collisionObject.CompareTag(GameplayTag.EnemyJet))
                 {
-                    GameplayEventsManager.BulletCollideWith(thisObject.tag, IsLongShot, thisTransform, GameData.Enemy_Jet_Score);
+                    GameplayEventsManager.BulletCollideWith(collisionObject.tag, IsLongShot, thisTransform, GameData.Enemy_Jet_Score);
                 }
-                else if(thisObject.CompareTag(GameplayTag.EnemyHeli))
+                else if(collisionObject.CompareTag(GameplayTag.EnemyHeli))
                 {
-                    GameplayEventsManager.BulletCollideWith(thisObject.tag, IsLongShot, thisTransform, GameData.Enemy_Heli_Score);
+                    GameplayEventsManager.BulletCollideWith(collisionObject.tag, IsLongShot, thisTransform, GameData.Enemy_Heli_Score);
                 }
-                else if(thisObject.CompareTag(GameplayTag.EnemyTurret))
+                else if(collisionObject.CompareTag(GameplayTag.EnemyTurret))
                 {
-                    GameplayEventsManager.BulletCollideWith(thisObject.tag, IsLongShot, thisTransform, GameData.Enemy_Turret_Score);
+                    GameplayEventsManager.BulletCollideWith(collisionObject.tag, IsLongShot, thisTransform, GameData.Enemy_Turret_Score);
                 }
-                else if(thisObject.CompareTag(GameplayTag.EnemyMine))
+                else if(collisionObject.CompareTag(GameplayTag.EnemyMine))
                 {
-                    GameplayEventsManager.BulletCollideWith(thisObject.tag, IsLongShot, thisTransform, GameData.Enemy_Mine_Score);
+                    GameplayEventsManager.BulletCollideWith(collisionObject.tag, IsLongShot, thisTransform, GameData.Enemy_Mine_Score);
                 }
             }   
             else
             {
                 // Enemy bullets report whatever they hit, without a score.
-                GameplayEventsManager.BulletCollideWith(thisObject.tag, IsLongShot, thisTransform);
+                GameplayEventsManager.BulletCollideWith(collisionObject.tag, IsLongShot, thisTransform);
             }       
         }
         // Every collision ends the bullet, whatever it hit.

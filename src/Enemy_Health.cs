@@ -54,14 +54,14 @@ public class Enemy_Health : Health
     
     public void OnCollisionEnter2D(Collision2D col)
     {
-        GameObject thisObject = col.gameObject;
+        GameObject collisionObject = col.gameObject;
         
-        if(thisObject.CompareTag(GameplayTag.Player))
+        if(collisionObject.CompareTag(GameplayTag.Player))
         {
             // Touching the player and player bullets each apply fixed damage.
             AddDamage(GameData.PlayerHitDamage);
         }
-        else if(thisObject.CompareTag(GameplayTag.PlayerBullet))
+        else if(collisionObject.CompareTag(GameplayTag.PlayerBullet))
         {
             AddDamage(GameData.BasicBulletHitDamage);
         }
