@@ -45,28 +45,28 @@ public class EnvironmentChangeManager : MonoBehaviour {
     {
 		// Slot order of the collection: 0 back layer 0, 1 back layer 1, 2 checkpoint, 3
 		// foreground, 4 to 6 the three Random renderers; it needs at least 7 entries.
-		Sprite[] temp	= stageAtlasObj.GetComponent<StageAssetsManager>().StageSpriteCollection;
+		Sprite[] stageSprites	= stageAtlasObj.GetComponent<StageAssetsManager>().StageSpriteCollection;
         for (int i = 0; i < BackgroundSpriteLayer0.Length; i++)
         {
-            BackgroundSpriteLayer0[i].sprite = temp[0];
+            BackgroundSpriteLayer0[i].sprite = stageSprites[0];
         }
 
         for (int i = 0; i < BackgroundSpriteLayer1.Length; i++)
         {
-            BackgroundSpriteLayer1[i].sprite = temp[1];
+            BackgroundSpriteLayer1[i].sprite = stageSprites[1];
         }
 
 		// Static so that SpriteChanger can read it; renderers that handle the same event before
 		// this line runs still get the previous sprite.
-		CheckpointSprite = temp[2];
+		CheckpointSprite = stageSprites[2];
 
 
         for (int i = 0; i < ForegroundSpriteLayer0.Length; i++)
         {
-            ForegroundSpriteLayer0[i].sprite = temp[3];
+            ForegroundSpriteLayer0[i].sprite = stageSprites[3];
         }
-		Random0.sprite = temp[4];
-		Random1.sprite = temp[5];
-		Random2.sprite = temp[6];
+		Random0.sprite = stageSprites[4];
+		Random1.sprite = stageSprites[5];
+		Random2.sprite = stageSprites[6];
     }
 }

@@ -267,10 +267,10 @@ public class GameCollisionManager : MonoBehaviour {
 								lang = JapaneseScoreEffects;
 						}
 
-						int longShotMultiplier = 0;
+						int longShotBonus = 0;
 						if (isLongShot) {
 								nextHudText = lang [0];
-								longShotMultiplier = LongShotScore;
+								longShotBonus = LongShotScore;
 								hudText += "\n" + nextHudText;
 						}
 
@@ -278,7 +278,7 @@ public class GameCollisionManager : MonoBehaviour {
 						// First hit of a chain: score × multiplier + bonus. With 50 points at ×3
 						// plus a long shot, that is 150 + 100 = 250.
 						if (comboChain <= 1) {
-								gainedScore = collidedScore * ScoreMultiplier + longShotMultiplier;
+								gainedScore = collidedScore * ScoreMultiplier + longShotBonus;
 								GameplayEventsManager.ChangeScore (gainedScore);
 
 								nextHudText = prefixTexts [0] + gainedScore;
@@ -286,7 +286,7 @@ public class GameCollisionManager : MonoBehaviour {
 						} else {
 								// A chain adds score × chain on top. With 50 points, ×3 and chain
 								// 4: 150 + 200 = 350, plus 100 for a long shot.
-								gainedScore = collidedScore * ScoreMultiplier + (collidedScore * comboChain) + longShotMultiplier;
+								gainedScore = collidedScore * ScoreMultiplier + (collidedScore * comboChain) + longShotBonus;
 								GameplayEventsManager.ChangeScore (gainedScore);
 								nextHudText = prefixTexts [1] + comboChain + lang [1];
 								hudText += "\n" + nextHudText;
