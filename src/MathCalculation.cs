@@ -9,7 +9,6 @@ public static class MathCalculation {
 	public static float getAngle2D(Transform target, Transform source) {
 		Vector2 direction = target.position - source.position;
         direction.Normalize();
-		float angle = Mathf.Atan2(direction.y,direction.x)*Mathf.Rad2Deg;
-        return angle;
+        return Mathf.Atan2(direction.y,direction.x)*Mathf.Rad2Deg;
 	}
 }

@@ -68,7 +68,6 @@ public class ParallaxRandomSpawning : OverridableMonoBehaviour {
 	
 	private void SetNewPosition() {
 		Vector3 vec = parallaxSpritesTransform.position;
-		 Vector3 newvec = new Vector3(vec.x += UnityEngine.Random.Range(50, 100), vec.y, vec.z);
-		parallaxSpritesTransform.position = newvec;
+		parallaxSpritesTransform.position = new Vector3(vec.x + UnityEngine.Random.Range(50, 100), vec.y, vec.z);
 	}
 }

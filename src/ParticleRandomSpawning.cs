@@ -60,7 +60,6 @@ public class ParticleRandomSpawning : OverridableMonoBehaviour {
 	/// </summary>
 	private void SetNewPosition() {
 		Vector3 vec = parallaxSpritesTransform.position;
-		 Vector3 newvec = new Vector3(vec.x += UnityEngine.Random.Range(50, 100), vec.y, vec.z);
-		thisTransform.position = newvec;
+		thisTransform.position = new Vector3(vec.x + UnityEngine.Random.Range(50, 100), vec.y, vec.z);
 	}
 }
