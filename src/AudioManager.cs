@@ -89,11 +89,11 @@ public class AudioManager : MonoBehaviour
 	void GameplayEventsManager_OnEnvironmentChangeEvent(EnvironmentName name)
 	{
 		//stop the bgm
-		MasterAudio.StopAllOfSound(GameData.stringAudioTypeFromEnum[0]);
+		MasterAudio.StopAllOfSound(GameData.stringAudioTypeFromEnum[(int)AudioType.BGM]);
 		currentBGM = null;
 
 		//play the bgm
-		string audioname = name + GameData.stringAudioTypeFromEnum[0];
+		string audioname = name + GameData.stringAudioTypeFromEnum[(int)AudioType.BGM];
 		PlayBGM(audioname);
 	}
 	#endregion
@@ -103,26 +103,26 @@ public class AudioManager : MonoBehaviour
 	/// </summary>
 	public static PlaySoundResult PlaySFX(AudioName audioName)
 	{
-		if (MasterAudio.GrabGroup(GameData.stringAudioTypeFromEnum[1]).isMuted)
+		if (MasterAudio.GrabGroup(GameData.stringAudioTypeFromEnum[(int)AudioType.SFX]).isMuted)
 		{
 			return null;
 		}
 
-		return MasterAudio.PlaySound(GameData.stringAudioTypeFromEnum[1], 1, 1, 0f, GameData.audioNameAsString[audioName]);
+		return MasterAudio.PlaySound(GameData.stringAudioTypeFromEnum[(int)AudioType.SFX], 1, 1, 0f, GameData.audioNameAsString[audioName]);
 	}
 
 	public void PlayButtonSFX(AudioName audioName)
 	{
-		if (MasterAudio.GrabGroup(GameData.stringAudioTypeFromEnum[1]).isMuted)
+		if (MasterAudio.GrabGroup(GameData.stringAudioTypeFromEnum[(int)AudioType.SFX]).isMuted)
 		{
 			return;
 		}
-		MasterAudio.PlaySoundAndForget(GameData.stringAudioTypeFromEnum[1], 1, 1, 0f, GameData.audioNameAsString[audioName]);
+		MasterAudio.PlaySoundAndForget(GameData.stringAudioTypeFromEnum[(int)AudioType.SFX], 1, 1, 0f, GameData.audioNameAsString[audioName]);
 	}
 
 	public static void StopSFX(PlaySoundResult targetAudio)
 	{
-		if (MasterAudio.GrabGroup(GameData.stringAudioTypeFromEnum[1]).isMuted)
+		if (MasterAudio.GrabGroup(GameData.stringAudioTypeFromEnum[(int)AudioType.SFX]).isMuted)
 		{
 			return;
 		}
@@ -136,12 +136,12 @@ public class AudioManager : MonoBehaviour
 
 	public static void StopAllSFX()
 	{
-		MasterAudio.StopAllOfSound(GameData.stringAudioTypeFromEnum[1]);
+		MasterAudio.StopAllOfSound(GameData.stringAudioTypeFromEnum[(int)AudioType.SFX]);
 	}
 
 	public void ToggleSFX()
 	{
-		if (MasterAudio.GrabGroup(GameData.stringAudioTypeFromEnum[1]).isMuted)
+		if (MasterAudio.GrabGroup(GameData.stringAudioTypeFromEnum[(int)AudioType.SFX]).isMuted)
 		{
 			setSFX(true);
 		}
@@ -153,19 +153,19 @@ public class AudioManager : MonoBehaviour
 
 	public void PlayBGM(string audioName)
 	{
-		if (MasterAudio.GrabGroup(GameData.stringAudioTypeFromEnum[0]).isMuted)
+		if (MasterAudio.GrabGroup(GameData.stringAudioTypeFromEnum[(int)AudioType.BGM]).isMuted)
 		{
 			return;
 		}
 
 		// The result is kept so ToggleMusic can tell whether the current environment's music has
 		// been started.
-		currentBGM = MasterAudio.PlaySound(GameData.stringAudioTypeFromEnum[0], 1, 1, 0f, audioName);
+		currentBGM = MasterAudio.PlaySound(GameData.stringAudioTypeFromEnum[(int)AudioType.BGM], 1, 1, 0f, audioName);
 	}
 
 	public void ToggleMusic()
 	{
-		if (MasterAudio.GrabGroup(GameData.stringAudioTypeFromEnum[0]).isMuted)
+		if (MasterAudio.GrabGroup(GameData.stringAudioTypeFromEnum[(int)AudioType.BGM]).isMuted)
 		{
 			setMusic(true);
 
@@ -173,7 +173,7 @@ public class AudioManager : MonoBehaviour
 			// null, so turning music on starts the current environment track.
 			if (currentBGM == null)
 			{
-				string audioname = GameData.currentEnvironment + GameData.stringAudioTypeFromEnum[0];
+				string audioname = GameData.currentEnvironment + GameData.stringAudioTypeFromEnum[(int)AudioType.BGM];
 				PlayBGM(audioname);
 			}
 		}
@@ -190,11 +190,11 @@ public class AudioManager : MonoBehaviour
 	{
 		if (isActive)
 		{
-			MasterAudio.UnmuteGroup(GameData.stringAudioTypeFromEnum[0]);
+			MasterAudio.UnmuteGroup(GameData.stringAudioTypeFromEnum[(int)AudioType.BGM]);
 		}
 		else
 		{
-			MasterAudio.MuteGroup(GameData.stringAudioTypeFromEnum[0]);
+			MasterAudio.MuteGroup(GameData.stringAudioTypeFromEnum[(int)AudioType.BGM]);
 		}
 
 		isBgmActive = isActive;
@@ -207,11 +207,11 @@ public class AudioManager : MonoBehaviour
 	{
 		if (isActive)
 		{
-			MasterAudio.UnmuteGroup(GameData.stringAudioTypeFromEnum[1]);
+			MasterAudio.UnmuteGroup(GameData.stringAudioTypeFromEnum[(int)AudioType.SFX]);
 		}
 		else
 		{
-			MasterAudio.MuteGroup(GameData.stringAudioTypeFromEnum[1]);
+			MasterAudio.MuteGroup(GameData.stringAudioTypeFromEnum[(int)AudioType.SFX]);
 		}
 
 		isSfxActive = isActive;

@@ -139,7 +139,7 @@ public class StateManager : OverridableMonoBehaviour
     void OnLevelWasLoaded(int id)
     {
         // Only this scene index empties the stack. Other loads keep the listed views.
-        if (id == 4)
+        if (id == (int)SceneId.GachaScene)
         {
             viewUIList.Clear();
             setCurrentState(viewUIList);
