@@ -93,8 +93,7 @@ public class AudioManager : MonoBehaviour
 		currentBGM = null;
 
 		//play the bgm
-		string audioname = name + GameData.stringAudioTypeFromEnum[(int)AudioType.BGM];
-		PlayBGM(audioname);
+		PlayBGM(name + GameData.stringAudioTypeFromEnum[(int)AudioType.BGM]);
 	}
 	#endregion
 
@@ -173,8 +172,7 @@ public class AudioManager : MonoBehaviour
 			// null, so turning music on starts the current environment track.
 			if (currentBGM == null)
 			{
-				string audioname = GameData.currentEnvironment + GameData.stringAudioTypeFromEnum[(int)AudioType.BGM];
-				PlayBGM(audioname);
+				PlayBGM(GameData.currentEnvironment + GameData.stringAudioTypeFromEnum[(int)AudioType.BGM]);
 			}
 		}
 		else

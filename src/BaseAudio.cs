@@ -56,8 +56,7 @@ public abstract class BaseAudio : MonoBehaviour
         {
             try
             {
-                AudioManager am = FindObjectOfType<AudioManager>();
-                am.ToggleMusic();
+                FindObjectOfType<AudioManager>().ToggleMusic();
             }
             catch (System.Exception)
             { }
@@ -68,8 +67,7 @@ public abstract class BaseAudio : MonoBehaviour
             try
             {
 
-                AudioManager am = FindObjectOfType<AudioManager>();
-                am.ToggleSFX();
+                FindObjectOfType<AudioManager>().ToggleSFX();
             }
             catch (System.Exception)
             { }

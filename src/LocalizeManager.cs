@@ -48,8 +48,7 @@ public class LocalizeManager : MonoBehaviour
 	/// </summary>
 	public static enumGameLanguage GetDefaultLanguage()
 	{
-		SystemLanguage systemLanguage = Application.systemLanguage;
-		switch(systemLanguage)
+		switch(Application.systemLanguage)
 		{
 		case SystemLanguage.Japanese:			
 			return enumGameLanguage.JAPANESE;

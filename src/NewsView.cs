@@ -54,8 +54,7 @@ public class NewsView : MonoBehaviour {
         float width = tempObj.GetComponent<RectTransform>().sizeDelta.x;
         // This must run before the card is added to newsGameobjectList, because Count is used as
         // this card's index.
-        Vector2 position = new Vector2( ( width + spacing ) * newsGameobjectList.Count, 0 );
-        tempObj.GetComponent<RectTransform>().anchoredPosition = position;
+        tempObj.GetComponent<RectTransform>().anchoredPosition = new Vector2( ( width + spacing ) * newsGameobjectList.Count, 0 );
         tempObj.GetComponent<RectTransform>().localRotation = Quaternion.Euler( Vector3.zero );
 
         return tempObj;

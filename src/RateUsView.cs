@@ -60,11 +60,7 @@ public class RateUsView : MonoBehaviour
 
     private void openRatePage()
     {
-        string url = string.Empty;
-
         // Always uses the Android link, whatever the platform.
-        url = UrlAndroidStore;
-        
-        Application.OpenURL(url);
+        Application.OpenURL(UrlAndroidStore);
     }
 }

@@ -134,8 +134,7 @@ public abstract class ScrollRectSnap<T> : OverridableMonoBehaviour where T : Mon
 
                     // Moves the item by a full cycle. For example, 5 items spaced 200 apart shift
                     // by 1000.
-                    Vector2 tempAnchoredPosition = new Vector2((posX + ((float)snapObj.Count * (float)objDistance)), posY);
-                    snapObj[i].GetComponent<RectTransform>().anchoredPosition = tempAnchoredPosition;
+                    snapObj[i].GetComponent<RectTransform>().anchoredPosition = new Vector2((posX + ((float)snapObj.Count * (float)objDistance)), posY);
                 }
 
                 if (distReposition[i] < -rangePosition)
@@ -143,8 +142,7 @@ public abstract class ScrollRectSnap<T> : OverridableMonoBehaviour where T : Mon
                     float posX = snapObj[i].GetComponent<RectTransform>().anchoredPosition.x;
                     float posY = snapObj[i].GetComponent<RectTransform>().anchoredPosition.y;
 
-                    Vector2 tempAnchoredPosition = new Vector2((posX - ((float)snapObj.Count * (float)objDistance)), posY);
-                    snapObj[i].GetComponent<RectTransform>().anchoredPosition = tempAnchoredPosition;
+                    snapObj[i].GetComponent<RectTransform>().anchoredPosition = new Vector2((posX - ((float)snapObj.Count * (float)objDistance)), posY);
                 }
             }
         }
@@ -195,9 +193,7 @@ public abstract class ScrollRectSnap<T> : OverridableMonoBehaviour where T : Mon
         // Moves a share of about 10·deltaTime of the remaining gap each frame, so motion depends
         // on frame rate and slows as it nears the target.
         float newX = Mathf.Lerp(parentList.anchoredPosition.x, position, Time.deltaTime * 10f);
-        Vector2 newPosition = new Vector2(newX, parentList.anchoredPosition.y);
-
-        parentList.anchoredPosition = newPosition;
+        parentList.anchoredPosition = new Vector2(newX, parentList.anchoredPosition.y);
     }
 
     private void updateCurrentObj()

@@ -22,8 +22,7 @@ public class TipsRandomize : MonoBehaviour {
 	void GameplayEventsManager_OnGameStateChangeEvent (GameplayState state)
 	{
 		if (state == GameplayState.Play) {
-			string dialogText = I2.Loc.ScriptLocalization.Get("TIPS"+ Random.Range(1,tipsCount + 1));
-			tipsLabel.text = dialogText;
+			tipsLabel.text = I2.Loc.ScriptLocalization.Get("TIPS"+ Random.Range(1,tipsCount + 1));
 		}
 	}
 }
