@@ -160,7 +160,7 @@ public class ResultManager : MonoBehaviour
 		}
 		// Speed-based with value 1, so the tween moves one full bar per second rather than lasting
 		// one second.
-		ProgressTween = DOTween.To(x => SetProgress(x), ProgressValue.value, (float)newValue/GameData.scoreMission[(int)GameData.scoreIteration], 1)
+		ProgressTween = DOTween.To(x => SetProgress(x), ProgressValue.value, newValue/GameData.scoreMission[(int)GameData.scoreIteration], 1)
 			.SetEase(Ease.Linear)
 				.SetSpeedBased(true)
 				.OnUpdate(delegate{
