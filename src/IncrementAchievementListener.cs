@@ -70,8 +70,8 @@ public class IncrementAchievementListener
         break;
         
             case GameplayState.End:
-            // Distance is added once, at the end of a round, truncated to an int.
-            triggerAchievement(AchievementTriggerEnum.DISTANCE, (int)GameData.Distance);
+            // Distance is added once, at the end of a round.
+            triggerAchievement(AchievementTriggerEnum.DISTANCE, GameData.Distance);
             break;
 
             default:

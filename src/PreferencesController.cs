@@ -1,7 +1,6 @@
 using PelraNex.Preferences;
 using PelraNex.Utils;
 using UnityEngine;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Copies player progress and settings between GameData and the key-value store of
@@ -31,28 +30,28 @@ public class PreferencesController
         // Re-reads the singleton before reading, so loading always goes through the shared
         // instance rather than the one given to the constructor.
         touchtankPreferences = Singleton<TouchTankPreferences>.instance;
-        GameData.Score = (ObscuredInt)touchtankPreferences.GetData<int>("playerScore", GameData.Score);
-        GameData.HighScore = (ObscuredInt)touchtankPreferences.GetData<int>("playerHighScore", GameData.HighScore);
-        GameData.lastProgress = (ObscuredFloat)touchtankPreferences.GetData<float>("playerLastDistanceProgress", GameData.lastProgress);
-        GameData.Distance = (ObscuredInt)touchtankPreferences.GetData<int>("playerDistance", GameData.Distance);
-        GameData.LongestDistance = (ObscuredInt)touchtankPreferences.GetData<int>("playerLongestDistance", GameData.LongestDistance);
-        GameData.LastSavedDistance = (ObscuredInt)touchtankPreferences.GetData<int>("playerLastSavedDistance", GameData.LastSavedDistance);
-        GameData.TotalDistance = (ObscuredInt)touchtankPreferences.GetData<int>("playerTotalDistance", GameData.TotalDistance);
-        GameData.PlayTime = (ObscuredInt)touchtankPreferences.GetData<int>("playerPlayTime", GameData.PlayTime);
-        GameData.TotalPlayTime = (ObscuredInt)touchtankPreferences.GetData<int>("playerTotalPlayTime", GameData.TotalPlayTime);
-        GameData.Coin = (ObscuredInt)touchtankPreferences.GetData<int>("playerCoin", GameData.Coin);
-        GameData.scoreIteration = (ObscuredInt)touchtankPreferences.GetData<int>("playerDistanceIteration", GameData.scoreIteration);
+        GameData.Score = touchtankPreferences.GetData<int>("playerScore", GameData.Score);
+        GameData.HighScore = touchtankPreferences.GetData<int>("playerHighScore", GameData.HighScore);
+        GameData.lastProgress = touchtankPreferences.GetData<float>("playerLastDistanceProgress", GameData.lastProgress);
+        GameData.Distance = touchtankPreferences.GetData<int>("playerDistance", GameData.Distance);
+        GameData.LongestDistance = touchtankPreferences.GetData<int>("playerLongestDistance", GameData.LongestDistance);
+        GameData.LastSavedDistance = touchtankPreferences.GetData<int>("playerLastSavedDistance", GameData.LastSavedDistance);
+        GameData.TotalDistance = touchtankPreferences.GetData<int>("playerTotalDistance", GameData.TotalDistance);
+        GameData.PlayTime = touchtankPreferences.GetData<int>("playerPlayTime", GameData.PlayTime);
+        GameData.TotalPlayTime = touchtankPreferences.GetData<int>("playerTotalPlayTime", GameData.TotalPlayTime);
+        GameData.Coin = touchtankPreferences.GetData<int>("playerCoin", GameData.Coin);
+        GameData.scoreIteration = touchtankPreferences.GetData<int>("playerDistanceIteration", GameData.scoreIteration);
         // This is the only read with an inferred type parameter; it follows the declared type of
         // GameData.currentEnvironment, which Save writes as EnvironmentName.
         GameData.currentEnvironment = touchtankPreferences.GetData("playerCurrentEnvironment", GameData.currentEnvironment);
-        GameData.currentTankId = (ObscuredString)touchtankPreferences.GetData<string>("playerTank", GameData.currentTankId);
-        GameData.lastTankId = (ObscuredString)touchtankPreferences.GetData<string>("playerLastTank", GameData.lastTankId);
-        GameData.isSpawnDestroyedTank = (ObscuredBool)touchtankPreferences.GetData<bool>("playerSpawnDestroyTank", GameData.isSpawnDestroyedTank);
+        GameData.currentTankId = touchtankPreferences.GetData<string>("playerTank", GameData.currentTankId);
+        GameData.lastTankId = touchtankPreferences.GetData<string>("playerLastTank", GameData.lastTankId);
+        GameData.isSpawnDestroyedTank = touchtankPreferences.GetData<bool>("playerSpawnDestroyTank", GameData.isSpawnDestroyedTank);
         // Read as int, while Save writes this key as float.
-        GameData.LastSessionDistance = (ObscuredInt)touchtankPreferences.GetData<int>("playerLastDistance", GameData.LastSessionDistance);
-        GameData.currentRentedTankModel = (ObscuredString)touchtankPreferences.GetData<string>("playerCurrentRentedTankModel", GameData.currentRentedTankModel);
-        GameData.currentRentedTankLives = (ObscuredInt)touchtankPreferences.GetData<int>("playerCurrentRentedTankLives", GameData.currentRentedTankLives);
-        GameData.isFirstPlay = (ObscuredBool)touchtankPreferences.GetData<bool>("playerFirstPlay", GameData.isFirstPlay);
+        GameData.LastSessionDistance = touchtankPreferences.GetData<int>("playerLastDistance", GameData.LastSessionDistance);
+        GameData.currentRentedTankModel = touchtankPreferences.GetData<string>("playerCurrentRentedTankModel", GameData.currentRentedTankModel);
+        GameData.currentRentedTankLives = touchtankPreferences.GetData<int>("playerCurrentRentedTankLives", GameData.currentRentedTankLives);
+        GameData.isFirstPlay = touchtankPreferences.GetData<bool>("playerFirstPlay", GameData.isFirstPlay);
         GameData.FirstPlay = touchtankPreferences.GetData<System.DateTime>("playerFirstPlayDateTime", GameData.FirstPlay);
         GameData.LastPlay = touchtankPreferences.GetData<System.DateTime>("playerLastPlayDateTime", GameData.LastPlay);
         GameData.isPlayerRateUs = touchtankPreferences.GetData<bool>("playerRateUs", GameData.isPlayerRateUs);

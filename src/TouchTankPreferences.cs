@@ -131,7 +131,7 @@ public class TouchTankPreferences : Singleton<TouchTankPreferences>
 
         // First launch: stamps the first-play time once. The starter-pack offer window is measured
         // from this value.
-        if (!(bool)GameData.isFirstPlay)
+        if (!GameData.isFirstPlay)
         {
             GameData.isFirstPlay = true;
             GameData.FirstPlay = System.DateTime.Now;
