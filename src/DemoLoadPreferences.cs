@@ -65,7 +65,7 @@ public class DemoLoadPreferences
         if (isKeyNullOrEmpty())
             return;
 
-        result.text = savingSystem.GetData(newKey.text, (int)0).ToString();
+        result.text = savingSystem.GetData(newKey.text, 0).ToString();
     }
 
     public void onDecimalMenu()

@@ -67,7 +67,7 @@ public class DemoSavingPreferences
             return;
 
         savingSystem.AddData(newKey.text, TestPreferencesConstant.TEST_INTEGER);
-        result.text = savingSystem.GetData(newKey.text, (int)0).ToString();
+        result.text = savingSystem.GetData(newKey.text, 0).ToString();
     }
 
     public void onDecimalMenu()
