@@ -70,7 +70,7 @@ public class AchievementManager : PelraNex.Utils.Singleton<AchievementManager>
     /// </summary>
     void OnLevelWasLoaded(int sceneId)
     {
-        if (sceneId == 3)
+        if (sceneId == (int)SceneId.GameScene)
         {
             refreshUI();   
         }

@@ -57,7 +57,7 @@ public class IncrementAchievementController : MonoBehaviour
 
     void OnLevelWasLoaded(int sceneId)
     {
-        if (sceneId == 3)
+        if (sceneId == (int)SceneId.GameScene)
         {
             refreshAchievementObj();
         }
