@@ -95,11 +95,7 @@ public class IncrementAchievementController : MonoBehaviour
 	/// True when any tier is cleared but not yet claimed; this drives the badge.
 	/// </summary>
 	public bool refreshAchievementNotif () {
-		var result = false;
-		
-        result =  incrementAchievementModel.Exists(achieve => achieve.getAchievementCondition.Exists(condition => condition.getIsCleared == true && condition.getIsClaim == false));
-
-		return result;
+        return incrementAchievementModel.Exists(achieve => achieve.getAchievementCondition.Exists(condition => condition.getIsCleared == true && condition.getIsClaim == false));
 	}
 
 

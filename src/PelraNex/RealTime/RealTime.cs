@@ -11,7 +11,7 @@ namespace PelraNex.RealTime {
 
 		public RealTime () {
 			// The value is computed and then discarded.
-			long time = GetCurrentUnixTimestampSeconds();
+			GetCurrentUnixTimestampSeconds();
 		}
 
         private static readonly DateTime UnixEpoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
