@@ -84,7 +84,7 @@ public class AchievementManager : PelraNex.Utils.Singleton<AchievementManager>
 		refreshAchievementObj(isLoginPlatform());
 
         // The trailing 10 is passed straight to QueueAsync as its last argument.
-        PelraNex.Utils.Singleton<CustomEventQueue.AsyncCallManager>.instance.QueueAsync(new CustomEventQueue.AsyncDelegate(AchievementManager.DownloadAchievementList), new CustomEventQueue.QueueParam(() => {
+        PelraNex.Utils.Singleton<CustomEventQueue.AsyncCallManager>.instance.QueueAsync(AchievementManager.DownloadAchievementList, new CustomEventQueue.QueueParam(() => {
             incrementAchievementController.refreshAchievementObj();
         }), null, 10);
 	}
