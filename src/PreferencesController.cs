@@ -1,6 +1,7 @@
 using PelraNex.Preferences;
 using PelraNex.Utils;
 using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Copies player progress and settings between GameData and the key-value store of
@@ -49,8 +50,8 @@ public class PreferencesController
         GameData.isSpawnDestroyedTank = touchtankPreferences.GetData<bool>("playerSpawnDestroyTank", GameData.isSpawnDestroyedTank);
         // Read as int, while Save writes this key as float.
         GameData.LastSessionDistance = touchtankPreferences.GetData<int>("playerLastDistance", GameData.LastSessionDistance);
-        GameData.currentRentedTankModel = touchtankPreferences.GetData<string>("playerCurrentRentedTankModel", GameData.currentRentedTankModel);
-        GameData.currentRentedTankLives = touchtankPreferences.GetData<int>("playerCurrentRentedTankLives", GameData.currentRentedTankLives);
+        GameData.currentRentedTankModel = (ObscuredString)touchtankPreferences.GetData<string>("playerCurrentRentedTankModel", GameData.currentRentedTankModel);
+        GameData.currentRentedTankLives = (ObscuredInt)touchtankPreferences.GetData<int>("playerCurrentRentedTankLives", GameData.currentRentedTankLives);
         GameData.isFirstPlay = touchtankPreferences.GetData<bool>("playerFirstPlay", GameData.isFirstPlay);
         GameData.FirstPlay = touchtankPreferences.GetData<System.DateTime>("playerFirstPlayDateTime", GameData.FirstPlay);
         GameData.LastPlay = touchtankPreferences.GetData<System.DateTime>("playerLastPlayDateTime", GameData.LastPlay);
