@@ -136,16 +136,16 @@ public class TankShopGenerator : MonoBehaviour
 
     private GameObject spawnObj()
     {
-        GameObject any = Instantiate(tankShopPrefab);
-        any.transform.SetParent(parent.transform);
+        GameObject tankShopObj = Instantiate(tankShopPrefab);
+        tankShopObj.transform.SetParent(parent.transform);
 
-        any.GetComponent<RectTransform>().localScale = Vector3.one;
-        float width = any.GetComponent<RectTransform>().sizeDelta.x;
+        tankShopObj.GetComponent<RectTransform>().localScale = Vector3.one;
+        float width = tankShopObj.GetComponent<RectTransform>().sizeDelta.x;
         // Lays items out left to right by the current count. For example, with a width of 200 and
         // spacing of 65, the third item (count 2) goes to x = 530.
         Vector2 position = new Vector2((width + this.spacing) * this.tankShopObjs.Count, 0);
-        any.GetComponent<RectTransform>().anchoredPosition = position;
-        any.GetComponent<RectTransform>().localRotation = Quaternion.Euler(Vector3.zero);
-        return any;
+        tankShopObj.GetComponent<RectTransform>().anchoredPosition = position;
+        tankShopObj.GetComponent<RectTransform>().localRotation = Quaternion.Euler(Vector3.zero);
+        return tankShopObj;
     }
 }
