@@ -56,11 +56,11 @@ public class CurrentTankShopView : MonoBehaviour
         viewObj.SetActive(true);
     }
 
-    public void Init(List<TankShopController> shopModelList)
+    public void Init(List<TankShopController> controllers)
     {
-        tankControllers = shopModelList;
+        tankControllers = controllers;
         
-        RefreshView(shopModelList);
+        RefreshView(controllers);
     }
 
     /// <summary>
@@ -117,19 +117,19 @@ public class CurrentTankShopView : MonoBehaviour
         }
     }
 
-    public void RefreshView(List<TankShopController> shopModelList)
+    public void RefreshView(List<TankShopController> controllers)
     {
         // Shows owned/total tanks, for example "(3/10)".
-        countUnlockedObj.text = string.Format("({0}/{1})", getTotalPurchaseObj(shopModelList), shopModelList.Count);
+        countUnlockedObj.text = string.Format("({0}/{1})", getTotalPurchaseObj(controllers), controllers.Count);
     }
 
-    int getTotalPurchaseObj(List<TankShopController> shopModelList)
+    int getTotalPurchaseObj(List<TankShopController> controllers)
     {
         int purchaseCount = 0;
 
-        for (int i = 0; i < shopModelList.Count; i++)
+        for (int i = 0; i < controllers.Count; i++)
         {
-            if (shopModelList[i].getModel.getIsAvailable)
+            if (controllers[i].getModel.getIsAvailable)
             {
                 purchaseCount++;
             }
