@@ -108,8 +108,7 @@ public class TankShopGenerator : MonoBehaviour
 
     private TankShopController getTankControllerByTankView(TankShopView tankView)
     {
-        TankShopController tankShopController = tankControllers.Find(obj => { return obj.findByView(tankView); });
-        return tankShopController;
+        return tankControllers.Find(obj => { return obj.findByView(tankView); });
     }
 
     private void onCurrentObjChange(TankShopView tankView)

@@ -41,8 +41,7 @@ public class TankShopView : PelraNex.Shop.ShopView<TankModel>
         this.model = model;
         // The image path is a Resources path; if nothing is found there, the sprite comes back as
         // null.
-        Sprite tankSprite = Resources.Load<Sprite>(model.getImageUrlPath);
-        this.tankImage.sprite = tankSprite;
+        this.tankImage.sprite = Resources.Load<Sprite>(model.getImageUrlPath);
         refreshImage(model.getIsAvailable);
     }
 }
