@@ -5,7 +5,6 @@ using PelraNex.Utils;
 using UnityEngine;
 using UnityEngine.UI;
 using KadoSaku6.Api;
-using ES2TimeType = System.DateTime;
 
 /// <summary>
 /// Menu button that can be claimed once per 24 hours; claims are stored through ES2 under keys with
@@ -110,7 +109,7 @@ public class KadoSakuDailyReward : MonoBehaviour {
 
     private int getTriggerCountForToday(){
         int currentDailyClaim = ES2Load ("last_daily_claim", 0);
-        ES2TimeType dateLastTriggerKadosaku = getDateLastTriggerKadosaku ();
+        DateTime dateLastTriggerKadosaku = getDateLastTriggerKadosaku ();
 
         TimeSpan ts = AnalyticValidate.GetDiferentDate (DateTime.Now, dateLastTriggerKadosaku);
         // Time left until 24 hours after the last claim; for example, 5h10m after the claim gives
