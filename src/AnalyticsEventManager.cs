@@ -100,7 +100,7 @@ public class AnalyticsEventManager : MonoBehaviour
         // Reports three seconds after End. Deactivating this object first stops the coroutine, and
         // nothing is sent.
         yield return new WaitForSeconds(3);
-        Singleton<AnalyticManager>.instance.OnEndPlay(SessionCoin, GameData.currentTankId, SessionLoadOut, SessionMultiplier, SessionEnemyDestroyed, (int)GameData.PlayTime);
+        Singleton<AnalyticManager>.instance.OnEndPlay(SessionCoin, GameData.currentTankId, SessionLoadOut, SessionMultiplier, SessionEnemyDestroyed, GameData.PlayTime);
         Singleton<AnalyticManager>.instance.OnEndPlay_2(SessionPowerUp);
     }
 

@@ -87,7 +87,7 @@ public class KadosakuGameAnalytic {
         int distance = 0;
         if(source == KSSource.DISTANCE_120)
         {
-            distance = (int)GameData.LastSessionDistance;
+            distance = GameData.LastSessionDistance;
         }
 
         // Keys are added once each, so Add cannot throw on duplicates here.
