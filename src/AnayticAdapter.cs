@@ -14,8 +14,7 @@ public class AnayticAdapter
 		foreach ( var entry in eventData ) {
 			eventParamLog += "(" + entry.Key + "," + entry.Value + ")," ;
 		}
-		string log = eventNameLog + eventParamLog;
-		DeveloperLog.SetLog(log);
+		DeveloperLog.SetLog(eventNameLog + eventParamLog);
 		TTAnalytics.SendCustomEvent(eventName,eventData);
     }
 }

@@ -9,8 +9,6 @@ public class KadoPointList : MonoBehaviour
     /// </summary>
     public static string GetKadoSakuPoint(string achievementId)
     {
-        var result = KadoSaku6.Api.KS.User.GetPoint(achievementId).ToString();
-
-        return result;
+        return KadoSaku6.Api.KS.User.GetPoint(achievementId).ToString();
     }
 }

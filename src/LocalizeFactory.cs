@@ -9,9 +9,7 @@ public class LocalizeFactory
     /// </summary>
     public static void ChangeLanguage(string gameLanguage)
     {
-        bool hasLanguage = I2.Loc.LocalizationManager.HasLanguage(gameLanguage, true, true);
-        
-        if (hasLanguage)
+        if (I2.Loc.LocalizationManager.HasLanguage(gameLanguage, true, true))
         {
             currentLanguage = gameLanguage;
             applyLanguage(currentLanguage);

@@ -13,7 +13,6 @@ public class test : MonoBehaviour
         // Asks the platform-specific checker once at startup and shows the result in the label.
         Val = PackageChecker.isPackageInstalled(androidPackageID, iOSPackageID);
 
-        string textToShow = Val ? "Dagelan Cermat is installed" : "Dagelan Cermat in not installed";
-        DisplayText.text = textToShow;
+        DisplayText.text = Val ? "Dagelan Cermat is installed" : "Dagelan Cermat in not installed";
     }
 }
