@@ -124,10 +124,10 @@ public class AnalyticManager : Singleton<AnalyticManager> {
 		// events carry no eventCounter.
 		for (int i = 0; i < powerUpTypes.Count; i++) {
 
-				Dictionary<string, object> eventData2 = new Dictionary<string, object> ();
-				eventData2.Add ("powerUpGet", powerUpTypes[i].ToString());
-				eventData2.Add ("endCounter", playCounter);
-				AnayticAdapter.SendCostumEvent ("powerUpPlay", eventData2);
+				Dictionary<string, object> eventData = new Dictionary<string, object> ();
+				eventData.Add ("powerUpGet", powerUpTypes[i].ToString());
+				eventData.Add ("endCounter", playCounter);
+				AnayticAdapter.SendCostumEvent ("powerUpPlay", eventData);
 		}
 	}
 
