@@ -10,7 +10,7 @@ public class LocalBannerAdsManager : MonoBehaviour
 
 	public Sprite[] LocalAdsBanner;
 	public UI2DSprite BannerSprite;
-	private int randomSprite = 0;
+	private int bannerIndex = 0;
 	public string[] BannerURL;
 
 
@@ -26,8 +26,8 @@ public class LocalBannerAdsManager : MonoBehaviour
 		{
 			// Range with int arguments excludes the upper bound, so the index always stays within
 			// LocalAdsBanner.
-			randomSprite = Random.Range(0, LocalAdsBanner.Length);
-			BannerSprite.sprite2D = LocalAdsBanner[randomSprite];
+			bannerIndex = Random.Range(0, LocalAdsBanner.Length);
+			BannerSprite.sprite2D = LocalAdsBanner[bannerIndex];
 			// Waits in real time, so the rotation keeps going while timeScale is 0.
 			yield return StartCoroutine(CoroutineUtil.WaitForRealSeconds(5f));
 		}
@@ -36,7 +36,7 @@ public class LocalBannerAdsManager : MonoBehaviour
 	public void OpenImageURL()
 	{
 		// BannerURL must line up index for index with LocalAdsBanner.
-		Application.OpenURL(BannerURL[randomSprite]);
+		Application.OpenURL(BannerURL[bannerIndex]);
 	}
 
 }

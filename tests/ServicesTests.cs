@@ -117,14 +117,14 @@ namespace Tests
                 HashSet<string> shown = new HashSet<string>();
                 for (int i = 0; i < 6; i++)
                 {
-                    string[] now = game.Values("get LocalBannerAdsManager.BannerSprite.sprite2D.name\nget LocalBannerAdsManager.randomSprite");
+                    string[] now = game.Values("get LocalBannerAdsManager.BannerSprite.sprite2D.name\nget LocalBannerAdsManager.bannerIndex");
                     Assert.Equal("LocalAds/banner_" + now[1], now[0]);
-                    Assert.Equal(now, game.Values("wait 2\nget LocalBannerAdsManager.BannerSprite.sprite2D.name\nget LocalBannerAdsManager.randomSprite"));
+                    Assert.Equal(now, game.Values("wait 2\nget LocalBannerAdsManager.BannerSprite.sprite2D.name\nget LocalBannerAdsManager.bannerIndex"));
                     shown.Add(now[0]);
                     game.Do("wait 3");
                 }
                 Assert.True(shown.Count > 1);
-                string index = game.Values("get LocalBannerAdsManager.randomSprite")[0];
+                string index = game.Values("get LocalBannerAdsManager.bannerIndex")[0];
                 game.Do("call LocalBannerAdsManager.OpenImageURL");
                 Assert.Contains("OpenURL https://example.com/games/" + index, game.Log);
             }
