@@ -68,13 +68,13 @@ public class TTPLoader : MonoBehaviour
 
     public static IObservable<UniRx.Unit> InitTT(EventParam e)
     {
-        return Observable.Create<UniRx.Unit>(arg =>
+        return Observable.Create<UniRx.Unit>(observer =>
         {
             // Emits a single unit once core init calls back; the callback arguments are ignored.
             TTCore.Init((arg1, arg2) =>
             {
-                arg.OnNext(UniRx.Unit.Default);
-                arg.OnCompleted();
+                observer.OnNext(UniRx.Unit.Default);
+                observer.OnCompleted();
             });
         
             return UniRx.Disposable.Empty;
@@ -83,15 +83,15 @@ public class TTPLoader : MonoBehaviour
 
     public static IObservable<UniRx.Unit> InitKadosaku(EventParam e)
     {
-        return Observable.Create<UniRx.Unit>(arg =>
+        return Observable.Create<UniRx.Unit>(observer =>
         {
             // The completion handler is attached after Init, so a callback raised during Init
             // itself would be missed.
             KS.Init();
             KS.InitCompleteCallback += obj =>
             {
-                arg.OnNext(UniRx.Unit.Default);
-                arg.OnCompleted();
+                observer.OnNext(UniRx.Unit.Default);
+                observer.OnCompleted();
             };
             return UniRx.Disposable.Empty;
         });
@@ -99,12 +99,12 @@ public class TTPLoader : MonoBehaviour
 
     public static IObservable<UniRx.Unit> CacheKadosakuReward(EventParam e)
     {
-        return Observable.Create<UniRx.Unit>(arg =>
+        return Observable.Create<UniRx.Unit>(observer =>
         {
             KS.Reward.CacheReward(result =>
             {
-                arg.OnNext(UniRx.Unit.Default);
-                arg.OnCompleted();
+                observer.OnNext(UniRx.Unit.Default);
+                observer.OnCompleted();
             });
             return UniRx.Disposable.Empty;
         });
@@ -115,13 +115,13 @@ public class TTPLoader : MonoBehaviour
     /// </summary>
     public static IObservable<UniRx.Unit> UpdateKadosakuUserId(EventParam e)
     {
-        return Observable.Create<UniRx.Unit>(arg =>
+        return Observable.Create<UniRx.Unit>(observer =>
         {
             TTAnalytics.DataExtension.GetAmazonCognitoId(obj =>
             {
                 KS.User.UpdateUserId(obj);
-                arg.OnNext(UniRx.Unit.Default);
-                arg.OnCompleted();
+                observer.OnNext(UniRx.Unit.Default);
+                observer.OnCompleted();
             });
             return UniRx.Disposable.Empty;
         });
@@ -129,13 +129,13 @@ public class TTPLoader : MonoBehaviour
 
     public static IObservable<UniRx.Unit> UpdateKadosakuUserSessionId(EventParam e)
     {
-        return Observable.Create<UniRx.Unit>(arg =>
+        return Observable.Create<UniRx.Unit>(observer =>
         {
             TTAnalytics.DataExtension.GetAmazonSessionId(obj =>
             {
                 KS.User.UpdateUserSessionId(obj);
-                arg.OnNext(UniRx.Unit.Default);
-                arg.OnCompleted();
+                observer.OnNext(UniRx.Unit.Default);
+                observer.OnCompleted();
             });
             return UniRx.Disposable.Empty;
         });
