@@ -117,9 +117,9 @@ public class TTPLoader : MonoBehaviour
     {
         return Observable.Create<UniRx.Unit>(observer =>
         {
-            TTAnalytics.DataExtension.GetAmazonCognitoId(obj =>
+            TTAnalytics.DataExtension.GetAmazonCognitoId(cognitoId =>
             {
-                KS.User.UpdateUserId(obj);
+                KS.User.UpdateUserId(cognitoId);
                 observer.OnNext(UniRx.Unit.Default);
                 observer.OnCompleted();
             });
@@ -131,9 +131,9 @@ public class TTPLoader : MonoBehaviour
     {
         return Observable.Create<UniRx.Unit>(observer =>
         {
-            TTAnalytics.DataExtension.GetAmazonSessionId(obj =>
+            TTAnalytics.DataExtension.GetAmazonSessionId(sessionId =>
             {
-                KS.User.UpdateUserSessionId(obj);
+                KS.User.UpdateUserSessionId(sessionId);
                 observer.OnNext(UniRx.Unit.Default);
                 observer.OnCompleted();
             });
