@@ -56,11 +56,11 @@ public class AdsManager : PelraNex.Utils.Singleton<AdsManager>
 
             // Goes through the singleton instance because coroutines need a MonoBehaviour.
             instance.waitForCacheVideoAds();
-        }, _onComplete =>
+        }, isCompleted =>
         {
             if (onComplete != null)
             {
-                onComplete(_onComplete);
+                onComplete(isCompleted);
             }
         });
     }
