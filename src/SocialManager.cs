@@ -85,8 +85,8 @@ public class SocialManager
 
 		AchievementManager.NotificationView.ShowView(NotificationType.Process, false);
 
-		SharingAdapter.Facebook.PostImage(string.Empty, texture, delegate(bool obj) {
-			if(obj)
+		SharingAdapter.Facebook.PostImage(string.Empty, texture, delegate(bool isSuccess) {
+			if(isSuccess)
 				AchievementManager.NotificationView.ShowView(facebookSuccess);
 			else
 				AchievementManager.NotificationView.ShowView(facebookFailed);
@@ -101,9 +101,9 @@ public class SocialManager
 
 		AchievementManager.NotificationView.ShowView(NotificationType.Process, false);
 
-		SharingAdapter.Twitter.PostImage(string.Empty, texture, delegate(bool obj) {
+		SharingAdapter.Twitter.PostImage(string.Empty, texture, delegate(bool isSuccess) {
 			
-			if(obj)
+			if(isSuccess)
 				AchievementManager.NotificationView.ShowView(twitterSuccess);
 			else
 				AchievementManager.NotificationView.ShowView(twitterFailed);
@@ -125,9 +125,9 @@ public class SocialManager
 
 		AchievementManager.NotificationView.ShowView(NotificationType.Process);
 
-		SharingAdapter.Instagram.PostImage(string.Empty, texture, delegate(bool obj) {
+		SharingAdapter.Instagram.PostImage(string.Empty, texture, delegate(bool isSuccess) {
 
-			if(obj)
+			if(isSuccess)
 				AchievementManager.NotificationView.ShowView(instagramSuccess);
 			else
 				AchievementManager.NotificationView.ShowView(instagramFailed);
